@@ -102,7 +102,7 @@ namespace tekLink
             // line arrives at index 1.
             string[] aargs = Environment.GetCommandLineArgs();
 
-            mineTix.Common.tvTekLinkSettings settings = null;
+            tvTekLinkSettings settings = null;
             string linkName = string.Empty;
             string appSettingsFile = string.Empty;
 

@@ -11,7 +11,6 @@ using mineTix.Common.CommunicationService;
 using mineTix.Common.Driver;
 using mineTix.Common.DriverFile;
 using mineTix.Common.DataService;
-using mineTix.Common.DeviceFile;
 using System.IO.Compression;
 
 namespace mineTix.Common

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using mineTix.Devices.Base;
 using mineTix.Common.DataService;
 
 namespace mineTix.Common

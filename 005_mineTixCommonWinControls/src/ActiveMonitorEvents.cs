@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
-using mineTix.Common.Utilities;
-using mineTix.Common.ServerAccess;
-using mineTix.Common.MapData;
 
 namespace mineTix.Common.WinControls
 {

@@ -1,4 +1,3 @@
-using mineTix.Common.Utilities;
 
 namespace mineTix.Common.WinControls
 {

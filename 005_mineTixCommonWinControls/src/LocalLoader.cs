@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Threading;
-using dtMonitor;
 using mineTix.Common.CommunicationService;
 
 namespace mineTix.Common.WinControls

@@ -450,14 +450,14 @@ namespace mineTix.Common.WinControls
         /// </summary>
         private void InitializeComponent()
         {
-            mineTix.Common.WinControls.tvButtonColor tvButtonColor1 = new mineTix.Common.WinControls.tvButtonColor();
-            mineTix.Common.WinControls.tvButtonColor tvButtonColor2 = new mineTix.Common.WinControls.tvButtonColor();
-            mineTix.Common.WinControls.tvButtonColor tvButtonColor3 = new mineTix.Common.WinControls.tvButtonColor();
-            mineTix.Common.WinControls.tvButtonColor tvButtonColor4 = new mineTix.Common.WinControls.tvButtonColor();
-            mineTix.Common.WinControls.tvButtonColor tvButtonColor5 = new mineTix.Common.WinControls.tvButtonColor();
-            mineTix.Common.WinControls.tvButtonColor tvButtonColor6 = new mineTix.Common.WinControls.tvButtonColor();
-            mineTix.Common.WinControls.tvButtonColor tvButtonColor7 = new mineTix.Common.WinControls.tvButtonColor();
-            mineTix.Common.WinControls.tvButtonColor tvButtonColor8 = new mineTix.Common.WinControls.tvButtonColor();
+            mineTix.Common.tvButtonColor tvButtonColor1 = new mineTix.Common.tvButtonColor();
+            mineTix.Common.tvButtonColor tvButtonColor2 = new mineTix.Common.tvButtonColor();
+            mineTix.Common.tvButtonColor tvButtonColor3 = new mineTix.Common.tvButtonColor();
+            mineTix.Common.tvButtonColor tvButtonColor4 = new mineTix.Common.tvButtonColor();
+            mineTix.Common.tvButtonColor tvButtonColor5 = new mineTix.Common.tvButtonColor();
+            mineTix.Common.tvButtonColor tvButtonColor6 = new mineTix.Common.tvButtonColor();
+            mineTix.Common.tvButtonColor tvButtonColor7 = new mineTix.Common.tvButtonColor();
+            mineTix.Common.tvButtonColor tvButtonColor8 = new mineTix.Common.tvButtonColor();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMonitorControl));
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();

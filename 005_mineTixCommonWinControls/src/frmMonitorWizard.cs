@@ -16,9 +16,7 @@ using System.Security.Permissions;
 using mineTix.Common.CommunicationService;
 using mineTix.Common.DataService;
 using mineTix.Common.MonitorConfiguration;
-using mineTix.Common.Utility;
 using mineTix.Common;
-using mineTix.Common.Loaders;
 
 namespace mineTix.Common.WinControls
 {
@@ -141,7 +139,7 @@ namespace mineTix.Common.WinControls
 
 		private void uc8Save_TekBusLoad(object sender, EventArgs e)
 		{
-			mineTix.Common.MonitorConfiguration.tvMonitorPhantom phantom = new mineTix.Common.MonitorConfiguration.tvMonitorPhantom(); 
+			mineTix.Common.tvMonitorPhantom phantom = new mineTix.Common.tvMonitorPhantom(); 
 			// The bus option is counted from TekBus01. Load address 1 selects TekBus01 and address
 			// 3 selects TekBus01 + 2. An address of 0 or below steps before TekBus01.
 			tvMonitorLoader.LoadOption bus = (tvMonitorLoader.LoadOption)((int)(tvMonitorLoader.LoadOption.TekBus01 + (uc8Save.TekBusDevice.TekBusLoadAddress - 1)));
@@ -171,7 +169,7 @@ namespace mineTix.Common.WinControls
 			{
 				RemoveMonitorFromList(activeMonitor.SerialNumber); 
                 tvMonitorActive activePhantom = new tvMonitorActive(activeMonitor); // this makes a copy of the current active monitor.
-				mineTix.Common.MonitorConfiguration.tvMonitorPhantom deviceInfo = new mineTix.Common.MonitorConfiguration.tvMonitorPhantom(phantom);
+				mineTix.Common.tvMonitorPhantom deviceInfo = new mineTix.Common.tvMonitorPhantom(phantom);
 				deviceInfo.SerialNumber = tvMonitorPhantomHelper.Instance.GetSerialNumber();	//Define a temporary SerialNumber.
 				_monitorsProcessed.Add(activeMonitor.SerialNumber); 
 				_monitorProcessingIps.Add(activeMonitor.IPAddress); 
@@ -932,7 +930,7 @@ namespace mineTix.Common.WinControls
 
 
 			
-			mineTix.Common.MonitorConfiguration.tvMonitorPhantom deviceInfo = new mineTix.Common.MonitorConfiguration.tvMonitorPhantom(ref _monitorSettings,ref _deviceSettings); 
+			mineTix.Common.tvMonitorPhantom deviceInfo = new mineTix.Common.tvMonitorPhantom(ref _monitorSettings,ref _deviceSettings); 
 			int port, availPort;
 			char portType;
 			int driverIndex=0;
@@ -1152,7 +1150,7 @@ namespace mineTix.Common.WinControls
 					{
 						RemoveMonitorFromList(activeMonitor.SerialNumber); 
                         tvMonitorActive activePhantom = new tvMonitorActive(activeMonitor); // this makes a copy of the current active monitor.
-                        mineTix.Common.MonitorConfiguration.tvMonitorPhantom phantomDevice = new mineTix.Common.MonitorConfiguration.tvMonitorPhantom(deviceInfo);
+                        mineTix.Common.tvMonitorPhantom phantomDevice = new mineTix.Common.tvMonitorPhantom(deviceInfo);
 						phantomDevice.SerialNumber = tvMonitorPhantomHelper.Instance.GetSerialNumber();	//Define a temporary SerialNumber.
 						_monitorsProcessed.Add(activeMonitor.SerialNumber); 
 						_monitorProcessingIps.Add(activeMonitor.IPAddress); 
@@ -1568,7 +1566,7 @@ namespace mineTix.Common.WinControls
 		/// </summary>
 		private void CalculateFileSizes()
 		{
-			mineTix.Common.MonitorConfiguration.tvMonitorPhantom deviceInfo = new mineTix.Common.MonitorConfiguration.tvMonitorPhantom(ref _monitorSettings,ref _deviceSettings); 
+			mineTix.Common.tvMonitorPhantom deviceInfo = new mineTix.Common.tvMonitorPhantom(ref _monitorSettings,ref _deviceSettings); 
 			byte[] hostBuffer = tvMessageHelper.Instance.GetHostStream(ref deviceInfo);
 			byte[] devccBuffer = deviceInfo.PlatformConfiguration.ToDCC(); 
 			byte[] devinfBuffer = deviceInfo.PlatformConfiguration.ToINF(); 
@@ -1676,7 +1674,7 @@ namespace mineTix.Common.WinControls
 				}
 				else if (account.MonitorType == mineTix.Common.MonitorConfiguration.tvMonitorType.Phantom)
 				{
-					mineTix.Common.MonitorConfiguration.tvMonitorPhantom phantom = (mineTix.Common.MonitorConfiguration.tvMonitorPhantom)account;
+					mineTix.Common.tvMonitorPhantom phantom = (mineTix.Common.tvMonitorPhantom)account;
 					location = phantom.Location;
 					building = phantom.Building;
 					group    = phantom.Group;
@@ -1802,7 +1800,7 @@ namespace mineTix.Common.WinControls
 		/// </summary>
 		private void label1_Click(object sender, System.EventArgs e)
 		{
-			mineTix.Common.MonitorConfiguration.tvMonitorPhantom deviceInfo = new mineTix.Common.MonitorConfiguration.tvMonitorPhantom(ref _monitorSettings,ref _deviceSettings); 
+			mineTix.Common.tvMonitorPhantom deviceInfo = new mineTix.Common.tvMonitorPhantom(ref _monitorSettings,ref _deviceSettings); 
 			byte[] hostBuffer = tvMessageHelper.Instance.GetHostStream(ref deviceInfo);
 			byte[] devccBuffer = deviceInfo.PlatformConfiguration.ToDCC(); 
 			byte[] devinfBuffer = deviceInfo.PlatformConfiguration.ToINF(); 

@@ -44,7 +44,7 @@ namespace mineTix.Common.WinControls
 		/// The IsTEK2 flag is copied into both condition tests only here. Setting IsTEK2 after this
 		/// call does not reach them until PortsSet runs again.
 		/// </summary>
-		public void PortsSet (ref	MonitorConfiguration.tvPortCollection ports)
+		public void PortsSet (ref	tvPortCollection ports)
 		{
 			ucTest1.IsTEK2 = _isTEK2;
 			ucTest1.PortsSet (ports);
@@ -53,7 +53,7 @@ namespace mineTix.Common.WinControls
 			ucTest2.PortsSet (ports);
 		}
 		
-		public void ScriptStepShow (ref Driver.tvMacroElementCondition condition)
+		public void ScriptStepShow (ref tvMacroElementCondition condition)
 		{
 			this.ucTest1.ConditionTestShow (condition.Test1);
 
@@ -72,7 +72,7 @@ namespace mineTix.Common.WinControls
 		/// Always returns true. When the step is single-condition, BooleanJoin keeps its previous
 		/// value and Test2 is set to null.
 		/// </summary>
-		public bool ScriptStepUpdate (ref Driver.tvMacroElementCondition condition)
+		public bool ScriptStepUpdate (ref tvMacroElementCondition condition)
 		{
 			condition.Test1 = this.ucTest1.ConditionTestGet ();
 			condition.IsMultiCondition = this.chkMultiCondition.Checked;

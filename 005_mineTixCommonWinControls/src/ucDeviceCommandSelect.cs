@@ -63,18 +63,18 @@ namespace mineTix.Common.WinControls
 		#endregion // UI Code Used For Test Harness
 
 		
-		public void ScriptStepShow (ref Driver.tvMacroElement step)
+		public void ScriptStepShow (ref tvMacroElement step)
 		{
 		}
 		
-		public bool ScriptStepUpdate (ref Driver.tvMacroElement step)
+		public bool ScriptStepUpdate (ref tvMacroElement step)
 		{
 			return false;
 		}
 
-		public Driver.tvMacroElement GetSelectedScriptElement ()
+		public tvMacroElement GetSelectedScriptElement ()
 		{
-			Driver.tvMacroElement returnValue = new Driver.tvMacroElement ();
+			tvMacroElement returnValue = new tvMacroElement ();
 
 			return returnValue;
 		}
@@ -91,7 +91,7 @@ namespace mineTix.Common.WinControls
 		{
 			// cboCommand items must be Driver.tvDeviceCommand objects, and an item must be
 			// selected when this runs.
-			Driver.tvDeviceCommand command = (Driver.tvDeviceCommand) this.cboCommand.Items [this.cboCommand.SelectedIndex];
+			tvDeviceCommand command = (tvDeviceCommand) this.cboCommand.Items [this.cboCommand.SelectedIndex];
 			
 			// A command with options gets a drop-down of them. Otherwise it gets a free-text box.
 			// Both controls sit at the same location, so exactly one is made visible and enabled.
@@ -108,7 +108,7 @@ namespace mineTix.Common.WinControls
 				// handled before the options are added.
 				Application.DoEvents ();
 				
-				foreach (Driver.tvDeviceCommandOption option in command.Options)
+				foreach (tvDeviceCommandOption option in command.Options)
 				{
 					this.cboSetting.Items.Add (option);
 				}

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
-using mineTix.Common.Utilities;
 using mineTix.Common.CommunicationService;
 using mineTix.Common.WinControls;
 

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using GlassButton;
 
 namespace mineTix.Common.WinControls
 {

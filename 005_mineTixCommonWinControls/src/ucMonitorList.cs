@@ -8,7 +8,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
-using TKSystem;
 
 namespace mineTix.Common.WinControls
 {

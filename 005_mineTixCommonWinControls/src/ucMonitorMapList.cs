@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using mineTix.Project.Common;
 
 namespace mineTix.Common.WinControls
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using mineTix.Common;
 using mineTix.Common.Driver;
-using mineTix.Common.Database;
 
 namespace mineTix.Common.WinControls
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using mineTix.Common.Monitor;
 using mineTix.Common.Driver;
 using mineTix.Common;
-using mineTix.Common.IO_Ports;
-using mineTix.Common.WinControls.Forms;
 using mineTix.Common.MonitorConfiguration;
 
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using mineTix.Common.MonitorConfiguration;
-using mineTix.Common.WinControls.Properties;
 
 namespace mineTix.Common.WinControls
 {

@@ -9,10 +9,7 @@ using System.Windows.Forms;
 
 using mineTix.Common.Driver;
 using mineTix.Common.MonitorConfiguration;
-using mineTix.Common.UtilityObjects;
 
-using mineTix.Common.WinControls.Tools.CommandComposer;
-using mineTix.Common.WinControls.Driver;
 
 namespace mineTix.Common.WinControls {
     public partial class ucWizardHardwareInformation : UserControl {

@@ -7,9 +7,7 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections;
-using TCD.Controls;
 using mineTix.Common;
-using ToolsTekView;
 
 namespace mineTix.Common.WinControls
 {

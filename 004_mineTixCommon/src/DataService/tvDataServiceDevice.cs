@@ -671,7 +671,7 @@ namespace mineTix.Common.DataService
 
         private static bool SQLDriverSaveChildrenDelete(int dataSourceSelector, ref mineTix.Common.Driver.tvDeviceSerial device)
         {
-            mineTix.Common.Driver.tvDeviceCommandCollection cmdList = tvDataServiceDeviceCommand.SQLGetDeviceCommandCollectionByDeviceBaseID(dataSourceSelector, device.DeviceBaseID);
+            mineTix.Common.tvDeviceCommandCollection cmdList = tvDataServiceDeviceCommand.SQLGetDeviceCommandCollectionByDeviceBaseID(dataSourceSelector, device.DeviceBaseID);
             bool delete = true;
 
             foreach (mineTix.Common.Driver.tvDeviceCommandSerial c in cmdList)

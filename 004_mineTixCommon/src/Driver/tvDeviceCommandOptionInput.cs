@@ -103,7 +103,7 @@ namespace mineTix.Common.Driver
 
             // Writes the option index into the stored header, so calling this changes the option's
             // header as well as building the packet.
-            _header[tvDeviceCommandOptionBase.COMMAND_OPTION_INDEX] = (byte)optionIndex;
+            _header[COMMAND_OPTION_INDEX] = (byte)optionIndex;
 
             writer.Write(_header);
             writer.Write(_name);
