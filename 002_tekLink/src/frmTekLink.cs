@@ -107,7 +107,7 @@ namespace tekLink
             string appSettingsFile = string.Empty;
 
             tvShell32Access shell32 = new tvShell32Access();
-            string appPath = shell32.GetAppDataPath() + @"\MineTix\TekLink";
+            string appPath = System.IO.Path.Combine(shell32.GetAppDataPath(), "MineTix", "TekLink");
 
             settings = tvDataServiceTekLinkSettings.Open( TEKLINK_APPLICATION_SETTINGS, appPath);
 
@@ -133,7 +133,7 @@ namespace tekLink
                 if ( linkName != settings.LastFileOpened )
                 {
                     settings.LastFileOpened = linkName;
-                    appSettingsFile = appPath + @"\" + TEKLINK_APPLICATION_SETTINGS;
+                    appSettingsFile = System.IO.Path.Combine(appPath, TEKLINK_APPLICATION_SETTINGS);
                     tvDataServiceTekLinkSettings.Save(appSettingsFile, ref settings);
                 }
             }

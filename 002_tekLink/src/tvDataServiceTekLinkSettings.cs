@@ -31,7 +31,7 @@ namespace tekLink
         public static tvTekLinkSettings Open(string fileName, string basePath)
         {
             tvTekLinkSettings d2Setting = null;
-            string settingPathFileName = basePath + @"\" + fileName;
+            string settingPathFileName = Path.Combine(basePath, fileName);
            
             // Creates the settings folder on first run, so later saves into this folder have
             // somewhere to go.
