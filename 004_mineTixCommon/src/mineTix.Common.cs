@@ -11,6 +11,17 @@ using mineTix.Common.CommunicationService;
 namespace mineTix.Common
 {
 	/// <summary>
+	/// The same codes as tvDeviceSettings, tvError and tvErrorCollection in tvClassTypeShort; the
+	/// device-settings file reader checks for 13824.
+	/// </summary>
+	public enum baseConfigPayloadTypes : short
+	{
+		DEVICE_SETTINGS = 13824,
+		TVERROR = 14336,
+		ERROR_COLLECTION = 14352
+	}
+	//--------------------------------------------------------------------------------------------------------------------------
+	/// <summary>
 	/// Each code is a byte, so every value must stay within 0..255. Codes are not in name order, so
 	/// a field's code cannot be worked out from its name or its neighbour.
 	/// </summary>
@@ -320,7 +331,13 @@ namespace mineTix.Common
 		tvDeviceCommandStatusMutex = 77,
 		tvDeviceCommandInput = 89,
 		tvDeviceCommandDate = 68,
-		tvDeviceCommandTime = 84
+		tvDeviceCommandTime = 84,
+		/// <summary>
+		/// RelatedCommand and Temporary are kept at the top of the byte range, apart from the letter
+		/// codes that commands carry in header byte 2.
+		/// </summary>
+		RelatedCommand = 254,
+		Temporary = 253
 	}
 	//--------------------------------------------------------------------------------------------------------------------------
 	public enum tvDeviceEditorAction : short
@@ -348,7 +365,11 @@ namespace mineTix.Common
 		Alarm = 12,
 		Switcher = 13,
 		SwitchPanel = 14,
-		IR = 15
+		IR = 15,
+		PowerControl = 16,
+		Miscellaneous = 17,
+		AudioVideoExperts = 18,
+		Serial = 19
 	}
 	//--------------------------------------------------------------------------------------------------------------------------
 	public delegate void tvEventHandler(object sender, tvEventArgs e);
@@ -364,6 +385,11 @@ namespace mineTix.Common
 	///--------------------------------------------------------------------------------------------------------------------------
 	public enum tvFacilityLevel : int
 	{
+		/// <summary>
+		/// None lies below Project: the project root node has no level, and the >= tests on levels
+		/// need it to sort first.
+		/// </summary>
+		None = -1,
 		Project = 0,
 		Location = 1,
 		Building = 2,
@@ -438,6 +464,25 @@ namespace mineTix.Common
 	public delegate void tvMonitorLoadEventHandler(object sender, tvMonitorLoadEventArgs e);
 	//--------------------------------------------------------------------------------------------------------------------------
 	public delegate void tvMonitorMapEventHandler(object sender, tvMonitorMapEventArgs e);
+	//--------------------------------------------------------------------------------------------------------------------------
+	public enum tvMonitorModelNumbers : int
+	{
+		mtModelSerial3 = 2,
+		mtModelSerial4 = 3,
+		mtModelSerial6 = 5
+	}
+	//--------------------------------------------------------------------------------------------------------------------------
+	public enum tvMonitorSerialPorts : int
+	{
+		portSystem = 0,
+		portSerial1 = 2,
+		portSerial2 = 3,
+		portSerial3 = 4,
+		portSerial4 = 5,
+		portSerial5 = 6,
+		portSerial6 = 7,
+		portSystemHardware = 74
+	}
 	//--------------------------------------------------------------------------------------------------------------------------
 	public enum tvMonitorType : int
 	{
@@ -675,7 +720,11 @@ namespace mineTix.Common.CommunicationService
 		TestFirst = 0x0F,
 		UploadControl = 0x10,
 		UploadMonitorTemplate = 0x11,
-		UploadDeviceTemplate = 0x12
+		UploadDeviceTemplate = 0x12,
+		ClearLog = 0x13,
+		DownloadLog = 0x14,
+		DownloadMessageLog = 0x15,
+		ClearMessageLog = 0x16
 	}
 }
 namespace mineTix.Common.DataService
@@ -692,6 +741,23 @@ namespace mineTix.Common.DataService
 }
 namespace mineTix.Common.Driver
 {
+	/// <summary>
+	/// Kind letter of a driver option packet, after 'D' and the port: 'O' for a transmit or an
+	/// information frame, 'F', 'G' and 'H' for feedback, 'm' and 'x' for status information, and
+	/// 'o' for information that is not broadcast. Control and Information share 'O'.
+	/// </summary>
+	public enum DeviceCommandType : byte
+	{
+		Control = 79,
+		Status = 70,
+		StatusMutex = 71,
+		StatusBitwise = 72,
+		Information = 79,
+		InformationMutex = 109,
+		InformationBitwise = 120,
+		InformationNoBroadcast = 111
+	}
+	//--------------------------------------------------------------------------------------------------------------------------
 	public interface IDeviceDriver
 	{
 		int DeviceBaseID { get; set; }
@@ -713,6 +779,27 @@ namespace mineTix.Common.Driver
 		byte[] ToBytes();
 		byte[] ToControl();
 		byte[] ToInformation();
+	}
+	//--------------------------------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// tagNameByte, tagNameInt and tagNameStatus are the command type bytes 'B', 'I' and 'M' that
+	/// JSON commands get; tagNameManfuturer is the zero byte the serial device writes in the same
+	/// place.
+	/// </summary>
+	public enum TagNames : byte
+	{
+		tagNameManfuturer = 0,
+		tagNameByte = 66,
+		tagNameInt = 73,
+		tagNameStatus = 77
+	}
+	//--------------------------------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// xvaluesSend is the allow-transmit bit of the option byte (tvSerialOperation).
+	/// </summary>
+	public enum TagValues : byte
+	{
+		xvaluesSend = 1
 	}
 	//--------------------------------------------------------------------------------------------------------------------------
 	public enum tvDeviceManufacturerInput : int

@@ -162,7 +162,7 @@ namespace mineTix.Common
             {
                 var readonlyCommand = false;
                 var cmdType = _header[2];
-                if (cmdType == (byte)tvDeviceCommandType._Memo || cmdType == (byte)'X')
+                if (cmdType == (byte)tvDeviceCommandType.tvDeviceCommandStatusMutex || cmdType == (byte)'X')
                     readonlyCommand = true;
 
                 return readonlyCommand;
@@ -181,25 +181,25 @@ namespace mineTix.Common
         {
             switch (_header[2])
             {
-                case (byte)tvDeviceCommandType._Date: //Date
+                case (byte)tvDeviceCommandType.tvDeviceCommandDate: //Date
                     {
                         _value = tvByteArrayHelper.GetDate(value);
                         break;
                     }
-                case (byte)tvDeviceCommandType._Integer:
+                case (byte)tvDeviceCommandType.tvDeviceCommandInteger:
                     {
                         _value = tvByteArrayHelper.GetWordFromInteger(int.Parse(value));
                         break;
                     }//Integer
-                case (byte)tvDeviceCommandType._String: //String
+                case (byte)tvDeviceCommandType.tvDeviceCommandString: //String
                     _value = tvByteArrayHelper.GetByteArrayFromString(value);
                     break;
-                case (byte)tvDeviceCommandType._Time: //Time
+                case (byte)tvDeviceCommandType.tvDeviceCommandTime: //Time
                     break;
             }
 
             // A Formated kind in header byte 0 overrides any value set by the type switch above.
-            if (_header[0] == (byte)tvDeviceCommandType._Formated)//"F")
+            if (_header[0] == (byte)'F')
             {
                 _value = tvByteArrayHelper.GetByteArrayFromByteString(value);
             }
@@ -213,7 +213,7 @@ namespace mineTix.Common
             if (_options.Contains(option))
             {
                 _value = new byte[1];
-                if (option.Header[0] == (byte)tvDeviceCommandType._Server) //"S")
+                if (option.Header[0] == (byte)'S')
                     _value[0] = option.Header[6];
                 else
                     _value[0] = option.Header[4];
@@ -315,7 +315,7 @@ namespace mineTix.Common
                         else
                             pvalue.Append("Invalid Option Value : " + _value[0]);
                         break;
-                    case (byte)tvDeviceCommandType._Date: //Date
+                    case (byte)tvDeviceCommandType.tvDeviceCommandDate: //Date
                         // Date bytes are printed as two-digit fields in stored order, with a 20
                         // prefix on the year.
                         if (_value[0] < 10)
@@ -331,7 +331,7 @@ namespace mineTix.Common
                         pvalue.Append(_value[2].ToString());
                         break;
 
-                    case (byte)tvDeviceCommandType._Integer:
+                    case (byte)tvDeviceCommandType.tvDeviceCommandInteger:
                         {
                             if (_value == null || _value.Length < 2)
                                 break;
@@ -339,14 +339,14 @@ namespace mineTix.Common
                             break;
                         }/*Integer*/
 
-                    case (byte)tvDeviceCommandType._String: /*String*/
+                    case (byte)tvDeviceCommandType.tvDeviceCommandString: /*String*/
                         {
                             if (_value == null || _value.Length <= 1)
                                 break;
                             pvalue.Append(Encoding.UTF8.GetString(_value));
                             break;
                         }
-                    case (byte)tvDeviceCommandType._Memo:
+                    case (byte)tvDeviceCommandType.tvDeviceCommandStatusMutex:
                         // Memo commands with a nonzero command number on port 0 show their text,
                         // or "No" when the first byte is zero or only one byte is present.
                         if (Header[3] >= 1 && Header[1] == 0)
@@ -376,7 +376,7 @@ namespace mineTix.Common
                         }
                         break;
 
-                    case (byte)tvDeviceCommandType._Time: //"T":
+                    case (byte)tvDeviceCommandType.tvDeviceCommandTime: //"T":
 
                         switch (_header[3])
                         {

@@ -120,12 +120,16 @@ namespace mineTix.Common
             set { _name = value; }
         }
 
+        // XmlSerializer can read neither steps (an interface list) nor ports (no parameterless
+        // constructor), so a macro library XML file holds MacroName and StreamBuffer only.
+        [System.Xml.Serialization.XmlIgnore]
         public tvMacroElementCollection  Steps
         {
             get { return( _steps ); }
             set { _steps = value; }
         }
  
+        [System.Xml.Serialization.XmlIgnore]
         public tvPortCollection  Ports
         {
             get { return( _ports ); }

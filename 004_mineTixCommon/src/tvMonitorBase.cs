@@ -51,6 +51,33 @@ namespace mineTix.Common
 			_errors				= new tvErrorCollection();
 		}
 
+		/// <summary>
+		/// Copies every field. The copy gets its own error list holding the source's error objects.
+		/// </summary>
+		public tvMonitorBase(tvMonitorBase monitor)
+		{
+			_name				= monitor._name;
+			_serialNumber		= monitor._serialNumber;
+			_ipAddress			= monitor._ipAddress;
+			_macAddress			= monitor._macAddress;
+			_beginAddress		= monitor._beginAddress;
+			_endAddress			= monitor._endAddress;
+			_searchIpAddress	= monitor._searchIpAddress;
+			_portPatrol			= monitor._portPatrol;
+			_portControl		= monitor._portControl;
+			_timeOut			= monitor._timeOut;
+			_protocolVersion	= monitor._protocolVersion;
+			_modelNumber		= monitor._modelNumber;
+			_passCode			= monitor._passCode;
+			_hardwareVersion	= monitor._hardwareVersion;
+			_softwareVersion	= monitor._softwareVersion;
+			_errors				= new tvErrorCollection();
+			foreach (tvError error in monitor._errors)
+			{
+				_errors.Add(error);
+			}
+		}
+
 		#endregion
 
 		#region Properties

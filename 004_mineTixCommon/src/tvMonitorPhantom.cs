@@ -649,6 +649,7 @@ namespace mineTix.Common
             // Skips the platform configuration's leading Int16 before parsing it.
             br.ReadInt16();
             monitor.PlatformConfiguration = tvPlatformConfiguration.PlatformConfigurationGet(ref br);
+            monitor.Ports = monitor.PlatformConfiguration.Ports;
             
             return (monitor);
         }
@@ -748,6 +749,7 @@ namespace mineTix.Common
             monitor.MessagesSecurity = messagesSecurity;
             br.ReadInt16();
             monitor.PlatformConfiguration = tvPlatformConfiguration.PlatformConfigurationGet(ref br);
+            monitor.Ports = monitor.PlatformConfiguration.Ports;
             
             return (monitor);
         }
@@ -847,6 +849,7 @@ namespace mineTix.Common
             monitor.MessagesSecurity = messagesSecurity;
             br.ReadInt16();
             monitor.PlatformConfiguration = tvPlatformConfiguration.PlatformConfigurationGet(ref br);
+            monitor.Ports = monitor.PlatformConfiguration.Ports;
             
             return (monitor);
         }
@@ -947,6 +950,7 @@ namespace mineTix.Common
             monitor.MessagesSecurity = messagesSecurity;
             br.ReadInt16();
             monitor.PlatformConfiguration = tvPlatformConfiguration.PlatformConfigurationGet(ref br);
+            monitor.Ports = monitor.PlatformConfiguration.Ports;
             
             return (monitor);
         }
@@ -1051,6 +1055,7 @@ namespace mineTix.Common
             monitor.MessagesSecurity = messagesSecurity;
             br.ReadInt16();
             monitor.PlatformConfiguration = tvPlatformConfiguration.PlatformConfigurationGet(ref br);
+            monitor.Ports = monitor.PlatformConfiguration.Ports;
             
             return (monitor);
         }
@@ -1159,6 +1164,7 @@ namespace mineTix.Common
             monitor.MessagesSecurity = messagesSecurity;
             br.ReadInt16();
             monitor.PlatformConfiguration = tvPlatformConfiguration.PlatformConfigurationGet(ref br);
+            monitor.Ports = monitor.PlatformConfiguration.Ports;
             
             return (monitor);
         }
@@ -1269,6 +1275,7 @@ namespace mineTix.Common
             monitor.MessagesSecurity = messagesSecurity;
             br.ReadInt16();
             monitor.PlatformConfiguration = tvPlatformConfiguration.PlatformConfigurationGet(ref br);
+            monitor.Ports = monitor.PlatformConfiguration.Ports;
             
             return (monitor);
         }
@@ -1405,6 +1412,7 @@ namespace mineTix.Common
             monitor.MessagesSecurity = messagesSecurity;
             br.ReadInt16();
             monitor.PlatformConfiguration = tvPlatformConfiguration.PlatformConfigurationGet(ref br);
+            monitor.Ports = monitor.PlatformConfiguration.Ports;
             
             return (monitor);
         }

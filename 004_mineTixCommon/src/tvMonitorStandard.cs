@@ -218,8 +218,10 @@ namespace mineTix.Common
 			// Exactly _maxMacros macros and MAX_SCHEDULES schedules are copied, so the source must
 			// hold at least that many entries or indexing will throw.
 			_maxMacros = m._maxMacros;
-			// The macro and schedule collections are filled here without being created, so this
-			// relies on the base constructor having created them.
+			_macros = new tvMacroCollection();
+			_schedules = new tvScheduleCollection();
+			_messagesNormal = new string[MAX_MESSAGES_NORMAL];
+			_messagesSecurity = new string[MAX_MESSAGES_SECURITY];
 			for (int macro=0;macro<_maxMacros;++macro)
 			{
                 _macros.Add(new tvMacro(m.Macros[macro]));

@@ -28,9 +28,9 @@ namespace mineTix.Common
         /// These are added to the end of the base path given to the constructor. For example,
         /// "C:\App" becomes "C:\App\Drivers".
         /// </summary>
-        private const string DEFAULT_DRIVER_PATH = "\\Drivers";
-        private const string DEFAULT_TEMPLATE_PATH = "\\Templates";
-        private const string DEFAULT_PROJECT_PATH = "\\Projects";
+        private static readonly string DEFAULT_DRIVER_PATH = Path.DirectorySeparatorChar + "Drivers";
+        private static readonly string DEFAULT_TEMPLATE_PATH = Path.DirectorySeparatorChar + "Templates";
+        private static readonly string DEFAULT_PROJECT_PATH = Path.DirectorySeparatorChar + "Projects";
 
         #endregion
 

@@ -62,7 +62,7 @@ namespace mineTix.Common
             {
                 // Each schedule writes its own bytes; the reader skips one Int16 before each one,
                 // so these bytes must start with a two-byte marker.
-                writer1.Write(sched.ToBytes());
+                writer1.Write(sched.ToBytes_a());
             }
             // Taken before Close so the bytes are copied out while the stream is still open.
             byte[] returnBytes = stream1.ToArray();

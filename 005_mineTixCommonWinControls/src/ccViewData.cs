@@ -351,23 +351,23 @@ namespace mineTix.Common.WinControls
             string retValue = string.Empty;
             switch (columnType)
             {
-                case tvMonitorGridColumnType.NormalTextLeft:
+                case tvMonitorGridColumnType.Text:
                     retValue = "Text";
                     break;
 
-                case tvMonitorGridColumnType.NormalTextRight:
+                case tvMonitorGridColumnType.Number:
                     retValue = "Number";
                     break;
 
-                case tvMonitorGridColumnType.IconBulbLife:
+                case tvMonitorGridColumnType.IconLEDLamp:
                     retValue = "Icon (Bulb Life)";
                     break;
 
-                case tvMonitorGridColumnType.IconMaintenance:
+                case tvMonitorGridColumnType.IconLEDMaintenance:
                     retValue = "Icon (Maintenance)";
                     break;
 
-                case tvMonitorGridColumnType.IconTrueFalse:
+                case tvMonitorGridColumnType.IconLEDRedGreen:
                     retValue = "Icon (True/False)";
                     break;
 

@@ -148,23 +148,23 @@ public partial class frmAddStatus : Form
 
             switch (commandType)
             {
-                case tvDeviceCommandType.tvDeviceCommandTypeByte:
+                case tvDeviceCommandType.tvDeviceCommandByte:
                     returnValue = "Byte";
                     break;
 
-                case tvDeviceCommandType.tvDeviceCommandTypeInteger:
+                case tvDeviceCommandType.tvDeviceCommandInteger:
                     returnValue = "Integer";
                     break;
 
-                case tvDeviceCommandType.tvDeviceCommandTypeString:
+                case tvDeviceCommandType.tvDeviceCommandString:
                     returnValue = "String";
                     break;
 
-                case tvDeviceCommandType.tvDeviceCommandTypeStatus:
+                case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
                     returnValue = "Status (Bitwise)";
                     break;
 
-                case tvDeviceCommandType.tvDeviceCommandTypeMutStatus:
+                case tvDeviceCommandType.tvDeviceCommandStatusMutex:
                     returnValue = "Status (Mutually Exclusive)";
                     break;
             }
@@ -276,20 +276,20 @@ public partial class frmAddStatus : Form
                     // they had.
                     switch (selectedItem.CommandType)
                     {
-                        case tvDeviceCommandType.tvDeviceCommandTypeByte:
-                            l.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionTypeByte;
+                        case tvDeviceCommandType.tvDeviceCommandByte:
+                            l.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionByte;
                             break;
 
-                        case tvDeviceCommandType.tvDeviceCommandTypeInteger:
-                            l.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionTypeInteger;
+                        case tvDeviceCommandType.tvDeviceCommandInteger:
+                            l.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionInteger;
                             break;
 
-                        case tvDeviceCommandType.tvDeviceCommandTypeStatus:
-                            l.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionTypeStatus;
+                        case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
+                            l.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionStatusBitwise;
                             break;
 
-                        case tvDeviceCommandType.tvDeviceCommandTypeMutStatus:
-                            l.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionTypeMutStatus;
+                        case tvDeviceCommandType.tvDeviceCommandStatusMutex:
+                            l.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionStatusMutex;
                             break;
 
                         default:
@@ -434,20 +434,20 @@ public partial class frmAddStatus : Form
                 // option type, but String commands keep the option buttons disabled.
                 switch (selectedCommand.CommandType)
                 {
-                    case tvDeviceCommandType.tvDeviceCommandTypeByte:
-                        newItem.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionTypeByte;
+                    case tvDeviceCommandType.tvDeviceCommandByte:
+                        newItem.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionByte;
                         break;
 
-                    case tvDeviceCommandType.tvDeviceCommandTypeInteger:
-                        newItem.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionTypeInteger;
+                    case tvDeviceCommandType.tvDeviceCommandInteger:
+                        newItem.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionInteger;
                         break;
 
-                    case tvDeviceCommandType.tvDeviceCommandTypeStatus:
-                        newItem.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionTypeStatus;
+                    case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
+                        newItem.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionStatusBitwise;
                         break;
 
-                    case tvDeviceCommandType.tvDeviceCommandTypeMutStatus:
-                        newItem.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionTypeMutStatus;
+                    case tvDeviceCommandType.tvDeviceCommandStatusMutex:
+                        newItem.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionStatusMutex;
                         break;
 
                     default:
@@ -636,14 +636,14 @@ public partial class frmAddStatus : Form
             {
                 switch (selectedItem.CommandType)
                 {
-                    case tvDeviceCommandType.tvDeviceCommandTypeByte:
-                    case tvDeviceCommandType.tvDeviceCommandTypeStatus:
-                    case tvDeviceCommandType.tvDeviceCommandTypeMutStatus:
+                    case tvDeviceCommandType.tvDeviceCommandByte:
+                    case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
+                    case tvDeviceCommandType.tvDeviceCommandStatusMutex:
                         SetOptionListEnabled(true);
                         break;
 
-                    case tvDeviceCommandType.tvDeviceCommandTypeInteger:
-                    case tvDeviceCommandType.tvDeviceCommandTypeString:
+                    case tvDeviceCommandType.tvDeviceCommandInteger:
+                    case tvDeviceCommandType.tvDeviceCommandString:
                         SetOptionListEnabled(false);
                         break;
                 }

@@ -161,7 +161,7 @@ namespace mineTix.Common.WinControls
             ucControlPanel6._updateEvent += _updateEvent;
             ucControlPanel7._updateEvent += _updateEvent;
             ucControlPanel8._updateEvent += _updateEvent;
-			if (monitor.MonitorType == tvMonitorType.mtMonitorPassive)
+			if (monitor.MonitorType == tvMonitorType.tvMonitorPhantom)
 			{
 				Show();
 				Activate();
@@ -335,7 +335,7 @@ namespace mineTix.Common.WinControls
 		{
 			// grab a reference to the active monitor object, if valid
 			// break out and exit if it is not valid
-			if (monitor.MonitorType == tvMonitorType.mtMonitorPassive)
+			if (monitor.MonitorType == tvMonitorType.tvMonitorPhantom)
 				return;
 
 			_monitor = (tvMonitorActive)monitor;

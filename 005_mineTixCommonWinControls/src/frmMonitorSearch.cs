@@ -146,9 +146,9 @@ namespace mineTix.Common.WinControls
        
         private void ProcessSearchFind(Object sender, rxQueItemArgs e)
         {
-            // Replies to any other request are ignored. Only Monitor_Query replies are parsed.
-            if (e.rxData.Action != tvTransmitRequest.Monitor_Query) 
-                return; // Should be a response to our query (we set als Monitor_Query)
+            // Replies to any other request are ignored. Only SearchIPAddressForMonitor replies are parsed.
+            if (e.rxData.Action != tvTransmitRequest.SearchIPAddressForMonitor) 
+                return; // Should be a response to our query (we set als SearchIPAddressForMonitor)
 
             byte[] bData = null;
             tvMonitorActive activeMonitor = _searchManager._udpService.ProcessMonitorFound(e.rxData, ref bData);
@@ -407,7 +407,7 @@ namespace mineTix.Common.WinControls
                 }
                 // Attached only after the passcode has been validated, so a rejected passcode
                 // leaves no listener attached.
-                _dispatchManager.Attach(MessageUpdateFilter, tvServerOperationalCommand.SearchForMonitors, this.Name);
+                _dispatchManager.Attach(MessageUpdateFilter, tvServerOperationalCommand.getServerInfo, this.Name);
                 // The last argument tells the manager whether the passcode came from the alternate
                 // box or is the default.
                 _searchManager.SearchForMonitors(searchRange, passcode, chkboxPasscode.Checked);
@@ -511,7 +511,7 @@ namespace mineTix.Common.WinControls
                     {
                         // The filter is attached before the search starts so that early replies
                         // are not missed.
-                        _dispatchManager.Attach(MessageUpdateFilter, tvServerOperationalCommand.SearchForMonitors, this.Name);
+                        _dispatchManager.Attach(MessageUpdateFilter, tvServerOperationalCommand.getServerInfo, this.Name);
                         _searchManager.SearchForMonitors(r, passcode, chkboxPasscode.Checked);
                     }
                     else

@@ -140,9 +140,9 @@ namespace mineTix.Common.WinControls
 		private void uc8Save_TekBusLoad(object sender, EventArgs e)
 		{
 			mineTix.Common.tvMonitorPhantom phantom = new mineTix.Common.tvMonitorPhantom(); 
-			// The bus option is counted from TekBus01. Load address 1 selects TekBus01 and address
-			// 3 selects TekBus01 + 2. An address of 0 or below steps before TekBus01.
-			tvMonitorLoader.LoadOption bus = (tvMonitorLoader.LoadOption)((int)(tvMonitorLoader.LoadOption.TekBus01 + (uc8Save.TekBusDevice.TekBusLoadAddress - 1)));
+			// The bus option is counted from LoadTekBusDriver1. Load address 1 selects it and address
+			// 3 selects LoadTekBusDriver1 + 2. An address of 0 or below steps before it.
+			tvMonitorLoader.LoadOption bus = (tvMonitorLoader.LoadOption)((int)(tvMonitorLoader.LoadOption.LoadTekBusDriver1 + (uc8Save.TekBusDevice.TekBusLoadAddress - 1)));
 			string monitorLogFileName = string.Empty;
 			string monitorSetupFileName = string.Empty;
 			_driverFiles = new string[1];
@@ -221,14 +221,14 @@ namespace mineTix.Common.WinControls
 			_monitorsActive = new tvMonitorCollection();
 			foreach (IMonitor monitor in project.MonitorsActive)
 			{
-				if(monitor.MonitorType == tvMonitorType.Monitor)
+				if(monitor.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					_monitorsActive.Add(monitor);
 				}
 			}
 			foreach (IMonitor monitor in project.MonitorsInHold)
 			{
-				if(monitor.MonitorType == tvMonitorType.Monitor)
+				if(monitor.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					_monitors.Add(monitor);
 				}
@@ -1654,7 +1654,7 @@ namespace mineTix.Common.WinControls
 				string name     = "";
 				string sn       = "";
 
-				if(account.MonitorType == mineTix.Common.MonitorConfiguration.tvMonitorType.Monitor)
+				if(account.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					tvMonitorActive active = (tvMonitorActive)account;
 					location = active.Location;
@@ -1672,7 +1672,7 @@ namespace mineTix.Common.WinControls
 					}
 					name = active.Name;
 				}
-				else if (account.MonitorType == mineTix.Common.MonitorConfiguration.tvMonitorType.Phantom)
+				else if (account.MonitorType == tvMonitorType.tvMonitorPhantom)
 				{
 					mineTix.Common.tvMonitorPhantom phantom = (mineTix.Common.tvMonitorPhantom)account;
 					location = phantom.Location;

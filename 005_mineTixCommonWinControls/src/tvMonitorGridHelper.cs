@@ -30,7 +30,7 @@ namespace mineTix.Common.WinControls
             foreach (tvMonitorActive m in project.MonitorsActive)
             {
                 // Only Standard monitors get rows; other monitor types are skipped.
-                if (m.MonitorType == tvMonitorType.Standard)
+                if (m.MonitorType == tvMonitorType.tvMonitorActive)
                 {
                     tvMonitorActive monitor = m;
                     SetDataTableRow(ref dt, ref template, monitor);
@@ -62,21 +62,21 @@ namespace mineTix.Common.WinControls
             SetDataTableColumns(ref dt, ref template);
 
             //-- set datatable roots and hierarchy
-            if (tvObject.objectType == tvObjectType.Monitor)
+            if (tvObject.objectType == tvObjectType.tvMonitorActive)
             {
                 location = ((tvMonitorActive)tvObject).Location;
                 building = ((tvMonitorActive)tvObject).Building;
                 group = ((tvMonitorActive)tvObject).Group;
                 room = ((tvMonitorActive)tvObject).RoomName;
             }
-            else if (tvObject.objectType == tvObjectType.MonitorPhantom)
+            else if (tvObject.objectType == tvObjectType.tvMonitorPhantom)
             {
                 location = ((tvMonitorPhantom)tvObject).Location;
                 building = ((tvMonitorPhantom)tvObject).Building;
                 group = ((tvMonitorPhantom)tvObject).Group;
                 room = ((tvMonitorPhantom)tvObject).RoomName;
             }
-            else if (tvObject.objectType == tvObjectType.Facility)
+            else if (tvObject.objectType == tvObjectType.tvFacility)
             {
                 // Each deeper level sets all the levels above it. A null level stays unfiltered,
                 // so a Building selection lists every group and room in that building.
@@ -116,7 +116,7 @@ namespace mineTix.Common.WinControls
             }
 
             //-- clear filters if filtering disabled
-            if (!enableFiltering || level == tvFacilityLevel.Root)
+            if (!enableFiltering || level == tvFacilityLevel.None)
             {
                 location = null;
                 building = null;
@@ -129,7 +129,7 @@ namespace mineTix.Common.WinControls
             {
                 // Only Standard monitors are listed; the cast below assumes every Standard
                 // IMonitor is a tvMonitorActive.
-                if (m.MonitorType == tvMonitorType.Standard)
+                if (m.MonitorType == tvMonitorType.tvMonitorActive)
                 {
                     tvMonitorActive monitor = (tvMonitorActive)m;
                     // A null root matches any value. The comparison is an exact, case-sensitive
@@ -182,7 +182,7 @@ namespace mineTix.Common.WinControls
                 //-- set data value for column or a default value
                 if (monitorColumn != null)
                 {
-                    if (template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Numeric)
+                    if (template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Number)
                     {
                         int newInt = 0;
                         // Numeric columns use the overload without a type, so CheckReturnValue
@@ -246,14 +246,14 @@ namespace mineTix.Common.WinControls
                         // stale status values are not shown. Unlike SetDataTableRow, a numeric
                         // column here receives the string " - "; the table's Int32 column will
                         // reject that when the row is assigned.
-                        if (!monitor.IsOnline && view.ViewColumns[i].ColumnType != tvMonitorGridColumnType.Standard
+                        if (!monitor.IsOnline && view.ViewColumns[i].ColumnType != tvMonitorGridColumnType.Text
                             && view.ViewColumns[i].ColumnName != "IsOnline")
                         {
                             objectArray[i + 1] = " - ";
                         }
                         else
                         {
-                            if (view.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Numeric)
+                            if (view.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Number)
                             {
                                 int newInt = 0;
                                 if (Int32.TryParse(GetDataTableRowValue(monitorColumn, ref monitor), out newInt))
@@ -277,7 +277,7 @@ namespace mineTix.Common.WinControls
                         // Unmapped numeric columns get -1 on update but 0 when a row is first
                         // built, so the same monitor can show different defaults before and after
                         // an update.
-                        if (view.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Numeric)
+                        if (view.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Number)
                         {
                             objectArray[i + 1] = -1;
                         }
@@ -324,7 +324,7 @@ namespace mineTix.Common.WinControls
 
             foreach (tvViewColumn c in template.ViewColumns)
             {
-                if (c.ColumnType == tvMonitorGridColumnType.Numeric)
+                if (c.ColumnType == tvMonitorGridColumnType.Number)
                 {
                     DataColumn intColumn = new DataColumn();
                     intColumn.ColumnName = c.ColumnName;
@@ -355,9 +355,9 @@ namespace mineTix.Common.WinControls
                 {
                     // Same offline rule as in DataTableRowUpdate, but numeric columns get 0 here
                     // so the value fits the Int32 column.
-                    if (!monitor.IsOnline && (template.ViewColumns[i].ColumnType != tvMonitorGridColumnType.Standard && template.ViewColumns[i].ColumnName != "IsOnline"))
+                    if (!monitor.IsOnline && (template.ViewColumns[i].ColumnType != tvMonitorGridColumnType.Text && template.ViewColumns[i].ColumnName != "IsOnline"))
                     {
-                        if (template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Numeric)
+                        if (template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Number)
                         {
                             objectArray[i + 1] = 0;
                         }
@@ -368,7 +368,7 @@ namespace mineTix.Common.WinControls
                     }
                     else
                     {
-                        if (template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Numeric)
+                        if (template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Number)
                         {
                             int newInt = 0;
                             if (Int32.TryParse(GetDataTableRowValue(monitorColumn, ref monitor), out newInt))
@@ -388,7 +388,7 @@ namespace mineTix.Common.WinControls
                 }
                 else
                 {
-                    if (template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Numeric)
+                    if (template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Number)
                     {
                         objectArray[i + 1] = 0;
                     }
@@ -419,7 +419,7 @@ namespace mineTix.Common.WinControls
                 s = GetDataTableRowValueStatus(column.CommandHeader, ref monitor);
 
                 // Standard columns keep the raw status text; other types may be turned into "Yes".
-                if (type != tvMonitorGridColumnType.Standard)
+                if (type != tvMonitorGridColumnType.Text)
                 {
                     s = CheckReturnValue(column.CommandHeader, s);
                 }

@@ -98,19 +98,19 @@ namespace mineTix.Common.WinControls
 					DeviceCommandsShow(serial);
 					break;
 				}
-				case tvPortType.Output:
+				case tvPortType.DigitalOutput:
 				{
 					tvDeviceOutput output = (tvDeviceOutput)device;
 					DeviceCommandsShow(output);
 					break;
 				}
-				case tvPortType.SystemInput:
+				case tvPortType.DigitalInput:
 				{
 					tvDeviceInput input = (tvDeviceInput)device;
 					DeviceCommandsShow(input);
 					break;
 				}
-                case tvPortType.PlatformStatus:
+                case tvPortType.Status:
                 {
                     tvDeviceStatus status = (tvDeviceStatus) device;
                     DeviceCommandsShow(status);

@@ -63,13 +63,13 @@ namespace mineTix.Common.WinControls
 		{
 			switch (commandType)
 			{
-				case tvDeviceCommandType.DATE :
+				case tvDeviceCommandType.tvDeviceCommandDate :
 					cboDataType.SelectedIndex = 0;
 					break;
-				case tvDeviceCommandType.TIME :
+				case tvDeviceCommandType.tvDeviceCommandTime :
 					cboDataType.SelectedIndex = 1;
 					break;
-				case tvDeviceCommandType.INTEGER :
+				case tvDeviceCommandType.tvDeviceCommandInteger :
 					cboDataType.SelectedIndex = 2;
 					break;
 			}
@@ -78,18 +78,18 @@ namespace mineTix.Common.WinControls
 		private tvDeviceCommandType GetCommandType ()
 		{
 			// With nothing selected (index -1) the result stays BYTE.
-			tvDeviceCommandType returnValue = tvDeviceCommandType.BYTE;
+			tvDeviceCommandType returnValue = tvDeviceCommandType.tvDeviceCommandByte;
 
 			switch (cboDataType.SelectedIndex)
 			{
 				case 0:	// Date
-					returnValue = tvDeviceCommandType.DATE;
+					returnValue = tvDeviceCommandType.tvDeviceCommandDate;
 					break;
 				case 1:	// Time
-					returnValue = tvDeviceCommandType.TIME;
+					returnValue = tvDeviceCommandType.tvDeviceCommandTime;
 					break;
 				case 2:	// Integer
-					returnValue = tvDeviceCommandType.INTEGER;
+					returnValue = tvDeviceCommandType.tvDeviceCommandInteger;
 					break;
 			}
 

@@ -97,32 +97,32 @@ namespace mineTix.Common.WinControls
 
 		/// <summary>
 		/// This index-to-join mapping must stay the exact inverse of SetMultiConditionJoin, or a
-		/// step will change its join on a show/update round trip. For example, EOR shows as index 1
-		/// and index 1 reads back as EOR. An unlisted index gives AND.
+		/// step will change its join on a show/update round trip. Each index maps to the join of the
+		/// same value, so the label and the stored byte agree. An unlisted index gives None.
 		/// </summary>
 		private tvMacroBooleanJoinType ScriptBooleanJoinType ()
 		{
-			tvMacroBooleanJoinType returnValue = tvMacroBooleanJoinType.AND;
+			tvMacroBooleanJoinType returnValue = tvMacroBooleanJoinType.None;
 
 			switch (cboBooleanRelationship.SelectedIndex)	
 			{
 				case 0:	// none
-					returnValue = tvMacroBooleanJoinType.AND;
+					returnValue = tvMacroBooleanJoinType.None;
 					break;
 				case 1:	// or
-					returnValue = tvMacroBooleanJoinType.EOR;
+					returnValue = tvMacroBooleanJoinType.ScriptBooleanOr;
 					break;
 				case 2:	// nor
-					returnValue = tvMacroBooleanJoinType.OR;
+					returnValue = tvMacroBooleanJoinType.ScriptBooleanNOr;
 					break;
 				case 3:	// and
-					returnValue = tvMacroBooleanJoinType.NAND;
+					returnValue = tvMacroBooleanJoinType.ScriptBooleanAnd;
 					break;
 				case 4:	// nand
-					returnValue = tvMacroBooleanJoinType.NOR;
+					returnValue = tvMacroBooleanJoinType.ScriptBooleanNAnd;
 					break;
 				case 5:	// xor
-					returnValue = tvMacroBooleanJoinType.XOR;
+					returnValue = tvMacroBooleanJoinType.ScriptBooleanExclusiveOr;
 					break;
 			}
 
@@ -144,22 +144,22 @@ namespace mineTix.Common.WinControls
 			// A join not listed here leaves the current selection unchanged.
 			switch (join)
 			{
-				case tvMacroBooleanJoinType.AND:
+				case tvMacroBooleanJoinType.None:
 					cboBooleanRelationship.SelectedIndex = 0;
 					break;
-				case tvMacroBooleanJoinType.NAND:
+				case tvMacroBooleanJoinType.ScriptBooleanAnd:
 					cboBooleanRelationship.SelectedIndex = 3;
 					break;
-				case tvMacroBooleanJoinType.XOR:
+				case tvMacroBooleanJoinType.ScriptBooleanExclusiveOr:
 					cboBooleanRelationship.SelectedIndex = 5;
 					break;
-				case tvMacroBooleanJoinType.NOR:
+				case tvMacroBooleanJoinType.ScriptBooleanNAnd:
 					cboBooleanRelationship.SelectedIndex = 4;
 					break;
-				case tvMacroBooleanJoinType.OR:
+				case tvMacroBooleanJoinType.ScriptBooleanNOr:
 					cboBooleanRelationship.SelectedIndex = 2;
 					break;
-				case tvMacroBooleanJoinType.EOR:
+				case tvMacroBooleanJoinType.ScriptBooleanOr:
 					cboBooleanRelationship.SelectedIndex = 1;
 					break;
 			}

@@ -161,15 +161,15 @@ namespace mineTix.Common.WinControls
             }
             switch (deviceCommandType)
             {
-                case tvDeviceCommandType.Byte:
-                case tvDeviceCommandType.MutexStatus:
-                case tvDeviceCommandType.BitStatus:
+                case tvDeviceCommandType.tvDeviceCommandByte:
+                case tvDeviceCommandType.tvDeviceCommandStatusMutex:
+                case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
                 {
                     gbInteger.Visible = false;
                     gbOptions.Visible = true;
                     break;
                 }
-                case tvDeviceCommandType.Integer:
+                case tvDeviceCommandType.tvDeviceCommandInteger:
                 {
                     gbOptions.Visible = false;
                     gbInteger.Visible = true;
@@ -288,27 +288,27 @@ namespace mineTix.Common.WinControls
         {
             switch (commandType)
             {
-                case tvDeviceCommandType.Byte:
+                case tvDeviceCommandType.tvDeviceCommandByte:
                 {
                     cboDataType.SelectedIndex = 0;
                     break;
                 }
-                case tvDeviceCommandType.Integer:
+                case tvDeviceCommandType.tvDeviceCommandInteger:
                 {
                     cboDataType.SelectedIndex = 1;
                     break;
                 }
-                case tvDeviceCommandType.String:
+                case tvDeviceCommandType.tvDeviceCommandString:
                 {
                     cboDataType.SelectedIndex = 2;
                     break;
                 }
-                case tvDeviceCommandType.BitStatus:
+                case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
                 {
                     cboDataType.SelectedIndex = 3;
                     break;
                 }
-                case tvDeviceCommandType.MutexStatus:
+                case tvDeviceCommandType.tvDeviceCommandStatusMutex:
                 {
                     cboDataType.SelectedIndex = 4;
                     break;
@@ -321,32 +321,32 @@ namespace mineTix.Common.WinControls
         /// </summary>
         private tvDeviceCommandType getDeviceCommandType()
         {
-            tvDeviceCommandType result = tvDeviceCommandType.Byte;
+            tvDeviceCommandType result = tvDeviceCommandType.tvDeviceCommandByte;
             switch (cboDataType.SelectedIndex)
             {
                 case 0:
                 {
-                    result = tvDeviceCommandType.Byte;
+                    result = tvDeviceCommandType.tvDeviceCommandByte;
                     break;
                 }
                 case 1:
                 {
-                    result = tvDeviceCommandType.Integer;
+                    result = tvDeviceCommandType.tvDeviceCommandInteger;
                     break;
                 }
                 case 2:
                 {
-                    result = tvDeviceCommandType.String;
+                    result = tvDeviceCommandType.tvDeviceCommandString;
                     break;
                 }
                 case 3:
                 {
-                    result = tvDeviceCommandType.BitStatus;
+                    result = tvDeviceCommandType.tvDeviceCommandStatusBitwise;
                     break;
                 }
                 case 4:
                 {
-                    result = tvDeviceCommandType.MutexStatus;
+                    result = tvDeviceCommandType.tvDeviceCommandStatusMutex;
                     break;
                 }
             }

@@ -59,19 +59,19 @@ namespace mineTix.Common.WinControls
 		/// </summary>
 		private tvDeviceCommandType getDeviceCommandType()
 		{
-			tvDeviceCommandType type = tvDeviceCommandType.CommandByte;
+			tvDeviceCommandType type = tvDeviceCommandType.tvDeviceCommandByte;
 			switch (cboDataType.SelectedIndex)
 			{
 				case 0:
-					type = tvDeviceCommandType.CommandByte; break;
+					type = tvDeviceCommandType.tvDeviceCommandByte; break;
 				case 1:
-					type = tvDeviceCommandType.Integer;	break;
+					type = tvDeviceCommandType.tvDeviceCommandInteger;	break;
 				case 2:
-					type = tvDeviceCommandType.AsciiString;	break;
+					type = tvDeviceCommandType.tvDeviceCommandString;	break;
 				case 3:
-					type = tvDeviceCommandType.StatusBitwise;	break;
+					type = tvDeviceCommandType.tvDeviceCommandStatusBitwise;	break;
 				case 4:
-					type = tvDeviceCommandType.StatusMutuallyExclusive;	break;
+					type = tvDeviceCommandType.tvDeviceCommandStatusMutex;	break;
 			}
 			return type;
 		}
@@ -83,15 +83,15 @@ namespace mineTix.Common.WinControls
 		{
 			switch (commandType)
 			{
-				case tvDeviceCommandType.CommandByte:
+				case tvDeviceCommandType.tvDeviceCommandByte:
 					cboDataType.SelectedIndex = 0; break;
-				case tvDeviceCommandType.Integer:		
+				case tvDeviceCommandType.tvDeviceCommandInteger:		
 					cboDataType.SelectedIndex = 1;	break;
-				case tvDeviceCommandType.AsciiString:
+				case tvDeviceCommandType.tvDeviceCommandString:
 					cboDataType.SelectedIndex = 2;	break;
-				case tvDeviceCommandType.StatusBitwise:
+				case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
 					cboDataType.SelectedIndex = 3;	break;
-				case tvDeviceCommandType.StatusMutuallyExclusive:
+				case tvDeviceCommandType.tvDeviceCommandStatusMutex:
 					cboDataType.SelectedIndex = 4;	break;
 			}
 		}

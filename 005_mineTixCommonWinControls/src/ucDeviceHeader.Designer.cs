@@ -151,7 +151,7 @@ namespace mineTix.Common.WinControls
 				tvSerialManufacturer theSerialMfg = (tvSerialManufacturer)cboSerialManufacturer.Items[cboSerialManufacturer.SelectedIndex];
 				((tvDeviceSerial)device).SerialManufacturerID = theSerialMfg.SerialManufacturerNumber;
 			}
-			if (device.PortType == tvPortType.DigitalOutput && (tvDeviceType)cboDeviceType.SelectedItem == tvDeviceType.DigitalLCD)
+			if (device.PortType == tvPortType.DigitalOutput && (tvDeviceType)cboDeviceType.SelectedItem == tvDeviceType.IR)
 			{
 				((tvDeviceOutput)device).OnIR = 1;
 			}
@@ -284,23 +284,23 @@ namespace mineTix.Common.WinControls
 			{
 				case tvPortType.Serial:
 					cboDeviceType.Items.Add(tvDeviceType.Projector);
-					cboDeviceType.Items.Add(tvDeviceType.ScreenControl);
-					cboDeviceType.Items.Add(tvDeviceType.VideoSelection);
+					cboDeviceType.Items.Add(tvDeviceType.ScreenRelay);
+					cboDeviceType.Items.Add(tvDeviceType.Switcher);
 					cboDeviceType.Items.Add(tvDeviceType.PowerControl);
 					cboDeviceType.Items.Add(tvDeviceType.Lighting);
 					cboDeviceType.Items.Add(tvDeviceType.Miscellaneous);
 					cboDeviceType.Items.Add(tvDeviceType.AudioVideoExperts);
-					cboDeviceType.Items.Add(tvDeviceType.LCD);
+					cboDeviceType.Items.Add(tvDeviceType.PlasmaOrLCDOrMonitor);
 					cboDeviceType.Items.Add(tvDeviceType.Serial);
 					break;
 				case tvPortType.DigitalInput:
-					cboDeviceType.Items.Add(tvDeviceType.Sensor);
-					cboDeviceType.Items.Add(tvDeviceType.Button);
+					cboDeviceType.Items.Add(tvDeviceType.OccupancyDetector);
+					cboDeviceType.Items.Add(tvDeviceType.SwitchPanel);
 					break;
 				case tvPortType.DigitalOutput:
-					cboDeviceType.Items.Add(tvDeviceType.DigitalLighting);
-					cboDeviceType.Items.Add(tvDeviceType.DigitalScreenControl);
-					cboDeviceType.Items.Add(tvDeviceType.DigitalLCD);
+					cboDeviceType.Items.Add(tvDeviceType.Lighting);
+					cboDeviceType.Items.Add(tvDeviceType.ScreenRelay);
+					cboDeviceType.Items.Add(tvDeviceType.IR);
 					cboDeviceType.SelectedIndex = 0;
 					break;
 				default:

@@ -227,12 +227,12 @@ namespace mineTix.Common.WinControls
         private void OnStepEdit(IMacroElement element)
         {
             // Null steps and control-code steps are never editable.
-            if (element == null || element.ElementType == tvMacroElementType.ControlCode)
+            if (element == null || element.ElementType == tvMacroElementType.ScriptCondition)
             {
                 MessageBox.Show("Value edit only", "WARNING", MessageBoxButtons.OK);
                 return;
             }
-            if (element.ElementType == tvMacroElementType.Wait)
+            if (element.ElementType == tvMacroElementType.ScriptWait)
             {
                 tvMacroElementWait wait = (tvMacroElementWait)element;
                 frmMacroLiteral frm = new frmMacroLiteral();

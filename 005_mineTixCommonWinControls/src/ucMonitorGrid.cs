@@ -119,21 +119,21 @@ namespace mineTix.Common.WinControls
             ///////////////////////////////////////////////////////////////////
 
             // Filter by level
-            if (tvObject.objectType == tvObjectType.ActiveMonitor)
+            if (tvObject.objectType == tvObjectType.tvMonitorActive)
             {
                 strLocation = ((tvMonitorActive)tvObject).Location;
                 strBuilding = ((tvMonitorActive)tvObject).Building;
                 strGroup = ((tvMonitorActive)tvObject).Group;
                 strRoom = ((tvMonitorActive)tvObject).RoomName;
             }
-            else if (tvObject.objectType == tvObjectType.PhantomMonitor)
+            else if (tvObject.objectType == tvObjectType.tvMonitorPhantom)
             {
                 strLocation = ((tvMonitorPhantom)tvObject).Location;
                 strBuilding = ((tvMonitorPhantom)tvObject).Building;
                 strGroup = ((tvMonitorPhantom)tvObject).Group;
                 strRoom = ((tvMonitorPhantom)tvObject).RoomName;
             }
-            else if (tvObject.objectType == tvObjectType.Facility)
+            else if (tvObject.objectType == tvObjectType.tvFacility)
             {
                 strLocation = ((tvFacility)tvObject).Location;
                 strBuilding = ((tvFacility)tvObject).Building;
@@ -151,8 +151,8 @@ namespace mineTix.Common.WinControls
             }
 
             // A null field means "no constraint" in the filter below. With filtering off or level
-            // All, every active monitor is listed.
-            if (!_enableFiltering || level == tvFacilityLevel.All)
+            // None, every active monitor is listed.
+            if (!_enableFiltering || level == tvFacilityLevel.None)
             {
                 strLocation = null;
                 strBuilding = null;
@@ -167,7 +167,7 @@ namespace mineTix.Common.WinControls
             {
                 // Only monitors of type Active are listed, so casts to tvMonitorActive elsewhere
                 // hold for _monitors entries.
-                if (imonitor.MonitorType == tvMonitorType.Active)
+                if (imonitor.MonitorType == tvMonitorType.tvMonitorActive)
                 {
                     tvMonitorActive monitor = (tvMonitorActive)imonitor;
 
@@ -180,7 +180,7 @@ namespace mineTix.Common.WinControls
             }
 
             // A row is selected only when the shown object is an active monitor.
-            if (tvObject.objectType == tvObjectType.ActiveMonitor)
+            if (tvObject.objectType == tvObjectType.tvMonitorActive)
                 this.SetSelectedMonitor((IMonitor)tvObject);
 
         } // MonitorsShow
@@ -311,17 +311,17 @@ namespace mineTix.Common.WinControls
             // move are never changed here.
             switch (_accessLevel)
             {
-                case tvProjectAccessLevel.Terminology:
+                case tvProjectAccessLevel.Administrator:
                     mnuGridViewEditor.Enabled = true;
                     mnuGridMonitorControl.Enabled = true;
                     mnuGridRemove.Enabled = true;
                     break;
-                case tvProjectAccessLevel.Sales:
+                case tvProjectAccessLevel.HelpDesk:
                     mnuGridViewEditor.Enabled = false;
                     mnuGridMonitorControl.Enabled = true;
                     mnuGridRemove.Enabled = false;
                     break;
-                case tvProjectAccessLevel.PowerUser:
+                case tvProjectAccessLevel.Monitor:
                     mnuGridViewEditor.Enabled = false;
                     mnuGridMonitorControl.Enabled = true;
                     mnuGridRemove.Enabled = false;
@@ -388,47 +388,47 @@ namespace mineTix.Common.WinControls
                         ccMonitorDataCell tableTextColumn = GetTextColumn(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth);
                         currentTableStyle.GridColumnStyles.Add(tableTextColumn);
                         break;
-                    case tvMonitorGridColumnType.Numeric:
+                    case tvMonitorGridColumnType.Number:
                         ccMonitorDataCell tableNumberColumn = GetNumberColumn(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth);
                         currentTableStyle.GridColumnStyles.Add(tableNumberColumn);
                         break;
-                    case tvMonitorGridColumnType.Power:
+                    case tvMonitorGridColumnType.IconLEDDevicePower:
                         ccDataGridColumnDevicePower tableDevicePowerColumn = GetDevicePowerColumn(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth);
                         currentTableStyle.GridColumnStyles.Add(tableDevicePowerColumn);
                         break;
-                    case tvMonitorGridColumnType.ThresholdHigh:
+                    case tvMonitorGridColumnType.IconLEDLamp:
                         // The two numbers are passed as alarm then warning. High columns use 50
                         // and 200, and low columns use 25 and 50.
                         ccDataGridColumnThreshold tableThresholdColumnHigh = GetIconThresholdColumn(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth, 50, 200);
                         currentTableStyle.GridColumnStyles.Add(tableThresholdColumnHigh);
                         break;
-                    case tvMonitorGridColumnType.ThresholdLow:
+                    case tvMonitorGridColumnType.IconLEDMaintenance:
                         ccDataGridColumnThreshold tableThresholdColumnLow = GetIconThresholdColumn(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth, 25, 50);
                         currentTableStyle.GridColumnStyles.Add(tableThresholdColumnLow);
                         break;
-                    case tvMonitorGridColumnType.BooleanRGTG:
+                    case tvMonitorGridColumnType.IconLEDRedGreen:
                         // The first LED index is shown for true, the second for false. For
-                        // example, BooleanRGTG shows green for true and red for false.
+                        // example, IconLEDRedGreen shows green for true and red for false.
                         ccDataGridColumnLEDBoolean tableBooleanColumnRGTG = GetIconBoolean(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth, LED_GREEN, LED_RED);
                         currentTableStyle.GridColumnStyles.Add(tableBooleanColumnRGTG);
                         break;
-                    case tvMonitorGridColumnType.BooleanTGRG:
+                    case tvMonitorGridColumnType.IconLEDGreenRed:
                         ccDataGridColumnLEDBoolean tableBooleanColumnTGRG = GetIconBoolean(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth, LED_RED, LED_GREEN);
                         currentTableStyle.GridColumnStyles.Add(tableBooleanColumnTGRG);
                         break;
-                    case tvMonitorGridColumnType.BooleanGYTY:
+                    case tvMonitorGridColumnType.IconLEDGrayGreen:
                         ccDataGridColumnLEDBoolean tableBooleanColumnGYTY = GetIconBoolean(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth, LED_GREEN, LED_GRAY);
                         currentTableStyle.GridColumnStyles.Add(tableBooleanColumnGYTY);
                         break;
-                    case tvMonitorGridColumnType.BooleanYGTG:
+                    case tvMonitorGridColumnType.IconLEDGreenGray:
                         ccDataGridColumnLEDBoolean tableBooleanColumnYGTG = GetIconBoolean(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth, LED_GRAY, LED_GREEN);
                         currentTableStyle.GridColumnStyles.Add(tableBooleanColumnYGTG);
                         break;
-                    case tvMonitorGridColumnType.BooleanRGTY:
+                    case tvMonitorGridColumnType.IconLEDGrayRed:
                         ccDataGridColumnLEDBoolean tableBooleanColumnRGTY = GetIconBoolean(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth, LED_RED, LED_GRAY);
                         currentTableStyle.GridColumnStyles.Add(tableBooleanColumnRGTY);
                         break;
-                    case tvMonitorGridColumnType.BooleanYGTR:
+                    case tvMonitorGridColumnType.IconLEDRedGray:
                         ccDataGridColumnLEDBoolean tableBooleanColumnYGTR = GetIconBoolean(viewcolumn.ColumnName, viewcolumn.ColumnHeadingName, viewcolumn.ColumnWidth, LED_GRAY, LED_RED);
                         currentTableStyle.GridColumnStyles.Add(tableBooleanColumnYGTR);
                         break;
@@ -592,7 +592,7 @@ namespace mineTix.Common.WinControls
         {
             if (ObjectEvent != null)
             {
-                ObjectEvent(this, new tvEventArgs((tvObjectInterface)monitor, tvObjectAction.Move));
+                ObjectEvent(this, new tvEventArgs((tvObjectInterface)monitor, tvObjectAction.MoveMonitorToHold));
             }
         }
 

@@ -119,7 +119,7 @@
 			{
 				if (columnMasterAdd != null)
 				{
-					columnMasterAdd(this, new ActiveMonitorEventArgs(tvMonitorEventType.ColumnAdd, columnName));
+					columnMasterAdd(this, new ActiveMonitorEventArgs(tvMonitorEventType.Add, columnName));
 				}
 			}
 
@@ -131,7 +131,7 @@
 			{
 				if (columnMasterMultiselect != null)
 				{
-					columnMasterMultiselect(this, new ActiveMonitorEventArgs(tvMonitorEventType.ColumnMultiselect, "Add Template"));
+					columnMasterMultiselect(this, new ActiveMonitorEventArgs(tvMonitorEventType.MultiSelect, "Add Template"));
 				}
 			}
 
@@ -139,7 +139,7 @@
 			{
 				if (columnMasterDeselect != null)
 				{
-					columnMasterDeselect(this, new ActiveMonitorEventArgs(tvMonitorEventType.ColumnDeselect, "All Deselected"));
+					columnMasterDeselect(this, new ActiveMonitorEventArgs(tvMonitorEventType.Deselect, "All Deselected"));
 				}
 			}
 
@@ -151,7 +151,7 @@
 			{
 				if (columnMasterLink != null)
 				{
-					columnMasterLink(this, new ActiveMonitorEventArgs(tvMonitorEventType.ColumnLink, columnName));
+					columnMasterLink(this, new ActiveMonitorEventArgs(tvMonitorEventType.Link, columnName));
 				}
 			}		
 			#endregion

@@ -171,7 +171,7 @@ namespace mineTix.Common.WinControls
 
         private void ucMonitorColumn_columnMasterAdd(object sender, ActiveMonitorEventArgs e)
         {
-            if (e.Operation == tvMonitorEventType.AddColumnMaster)
+            if (e.Operation == tvMonitorEventType.Add)
             {
                 ucMonitorColumn.AddMonitorColumn(e.ColumnName);
             }
@@ -179,7 +179,7 @@ namespace mineTix.Common.WinControls
 
 		private void ucMonitorColumn_columnMultiselect(object sender, ActiveMonitorEventArgs e)
 		{
-			if (e.Operation == tvMonitorEventType.ColumnSelectedForAdd)
+			if (e.Operation == tvMonitorEventType.MultiSelect)
 			{
 				if (cmdAddNewTemplate.Enabled == false)
 				{
@@ -198,7 +198,7 @@ namespace mineTix.Common.WinControls
 
 		private void ucMonitorColumn_columnDeselect(object sender, ActiveMonitorEventArgs e)
 		{
-			if (e.Operation == tvMonitorEventType.ColumnAddCancelled)
+			if (e.Operation == tvMonitorEventType.Deselect)
 			{
 				if (cmdAddNewTemplate.Enabled == true)
 				{

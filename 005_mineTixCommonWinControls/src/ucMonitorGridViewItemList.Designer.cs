@@ -65,7 +65,7 @@ namespace mineTix.Common.WinControls
 
 		public void AddMonitorColumn(string columnName)
 		{
-		    tvViewColumn newItem = new tvViewColumn(columnName, columnName, 0, tvSortType.NoColumnSort, 0, tvMonitorGridColumnType.Text, 100, false);
+		    tvViewColumn newItem = new tvViewColumn(columnName, columnName, 0, tvSortType.None, 0, tvMonitorGridColumnType.Text, 100, false);
             _monitorColumns.Add(newItem);
 		    FillMonitorColumnsTable();
 			monitorColumnTable.AcceptChanges();

@@ -80,13 +80,13 @@ namespace mineTix.Common.WinControls
 			{
 				switch(monitor.MonitorType)
 				{
-					case tvMonitorType.Active:
+					case tvMonitorType.tvMonitorActive:
 						// The list keeps a new instance built from the given monitor, not the
 						// caller's object.
 						tvMonitorActive active = new tvMonitorActive((tvMonitorActive)monitor);
 						lvList.Items.Add( GetNewListViewItem( active ) );
 						break;
-					case tvMonitorType.Phantom:
+					case tvMonitorType.tvMonitorPhantom:
 						tvMonitorPhantom phantom = new tvMonitorPhantom((tvMonitorPhantom)monitor);
 						lvList.Items.Add( GetNewListViewItem( phantom ) );
 						break;
@@ -102,7 +102,7 @@ namespace mineTix.Common.WinControls
 				// Unlike MonitorAdd, this stores the caller's own object. Phantom items only get a
 				// new Tag; their text and icon stay as they are.
 				item.Tag = monitor;
-				if(monitor.MonitorType == tvMonitorType.Active)
+				if(monitor.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					tvMonitorActive a = (tvMonitorActive)monitor;
 					// With an empty Name the text is the serial alone, with no version. Otherwise
@@ -186,7 +186,7 @@ namespace mineTix.Common.WinControls
 
 				// Only the given monitor's type picks the key; each item is compared by serial or
 				// by name without checking the item's own type.
-				if(monitor.MonitorType == tvMonitorType.Active)
+				if(monitor.MonitorType == tvMonitorType.tvMonitorActive)
 					item.Selected = monitor.SerialNumber == thisMonitor.SerialNumber;
 				else
 					item.Selected = monitor.Name == thisMonitor.Name;
@@ -197,7 +197,7 @@ namespace mineTix.Common.WinControls
 		{
 			_accessLevel = accessLevel;
 			// Remove is enabled only for Supervisor.
-			cmActiveRemove.Enabled = ( _accessLevel == tvProjectAccessLevel.Supervisor );
+			cmActiveRemove.Enabled = ( _accessLevel == tvProjectAccessLevel.Administrator );
 		}
 
 		private void cmActiveRefresh_Click(object sender, EventArgs e)
@@ -260,7 +260,7 @@ namespace mineTix.Common.WinControls
 			IMonitor monitor = (IMonitor)SelectedMonitors()[0];
 			if(monitor != null)
 			{
-				if( monitor.MonitorType == tvMonitorType.Active)
+				if( monitor.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					tvMonitorActive a = (tvMonitorActive)monitor;
 					// The debugger takes "IP,PassCode,ModelNumber" as one comma-joined argument.
@@ -309,7 +309,7 @@ namespace mineTix.Common.WinControls
 				return;
 			}
 
-			if (this.ObjectEvent != null) this.ObjectEvent(this, new tvEventArgs((tvMonitorActive)monitor, tvObjectAction.View));
+			if (this.ObjectEvent != null) this.ObjectEvent(this, new tvEventArgs((tvMonitorActive)monitor, tvObjectAction.LinkList));
 		}
 
 		private void mnuRestartTPC_Click( object sender, EventArgs e )
@@ -354,7 +354,7 @@ namespace mineTix.Common.WinControls
 			ArrayList  dragNodes = new ArrayList();
 
 			// Only a Supervisor can start a drag; for any other level no drag begins.
-			if( _accessLevel != tvProjectAccessLevel.Supervisor ) return;
+			if( _accessLevel != tvProjectAccessLevel.Administrator ) return;
 
 			if( SelectedMonitors().Count > 0 )
 			{
@@ -469,7 +469,7 @@ namespace mineTix.Common.WinControls
 
 			switch( monitor.MonitorType )
 			{
-				case tvMonitorType.Active:
+				case tvMonitorType.tvMonitorActive:
 					// The context menu follows the type of the first selected item.
 					lvList.ContextMenu = cmActive;
 					tvMonitorActive tm = monitor as tvMonitorActive;
@@ -490,12 +490,12 @@ namespace mineTix.Common.WinControls
 						mnuRestartTPC.Visible = false;
 
 					break;
-				case tvMonitorType.Phantom:
+				case tvMonitorType.tvMonitorPhantom:
 					lvList.ContextMenu = cmPhantom;
 					break;
 			}
 			// Only the first selected monitor is reported, even when several are selected.
-			if( ObjectEvent != null ) ObjectEvent( this, new tvEventArgs( (tvObjectInterface)monitor, tvObjectAction.Selected ) );
+			if( ObjectEvent != null ) ObjectEvent( this, new tvEventArgs( (tvObjectInterface)monitor, tvObjectAction.Select ) );
 		}
 
 		private void OnMonitorControl()
@@ -508,13 +508,13 @@ namespace mineTix.Common.WinControls
 			}
 			
 			// Only Active monitors raise Edit; Phantom monitors only get a message.
-			if( monitor.MonitorType != tvMonitorType.Active )
+			if( monitor.MonitorType != tvMonitorType.tvMonitorActive )
 			{
 				MessageBox.Show( "Please select an Active Monitor." );
 				return;
 			}
 
-			if( ObjectEvent != null ) ObjectEvent( this, new tvEventArgs( (tvMonitorActive)monitor, tvObjectAction.Edit ) );
+			if( ObjectEvent != null ) ObjectEvent( this, new tvEventArgs( (tvMonitorActive)monitor, tvObjectAction.Control ) );
 		}
 
 		/// <summary>
@@ -532,13 +532,13 @@ namespace mineTix.Common.WinControls
 				{
 					switch( monitor.MonitorType )
 					{
-						case tvMonitorType.Active:
+						case tvMonitorType.tvMonitorActive:
 							if( monitorToFind.SerialNumber == monitor.SerialNumber )
 							{
 								ItemFound = item;
 							}
 							break;
-						case tvMonitorType.Phantom:
+						case tvMonitorType.tvMonitorPhantom:
 							if( monitorToFind.Name == monitor.Name )
 							{
 								ItemFound = item;
@@ -556,7 +556,7 @@ namespace mineTix.Common.WinControls
 			ListViewItem item = new ListViewItem();
 			switch( monitor.MonitorType )
 			{
-				case tvMonitorType.Active:
+				case tvMonitorType.tvMonitorActive:
 					tvMonitorActive a = (tvMonitorActive)monitor;
 					item.Text = monitor.Name == string.Empty ? monitor.SerialNumber : monitor.Name + " (" + monitor.SerialNumber + ") v." + a.SoftwareVersion;
 					tvMonitorActive active = (tvMonitorActive)monitor;
@@ -587,7 +587,7 @@ namespace mineTix.Common.WinControls
 						item.StateImageIndex	= ICON_OFFLINE;
 					}
 					break;
-				case tvMonitorType.Phantom:
+				case tvMonitorType.tvMonitorPhantom:
 					item.Text = monitor.Name;
 					item.ImageIndex = ICON_PHANTOM;
 					break;

@@ -148,10 +148,10 @@ namespace mineTix.Common.WinControls
 			IMonitor newMonitor = null;
 			switch(monitor.MonitorType)
 			{
-				case tvMonitorType.Active:
+				case tvMonitorType.tvMonitorActive:
 					newMonitor = new tvMonitorActive((tvMonitorActive)monitor);
 					break;
-				case tvMonitorType.Phantom:
+				case tvMonitorType.tvMonitorPhantom:
 					newMonitor = new tvMonitorPhantom((tvMonitorPhantom)monitor);
 					break;
 			}
@@ -199,7 +199,7 @@ namespace mineTix.Common.WinControls
 			if(monitorNode == null)
 			{
 				monitorNode = this.TreeNodeAdd(ref roomNode, monitorName, newMonitor);
-				if(newMonitor.MonitorType == tvMonitorType.Active)
+				if(newMonitor.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					monitorNode.ToolTipText = this.UpdatePopupStatus(newMonitor);
 				}
@@ -276,7 +276,7 @@ namespace mineTix.Common.WinControls
                                 foreach (TreeNode mNode in rNode.Nodes) {
 
                                     IMonitor checkMonitor = (IMonitor)mNode.Tag;
-                                    if (checkMonitor.MonitorType == tvMonitorType.Active) {
+                                    if (checkMonitor.MonitorType == tvMonitorType.tvMonitorActive) {
                                         if (monitor.SerialNumber == checkMonitor.SerialNumber) {
                                             foundNode = mNode;
                                             break;
@@ -678,7 +678,7 @@ namespace mineTix.Common.WinControls
 					this.ControlsEnabled(true);
 					break;
 
-				case tvProjectAccessLevel.Helpdesk:
+				case tvProjectAccessLevel.HelpDesk:
 					// Everything is switched off first, and then Control alone is re-enabled, so
 					// this order matters.
 					this.ControlsEnabled(false);
@@ -1084,7 +1084,7 @@ namespace mineTix.Common.WinControls
 		private void mnuMonitorControl_Click(object sender, System.EventArgs e)
 		{
 			IMonitor monitor = (IMonitor)this.tvMonitors.SelectedNode.Tag;
-			if(monitor != null && (monitor.MonitorType == tvMonitorType.Active || monitor.MonitorType == tvMonitorType.Phantom))
+			if(monitor != null && (monitor.MonitorType == tvMonitorType.tvMonitorActive || monitor.MonitorType == tvMonitorType.tvMonitorPhantom))
 			{
 				this.OnMonitorControl((IMonitor)monitor);
 			}
@@ -1114,7 +1114,7 @@ namespace mineTix.Common.WinControls
 			if(monitor != null)
 			{
 				// Phantoms are ignored.
-				if(monitor.MonitorType == tvMonitorType.Active)
+				if(monitor.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					tvMonitorActive monitorNetwork = (tvMonitorActive)monitor;
 					this.OnMonitorRefreshSelected(monitorNetwork);
@@ -1137,7 +1137,7 @@ namespace mineTix.Common.WinControls
 			IMonitor monitor = (IMonitor)this.tvMonitors.SelectedNode.Tag;
 			if(monitor != null)
 			{
-				if(monitor.MonitorType == tvMonitorType.Active)
+				if(monitor.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					tvMonitorActive monitorNetwork = (tvMonitorActive)monitor;
 					// The arguments are the IP address, passcode and model number, joined by
@@ -1204,7 +1204,7 @@ namespace mineTix.Common.WinControls
 				if (startNode.Tag != null) //actual monitor if Tag != null
 				{
 					IMonitor monitor = (IMonitor)startNode.Tag;
-					if (monitor.MonitorType == tvMonitorType.Active)
+					if (monitor.MonitorType == tvMonitorType.tvMonitorActive)
 					{
 						tvMonitorActive monitorActive = (tvMonitorActive)monitor;
 						if (monitorActive.IsOnline || isOnline == false)
@@ -1220,7 +1220,7 @@ namespace mineTix.Common.WinControls
 				if(childNode.Tag != null) 
 				{
 					IMonitor monitor = (IMonitor)childNode.Tag;
-					if(monitor.MonitorType == tvMonitorType.Active)
+					if(monitor.MonitorType == tvMonitorType.tvMonitorActive)
 					{
 						tvMonitorActive monitorActive = (tvMonitorActive)monitor;
 						if (monitorActive.IsOnline || isOnline == false)
@@ -1278,7 +1278,7 @@ namespace mineTix.Common.WinControls
 			tvMonitorCollection monitors = new tvMonitorCollection();
 			ucMonitorTree.WalkTreeNodes(node, ref monitors, true);
 			IMonitor selMonitor = monitors[0];
-			if(selMonitor != null && selMonitor.MonitorType == tvMonitorType.Active)
+			if(selMonitor != null && selMonitor.MonitorType == tvMonitorType.tvMonitorActive)
 			{
 				tvMonitorActive monitorNetwork = (tvMonitorActive)selMonitor;
 				item.MenuItems.Clear();
@@ -1401,7 +1401,7 @@ namespace mineTix.Common.WinControls
                 return;
             }
 			IMonitor monitor = (IMonitor)this.tvMonitors.SelectedNode.Tag;
-			if(monitor != null && monitor.MonitorType == tvMonitorType.Active)
+			if(monitor != null && monitor.MonitorType == tvMonitorType.tvMonitorActive)
 			{
 				tvMonitorActive monitorNetwork = (tvMonitorActive)monitor;
 				mnuMonitorMacros.MenuItems.Clear();
@@ -1506,7 +1506,7 @@ namespace mineTix.Common.WinControls
                 return;
             }
 			tvMonitorActive monitorActive = (tvMonitorActive)this.tvMonitors.SelectedNode.Tag;
-			this.OnMonitorEvent(monitorActive, tvObjectAction.ShowErrors);
+			this.OnMonitorEvent(monitorActive, tvObjectAction.ErrorPopUp);
 		}
 
 		/// <summary>
@@ -1552,7 +1552,7 @@ namespace mineTix.Common.WinControls
 			}
 			if (ObjectEvent != null)
 			{
-				this.ObjectEvent(this, new tvEventArgs(monitorActive, tvObjectAction.ViewLinkedFiles));
+				this.ObjectEvent(this, new tvEventArgs(monitorActive, tvObjectAction.LinkList));
 			}
 		}
 
@@ -1679,7 +1679,7 @@ namespace mineTix.Common.WinControls
 			// reported. Drags from this tree are ignored.
 			if(targetNode == null)
 			{
-				if(smallView.objectType != tvObjectType.Monitor)
+				if(smallView.objectType != tvObjectType.tvMonitorActive)
 				{
 					if(tvDD.Source != this.Name)
 					{
@@ -1757,7 +1757,7 @@ namespace mineTix.Common.WinControls
 							// a phantom raises MonitorLoad and moves nothing.
 							IMonitor monitorPhantom = (IMonitor)targetNode.Tag;
 							monitor = (IMonitor)node.Tag;
-							if(monitor.MonitorType == tvMonitorType.Active && monitorPhantom.MonitorType == tvMonitorType.Phantom)
+							if(monitor.MonitorType == tvMonitorType.tvMonitorActive && monitorPhantom.MonitorType == tvMonitorType.tvMonitorPhantom)
 								{
 								this.OnMonitorLoad(monitorPhantom, monitor);
 								continue;
@@ -1805,7 +1805,7 @@ namespace mineTix.Common.WinControls
 		{
 			if(this.MonitorDropped != null)
 			{
-				this.MonitorDropped(this, new tvEventArgs(monitor));
+				this.MonitorDropped(this, new tvEventArgs((tvObjectInterface)monitor));
 			}
 		}
 
@@ -1826,7 +1826,7 @@ namespace mineTix.Common.WinControls
 		{
 			if(this.MonitorMapViewEdit != null)
 			{
-				this.MonitorMapViewEdit(this, new tvEventArgs(monitor));
+				this.MonitorMapViewEdit(this, new tvEventArgs((tvObjectInterface)monitor));
 			}
 		}
 
@@ -1866,7 +1866,7 @@ namespace mineTix.Common.WinControls
 				return;
 			}
 			IMonitor monitor = (IMonitor)(node.Tag);
-			if(monitor.MonitorType == tvMonitorType.Active || monitor.MonitorType == tvMonitorType.Phantom)
+			if(monitor.MonitorType == tvMonitorType.tvMonitorActive || monitor.MonitorType == tvMonitorType.tvMonitorPhantom)
 			{
 				this.OnMonitorControl((IMonitor)monitor);
 			}
@@ -2001,7 +2001,7 @@ namespace mineTix.Common.WinControls
 				case tvProjectAccessLevel.Administrator:
 					ports = monitor.ControlAdministrator;
 					break;
-				case tvProjectAccessLevel.Helpdesk:
+				case tvProjectAccessLevel.HelpDesk:
 					ports = monitor.ControlHelpdesk;
 					break;
 				case tvProjectAccessLevel.Monitor:
@@ -2072,7 +2072,7 @@ namespace mineTix.Common.WinControls
 				IMonitor monitorOld = (IMonitor)node.Tag;
 				IMonitor monitorNew;
                 
-                if (monitorOld.MonitorType == tvMonitorType.Active) {
+                if (monitorOld.MonitorType == tvMonitorType.tvMonitorActive) {
 					monitorNew = new tvMonitorActive((tvMonitorActive)monitorOld);
 				}
                 else {
@@ -2101,7 +2101,7 @@ namespace mineTix.Common.WinControls
 		string UpdatePopupStatus(IMonitor monitor)
 		{
             string popUpStatus = "";
-            if (monitor.MonitorType == tvMonitorType.Active) {
+            if (monitor.MonitorType == tvMonitorType.tvMonitorActive) {
 				tvPortSelectorCollection ports = null;
 				tvMonitorActive monitorActive = (tvMonitorActive)monitor;
 
@@ -2202,7 +2202,7 @@ namespace mineTix.Common.WinControls
                         break;
                     case tvFacilityLevel.Room:
                         this.tvMonitors.ContextMenu = cmMonitor;
-                        if ((IMonitor)selectedNode.Tag != null && ((IMonitor)selectedNode.Tag).MonitorType == tvMonitorType.Active) {
+                        if ((IMonitor)selectedNode.Tag != null && ((IMonitor)selectedNode.Tag).MonitorType == tvMonitorType.tvMonitorActive) {
                             tvMonitorActive monitor = (tvMonitorActive)selectedNode.Tag;
                             tvPortSelectorCollection ports = this.GetAccessPort(ref monitor);
                             //Set up the system off item enables
@@ -2224,7 +2224,7 @@ namespace mineTix.Common.WinControls
                 if (selectedNode.Tag != null) {
                     IMonitor monitor = (IMonitor)selectedNode.Tag;
                     if (this.ObjectEvent != null) {
-                        this.ObjectEvent(this, new tvEventArgs(monitor));
+                        this.ObjectEvent(this, new tvEventArgs((tvObjectInterface)monitor));
                     }
                 }
                 else if (this.ObjectEvent != null) {
@@ -2236,21 +2236,21 @@ namespace mineTix.Common.WinControls
 		{
 			if(this.ObjectEvent != null)
 			{
-				this.ObjectEvent(this, new tvEventArgs(monitor, action, command));
+				this.ObjectEvent(this, new tvEventArgs((tvObjectInterface)monitor, action, command));
 			}
 		}
 		private void OnMonitorEvent(IMonitor monitor, tvObjectAction action, int index) 
 		{
 			if(this.ObjectEvent != null)
 			{
-				this.ObjectEvent(this, new tvEventArgs(monitor, action, index));
+				this.ObjectEvent(this, new tvEventArgs((tvObjectInterface)monitor, action, index));
 			}
 		}
 		private void OnMonitorEvent(IMonitor monitor, tvObjectAction action) 
 		{
 			if(this.ObjectEvent != null)
 			{
-				this.ObjectEvent(this, new tvEventArgs(monitor, action));
+				this.ObjectEvent(this, new tvEventArgs((tvObjectInterface)monitor, action));
 			}
 		}
 		private void OnMonitorControl(IMonitor monitor)
@@ -2272,20 +2272,20 @@ namespace mineTix.Common.WinControls
 					return;
 				}
 			}
-			OnMonitorEvent((IMonitor)monitor, tvObjectAction.MacroRun, index);
+			OnMonitorEvent((IMonitor)monitor, tvObjectAction.MacroExecute, index);
 		}
 		private void OnMonitorCommandExecute(tvMonitorActive monitor, tvExecuteCommand command)
 		{
-			OnMonitorEvent((IMonitor)monitor, tvObjectAction.CommandRun, command);
+			OnMonitorEvent((IMonitor)monitor, tvObjectAction.CommandExecute, command);
 		}
 		private void OnMonitorRefreshSelected(tvMonitorActive monitor)
 		{
-			OnMonitorEvent((IMonitor)monitor, tvObjectAction.RefreshSelected);
+			OnMonitorEvent((IMonitor)monitor, tvObjectAction.Refresh);
 		}
 		private void OnMonitorRefreshProject()
 		{
 			// A project refresh carries no monitor.
-			OnMonitorEvent((IMonitor)null, tvObjectAction.RefreshProject);
+			OnMonitorEvent((IMonitor)null, tvObjectAction.RefreshAll);
 		}
 		#endregion
 
@@ -2517,7 +2517,7 @@ namespace mineTix.Common.WinControls
 			// phantom gets its own icon. The monitor becomes the Tag, which is what marks a node
 			// as a monitor throughout this class.
 			TreeNode newNode = new TreeNode(nodeText);
-			if (monitor.MonitorType == tvMonitorType.Active)
+			if (monitor.MonitorType == tvMonitorType.tvMonitorActive)
 			{
 				newNode.ToolTipText = "";
 				tvMonitorActive monitorActive = (tvMonitorActive)monitor;
@@ -2536,7 +2536,7 @@ namespace mineTix.Common.WinControls
 					newNode.SelectedImageIndex	= ICON_OFFLINE;
 				}	
 			}
-			else if (monitor.MonitorType == tvMonitorType.Phantom)
+			else if (monitor.MonitorType == tvMonitorType.tvMonitorPhantom)
 			{
 				newNode.ImageIndex			= ICON_PHANTOM;
 				newNode.SelectedImageIndex	= ICON_PHANTOM;
@@ -2714,7 +2714,7 @@ namespace mineTix.Common.WinControls
 									// Every node at depth five must carry a monitor Tag; phantoms
 									// are passed over.
 									IMonitor checkMonitor = (IMonitor)monNode.Tag;
-									if(checkMonitor.MonitorType == tvMonitorType.Active)
+									if(checkMonitor.MonitorType == tvMonitorType.tvMonitorActive)
 									{
 										if(monitor.SerialNumber == checkMonitor.SerialNumber)
 										{

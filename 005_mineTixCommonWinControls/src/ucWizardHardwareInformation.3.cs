@@ -162,19 +162,19 @@ namespace mineTix.Common.WinControls
             string typeString = string.Empty;
             switch (commandType)
             {
-                case tvDeviceCommandType.actBase:
+                case tvDeviceCommandType.tvDeviceCommandByte:
                     typeString = "Byte";
                     break;
-                case tvDeviceCommandType.actInt:
+                case tvDeviceCommandType.tvDeviceCommandInteger:
                     typeString = "Integer";
                     break;
-                case tvDeviceCommandType.actString:
+                case tvDeviceCommandType.tvDeviceCommandString:
                     typeString = "String";
                     break;
-                case tvDeviceCommandType.actStatus:
+                case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
                     typeString = "Status (Bitwise)";
                     break;
-                case tvDeviceCommandType.actSwitch:
+                case tvDeviceCommandType.tvDeviceCommandStatusMutex:
                     typeString = "Status (Mutually Exclusive)";
                     break;
             }
@@ -204,7 +204,7 @@ namespace mineTix.Common.WinControls
                 // In a mutually exclusive switch command every option must carry the switch type
                 // in Header[2], so any other value is flagged in the list text. The flag changes
                 // only the displayed string; the option itself is left as it is.
-                if ((command.CommandType == tvDeviceCommandType.actSwitch) && (option.Header[2] != (byte)tvDeviceCommandOptionType.otSwitch))
+                if ((command.CommandType == tvDeviceCommandType.tvDeviceCommandStatusMutex) && (option.Header[2] != (byte)tvDeviceCommandOptionType.tvDeviceCommandOptionStatusMutex))
                 {
                     s = s + " BAD OPTION";
                 }
@@ -300,17 +300,17 @@ namespace mineTix.Common.WinControls
                     option.CommandIndex = command.CommandIndex;
                     switch (command.CommandType)
                     {
-                        case tvDeviceCommandType.actBase:
-                            option.CommandOptionType = tvDeviceCommandOptionType.otBase;
+                        case tvDeviceCommandType.tvDeviceCommandByte:
+                            option.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionByte;
                             break;
-                        case tvDeviceCommandType.actInt:
-                            option.CommandOptionType = tvDeviceCommandOptionType.otInt;
+                        case tvDeviceCommandType.tvDeviceCommandInteger:
+                            option.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionInteger;
                             break;
-                        case tvDeviceCommandType.actStatus:
-                            option.CommandOptionType = tvDeviceCommandOptionType.otStatus;
+                        case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
+                            option.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionStatusBitwise;
                             break;
-                        case tvDeviceCommandType.actSwitch:
-                            option.CommandOptionType = tvDeviceCommandOptionType.otSwitch;
+                        case tvDeviceCommandType.tvDeviceCommandStatusMutex:
+                            option.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionStatusMutex;
                             break;
                     }
                 }
@@ -426,17 +426,17 @@ namespace mineTix.Common.WinControls
 
                 switch (command.CommandType)
                 {
-                    case tvDeviceCommandType.actBase:
-                        option.CommandOptionType = tvDeviceCommandOptionType.otBase;
+                    case tvDeviceCommandType.tvDeviceCommandByte:
+                        option.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionByte;
                         break;
-                    case tvDeviceCommandType.actInt:
-                        option.CommandOptionType = tvDeviceCommandOptionType.otInt;
+                    case tvDeviceCommandType.tvDeviceCommandInteger:
+                        option.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionInteger;
                         break;
-                    case tvDeviceCommandType.actStatus:
-                        option.CommandOptionType = tvDeviceCommandOptionType.otStatus;
+                    case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
+                        option.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionStatusBitwise;
                         break;
-                    case tvDeviceCommandType.actSwitch:
-                        option.CommandOptionType = tvDeviceCommandOptionType.otSwitch;
+                    case tvDeviceCommandType.tvDeviceCommandStatusMutex:
+                        option.CommandOptionType = tvDeviceCommandOptionType.tvDeviceCommandOptionStatusMutex;
                         break;
                 }
 
@@ -476,9 +476,9 @@ namespace mineTix.Common.WinControls
                 // command, which means their enabled state is never written here. Other options
                 // are reset to the base type first and then overwritten with OptionEnabled only
                 // when the dialog returned enabled.
-                if (option.Header[2] != (byte)tvDeviceCommandOptionType.otSwitch)
+                if (option.Header[2] != (byte)tvDeviceCommandOptionType.tvDeviceCommandOptionStatusMutex)
                 {
-                    option.Header[2] = (byte)tvDeviceCommandOptionType.otBase;
+                    option.Header[2] = (byte)tvDeviceCommandOptionType.tvDeviceCommandOptionByte;
                     if (optonIsEnabled)
                     {
                         option.Header[2] = OptionEnabled;
@@ -600,13 +600,13 @@ namespace mineTix.Common.WinControls
             {
                 switch (command.CommandType)
                 {
-                    case tvDeviceCommandType.actBase:
-                    case tvDeviceCommandType.actStatus:
-                    case tvDeviceCommandType.actSwitch:
+                    case tvDeviceCommandType.tvDeviceCommandByte:
+                    case tvDeviceCommandType.tvDeviceCommandStatusBitwise:
+                    case tvDeviceCommandType.tvDeviceCommandStatusMutex:
                         SetOptionListEnabled(true);
                         break;
-                    case tvDeviceCommandType.actString:
-                    case tvDeviceCommandType.actInt:
+                    case tvDeviceCommandType.tvDeviceCommandString:
+                    case tvDeviceCommandType.tvDeviceCommandInteger:
                         SetOptionListEnabled(false);
                         break;
                     default:
@@ -755,7 +755,7 @@ namespace mineTix.Common.WinControls
                 foreach (Driver.tvDeviceCommandStatusOption opt in cmd.Options)
                 {
                     // Clears every option to the base type, which reads as "Disabled".
-                    opt.Header[2] = (byte)tvDeviceCommandOptionType.otBase;
+                    opt.Header[2] = (byte)tvDeviceCommandOptionType.tvDeviceCommandOptionByte;
                 }
                 CommandShowOptions(cmd);
             }
@@ -889,7 +889,7 @@ namespace mineTix.Common.WinControls
                 tvDeviceCommand cmd = (tvDeviceCommand)(dd.NodeFromTree);
                 // Int commands, or commands whose first header byte is 70, are monitored as a
                 // whole command under "port/command".
-                if (cmd.Header[2] == (byte)tvDeviceCommandType.actInt || cmd.Header[0] == 70)
+                if (cmd.Header[2] == (byte)tvDeviceCommandType.tvDeviceCommandInteger || cmd.Header[0] == 70)
                 {
                     string cmdString = cmd.PortName + "/" + cmd.Name;
                     tvCommandMonitor monitor = new tvCommandMonitor(cmd.Header, (byte)cmd.CommandIndex, cmdString);
@@ -917,7 +917,7 @@ namespace mineTix.Common.WinControls
                 {
                     // A Byte command dropped directly is monitored under "port/command/Base". For
                     // other command types an option has to be dragged instead.
-                    if (cmd.Header[2] == (byte)tvDeviceCommandType.actBase)
+                    if (cmd.Header[2] == (byte)tvDeviceCommandType.tvDeviceCommandByte)
                     {
                         string cmdString = cmd.PortName + "/" + cmd.Name + "/Base";
                         tvCommandMonitor monitor = new tvCommandMonitor(cmd.Header, (byte)cmd.CommandIndex, cmdString);

@@ -60,7 +60,7 @@ namespace mineTix.Common.WinControls
             {
                 if (_modelNumber == 6)
                 {
-                    int portIdex = settings.PlatformConfiguration.PortConfigurations.Add(new tvPortConfiguration(tvPortType.DigitalIn, 54));
+                    int portIdex = settings.PlatformConfiguration.PortConfigurations.Add(new tvPortConfiguration(tvPortType.DigitalInput, 54));
                     settings.PlatformConfiguration.PortConfigurations[portIdex].SetDriver(
                         new mineTix.Common.Driver.tvDeviceInput(54, _modelNumber), "Input 5");
                 }

@@ -586,7 +586,7 @@ namespace mineTix.Common.WinControls {
             if (i != -1) {
                 this._statusConfiguration = settings.PlatformConfiguration.PortConfigurations[i];
             } else {
-                this._statusConfiguration = new tvPortConfiguration(tvPortType.GenericPort, 74, "Status");
+                this._statusConfiguration = new tvPortConfiguration(tvPortType.Status, 74, "Status");
                 this._statusConfiguration.Driver = new tvDeviceStatus();
             }
             // Serial 2 is resolved again for model 2 and up. When port 3 is absent, a

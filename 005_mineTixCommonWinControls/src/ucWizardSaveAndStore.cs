@@ -356,7 +356,7 @@ namespace mineTix.Common.WinControls
 			// get a list of existing monitors and load into a monitor collection
 			foreach (IMonitor monitor in _project.MonitorsInHold)
 			{
-				if (monitor.MonitorType == tvMonitorType.TEKMONITOR)
+				if (monitor.MonitorType == tvMonitorType.tvMonitorActive)
 				{
 					_monitors.Add(monitor);
 				}

@@ -196,8 +196,8 @@ namespace mineTix.Common.CommunicationService
 
         /// <summary>
         /// Decodes a schedule record. Bit 0 of the first data byte is the enabled flag. Bit 1
-        /// selects a one-time schedule (set) or a weekly one (clear). The second byte is the script
-        /// number.
+        /// selects a weekly schedule (set) or a one-time one (clear), as tvSchedule.ToBytes writes
+        /// it. The second byte is the script number.
         /// </summary>
         public tvSchedule ScheduleGet(ref byte[] buffer, int bufferPos)
         {
@@ -210,7 +210,7 @@ namespace mineTix.Common.CommunicationService
 
             byte b = buffer[p];
             schedule.ScheduleEnabled = ((b & 0x01) == 0x01);
-            schedule.OnceDaily = ((b & 0x02) == 0x02) ? tvScheduleInterval.tvOnce : tvScheduleInterval.tvDaily;
+            schedule.OnceDaily = ((b & 0x02) == 0x02) ? tvScheduleInterval.tvDaily : tvScheduleInterval.tvOnce;
             schedule.ScriptNumber = buffer[p + 1];
 
             // A one-time record has a time (3 bytes) and then a date (3 bytes). The last date byte

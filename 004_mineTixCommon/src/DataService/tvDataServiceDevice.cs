@@ -83,7 +83,7 @@ namespace mineTix.Common.DataService
                         device = mineTix.Common.Driver.tvDeviceInput.DeviceInputGet(ref br);
                         break;
                     case tvClassTypeShort.tvDeviceIP:
-                        device = mineTix.Common.Driver.tvDeviceIP.DeviceGetFromJsonV1(fileName);
+                        device = mineTix.Common.Driver.tvDeviceIP.DeviceIPGet(ref br);
                         break;
                 }
 
@@ -539,7 +539,7 @@ namespace mineTix.Common.DataService
 
         private static mineTix.Common.Driver.tvDeviceCommandInput GetInputCommandFromBinaryReader(ref BinaryReader br)
         {
-            mineTix.Common.Driver.tvDeviceCommandInput input = new tvDeviceCommandInput(tvDeviceCommandType.tvDeviceCommandType_Unknown);
+            mineTix.Common.Driver.tvDeviceCommandInput input = new tvDeviceCommandInput();
             input.Options.Clear();
             int optCount = 0;
 
@@ -830,7 +830,7 @@ namespace mineTix.Common.DataService
 
             // A start command is always created from a row, even when its stored fields are 0 and
             // empty.
-            device.StartCommand = new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandType_Setup);
+            device.StartCommand = new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandByte);
             device.StartCommand.Name = "Start Command";
             device.StartCommand.Operation = dataReader.GetInt32(19);
             device.StartCommand.Transmit = dataReader.GetString(20);

@@ -114,7 +114,7 @@ namespace mineTix.Common.DataService
         /// </summary>
         public tvFacility NewFacility(ref tvFacilityCollection facilities, string location) {
             if (location.Length > 0) {
-                tvFacility facility = new tvFacility(tvFacilityIdentityService.Instance.getFacilityIdentity(), location);
+                tvFacility facility = new tvFacility(tvFacilityIdentityService.Instance.getFacilityIdentity(), null, location);
                 facilities.Add(facility);
                 return facility;
             }
@@ -129,7 +129,7 @@ namespace mineTix.Common.DataService
         {
             if (location.Length > 0) {
                 if (building.Length > 0) {
-                    tvFacility facility = new tvFacility(tvFacilityIdentityService.Instance.getFacilityIdentity(), location, building);
+                    tvFacility facility = new tvFacility(tvFacilityIdentityService.Instance.getFacilityIdentity(), null, location, building);
                     facilities.Add(facility);
                     return facility;
                 }
@@ -145,7 +145,7 @@ namespace mineTix.Common.DataService
             if (location.Length > 0) {
                 if (building.Length > 0) {
                     if (group.Length > 0) {
-                        tvFacility facility = new tvFacility(tvFacilityIdentityService.Instance.getFacilityIdentity(), location, building, group);
+                        tvFacility facility = new tvFacility(tvFacilityIdentityService.Instance.getFacilityIdentity(), null, location, building, group);
                         facilities.Add(facility);
                         return facility;
                     }
@@ -167,7 +167,7 @@ namespace mineTix.Common.DataService
                 if (building.Length > 0) {
                     if (group.Length > 0) {
                         if (room.Length > 0) {
-                            tvFacility facility = new tvFacility(tvFacilityIdentityService.Instance.getFacilityIdentity(), location, building, group, room);
+                            tvFacility facility = new tvFacility(tvFacilityIdentityService.Instance.getFacilityIdentity(), null, location, building, group, room);
                             facilities.Add(facility);
                             return facility;
                         }
@@ -188,7 +188,7 @@ namespace mineTix.Common.DataService
             DataTable dt = new DataTable();
             // The table's columns come from this schema file, which must define Location,
             // Building, Group and Room. Otherwise the row assignments below throw.
-            dt.ReadXmlSchema(@"C:\Dev\tekWizard\Facilities.xsd");
+            dt.ReadXmlSchema(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Facilities.xsd"));
             
             for( int i = 0; i < facilities.Count; i++ )
             {

@@ -32,7 +32,7 @@ namespace mineTix.Common.DataService
             {
                 // Opens in append mode, so entries from earlier sessions are kept. A failed open
                 // is swallowed and leaves the writer as it was.
-                _streamWriter = new StreamWriter(path + @"\" + fileName, true);
+                _streamWriter = new StreamWriter(Path.Combine(path, fileName), true);
             
             }
             catch{}

@@ -91,7 +91,7 @@ namespace mineTix.Common.DataService
                 fs = System.IO.File.Open(fileName, FileMode.Open);
                 BinaryReader br = new BinaryReader(fs);
                 // The file must begin with the two-byte monitor-settings type marker.
-                if (br.ReadInt16() == (short)tvClassTypeShort.mineTix_Common_tvMonitorSettings) 
+                if (br.ReadInt16() == (short)tvClassTypeShort.tvMonitorSettings) 
                 {
                     settings = tvMonitorSettings.MonitorSettingsGet(ref br);
                     settings.FileName = fileName;

@@ -30,7 +30,7 @@ namespace mineTix.Common.DataService
                 {
                     // The first two bytes must be the project type marker, otherwise nothing is
                     // parsed.
-                    if (br.ReadInt16() != (short)tvClassTypeShort.mineTix_Common_tvProject)
+                    if (br.ReadInt16() != (short)tvClassTypeShort.tvProject)
                     {
                         fs.Close();
                         return project;

@@ -52,9 +52,9 @@ namespace mineTix.Common.DataService
         {
             tvReportSettings settings = null;
             //The Pro directory will be searched if the standard file not found
-            string fileNameStd = basePath + "\\" + fileName;
+            string fileNameStd = Path.Combine(basePath, fileName);
             // "Pro" is appended to the folder name itself, so C:\Rpt becomes C:\RptPro.
-            string fileNamePro = basePath + "Pro\\" + fileName;
+            string fileNamePro = Path.Combine(basePath + "Pro", fileName);
             if (System.IO.File.Exists(fileNameStd))
             {
                 settings = GetReportSettings(fileNameStd);
@@ -79,7 +79,7 @@ namespace mineTix.Common.DataService
             tvReportSettings settings = null;
             try
             {
-                if (br.ReadInt16() == (short)tvClassTypeShort.mineTix_Common_tvReportSettings)
+                if (br.ReadInt16() == (short)tvClassTypeShort.tvReportSettings)
                 {
                     settings = tvReportSettings.ReportSettingsGet(ref br);
                 }

@@ -240,7 +240,7 @@ namespace mineTix.Common.DataService
                 // Append creates the file if it is missing, but the directory must already exist
                 // or DirectoryNotFoundException is thrown.
                 using (FileStream fs =
-                    File.Open("c:\\ProgramData\\MineTix\\log.txt", FileMode.Append))
+                    File.Open(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "MineTix", "log.txt"), FileMode.Append))
                 {
                     long fileSize = fs.Length;
                     fs.Write(data, 0, data.Length);

@@ -17,7 +17,7 @@ namespace mineTix.Common.Driver
                 {
                     new tvDeviceCommandPlatform("Date", tvDeviceCommandType.tvDeviceCommandDate),
                     new tvDeviceCommandPlatform("Time", tvDeviceCommandType.tvDeviceCommandTime),
-                    new tvDeviceCommandPlatform("System Off Seconds", tvDeviceCommandType.tvDeviceCommandSystemOFFSeconds)
+                    new tvDeviceCommandPlatform("System Off Seconds", tvDeviceCommandType.tvDeviceCommandInteger)
                 }
             };
         }
@@ -50,10 +50,10 @@ namespace mineTix.Common.Driver
             }
             deviceSerial.Commands.Add(powerOption);
 
-            deviceSerial.Commands.Add(new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandSystemOFFSeconds, "Remaining Maintenance Hours"));
-            deviceSerial.Commands.Add(new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandSystemOFFSeconds, "Monthly Usage Hours"));
-            deviceSerial.Commands.Add(new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandSystemOFFSeconds, "Total Usage Hours"));
-            deviceSerial.Commands.Add(new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandSystemOFFSeconds, "Remaining Lamp Hours"));
+            deviceSerial.Commands.Add(new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandInteger, "Remaining Maintenance Hours"));
+            deviceSerial.Commands.Add(new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandInteger, "Monthly Usage Hours"));
+            deviceSerial.Commands.Add(new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandInteger, "Total Usage Hours"));
+            deviceSerial.Commands.Add(new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandInteger, "Remaining Lamp Hours"));
 
             // Runs after all counter commands are added so that each serial command, the power
             // command included, gets "0" for Transmit and Receive.

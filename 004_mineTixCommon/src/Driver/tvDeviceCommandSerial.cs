@@ -50,7 +50,7 @@ namespace mineTix.Common.Driver
         public tvDeviceCommandSerial(string name)
         {
             _header[0] = 68;
-            _header[2] = (byte) tvDeviceCommandType.tvDeviceCommandStatusBasic;
+            _header[2] = (byte) tvDeviceCommandType.tvDeviceCommandByte;
             _name = name;
             _transmit = string.Empty;
             _receive = string.Empty;

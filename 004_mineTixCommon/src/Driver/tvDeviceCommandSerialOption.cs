@@ -219,7 +219,7 @@ namespace mineTix.Common.Driver
             {
                 transmit = tvByteStreamHelper.GetByteStream(_transmit);
 
-                writer.Write((byte) tvDeviceCommandType.tvDeviceCommand);                    // Device Command
+                writer.Write((byte) 68);                    // Device Command
                 writer.Write((byte) portNumber);                // Port number
                 writer.Write((byte) DeviceCommandType.Control); // Type of command
                 writer.Write((byte) commandIndex); // Command Index
@@ -268,7 +268,7 @@ namespace mineTix.Common.Driver
             {
                 byte[] feedback = tvByteStreamHelper.GetByteStream(_feedback);
 
-                writer.Write((byte) tvDeviceCommandType.tvDeviceCommand); // Device Command
+                writer.Write((byte) 68); // Device Command
                 writer.Write((byte) portNumber); // Port number
 
                 // The feedback packet type follows the parent command's type. Any type other than
@@ -323,7 +323,7 @@ namespace mineTix.Common.Driver
             MemoryStream memoryStream = new MemoryStream();
             BinaryWriter writer = new BinaryWriter(memoryStream);
 
-            writer.Write((byte)tvDeviceCommandType.tvDeviceCommand);                    // Device Command
+            writer.Write((byte)68);                    // Device Command
             writer.Write((byte)portNumber);                // Port number
 
             switch (commandType)

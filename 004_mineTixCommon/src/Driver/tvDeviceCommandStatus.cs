@@ -22,7 +22,7 @@ namespace mineTix.Common.Driver
             _header[0] = 68;
             // Byte 1 is fixed at 74 here, whereas the serial command leaves it unset.
             _header[1] = 74;
-            _header[2] = (byte) tvDeviceCommandType.tvDeviceCommandStatusBasic;
+            _header[2] = (byte) tvDeviceCommandType.tvDeviceCommandByte;
         }
 
         public tvDeviceCommandStatus(byte[] header, string name)
@@ -163,7 +163,7 @@ namespace mineTix.Common.Driver
             MemoryStream memoryStream = new MemoryStream();
             BinaryWriter writer = new BinaryWriter(memoryStream);
 
-            writer.Write((byte) tvDeviceCommandType.tvDeviceCommand); // Data
+            writer.Write((byte) 68); // Data
             writer.Write((byte) portNumber); // Port ID
             writer.Write((byte) CommandType); // Command Status
             writer.Write((byte) commandIndex); // Command Index

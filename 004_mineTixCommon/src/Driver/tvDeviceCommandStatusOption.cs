@@ -115,7 +115,7 @@ namespace mineTix.Common.Driver
 
             BinaryWriter writer = new BinaryWriter(memoryStream);
 
-            writer.Write((byte) tvDeviceCommandType.tvDeviceCommand); // Device Command
+            writer.Write((byte) 68); // Device Command
             writer.Write((byte) portNumber); // Port number
 
             switch (commandType)
@@ -159,7 +159,7 @@ namespace mineTix.Common.Driver
 
             BinaryWriter writer = new BinaryWriter(memoryStream);
 
-            writer.Write((byte) tvDeviceCommandType.tvDeviceCommand); // Device Command
+            writer.Write((byte) 68); // Device Command
             writer.Write((byte) portNumber); // Port number
 
             switch (commandType)

@@ -32,7 +32,7 @@ namespace privaLia
 			tvPrivaLiaSettings settings = null;
 			// fileName is taken relative to basePath here, unlike Save, which uses the path as
 			// given.
-			string settingsFile = basePath + "\\" + fileName;
+			string settingsFile = Path.Combine(basePath, fileName);
 			if (File.Exists(settingsFile))
 			{
 				settings = GetSettings(settingsFile, basePath);

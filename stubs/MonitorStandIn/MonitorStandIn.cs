@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using mineTix.Common;
+using mineTix.Common.Helpers;
+
+namespace mineTix.StandIns
+{
+    /// <summary>
+    /// Monitor stand-in: a plain stand-in for a monitor on its UDP patrol port, not a rebuilt
+    /// firmware. It takes requests as tvUDPPacketClient writes them (length word, pass code,
+    /// protocol, client type, time-out, serial number or one zero byte, operation, data,
+    /// checksum) and answers in tvUDPPacketServer's reply layout (length word, operational
+    /// status, communication status, data, checksum), with tvByteArrayHelper's words and
+    /// checksum. A wrong length, checksum or pass code is refused with the matching
+    /// communication status. setControlOne and setLocationOne are stored and acknowledged;
+    /// getControlOne and getLocationOne give back what was stored under the same first four
+    /// bytes. Any other operation is answered invalidCommand. Each request is printed.
+    ///
+    /// Start: mono MonitorStandIn.exe [address [port [passcode]]], by default 127.0.0.1, the
+    /// patrol port 5070 and pass code 6373 (tvMonitorBase's defaults). Port 0 takes a free port.
+    /// </summary>
+    public class MonitorStandIn
+    {
+        public const string DEFAULT_ADDRESS = "127.0.0.1";
+        public const int DEFAULT_PORT_PATROL = 5070;
+        public const int DEFAULT_PASSCODE = 6373;
+        // Length word, pass code, protocol, client type, time-out, one zero serial byte,
+        // operation and checksum.
+        private const int MIN_REQUEST_SIZE = 10;
+        private const int MAX_PACKET_SIZE = 512;
+        // A serial number is 7 bytes, so the operation is at offset 14 instead of 8
+        // (tvUDPPacketClient.ToBytes).
+        private const int SERIAL_NUMBER_SIZE = 7;
+        private const int KEY_SIZE = 4;
+
+        private readonly int _passCode;
+        private readonly UdpClient _udp;
+        private readonly Dictionary<string, byte[]> _stored = new Dictionary<string, byte[]>();
+        private readonly List<tvServerOperationalCommand> _received = new List<tvServerOperationalCommand>();
+        private Thread _listener;
+
+        public MonitorStandIn(string address, int port, int passCode)
+        {
+            _passCode = passCode;
+            _udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), port));
+        }
+
+        public int Port
+        {
+            get { return ((IPEndPoint)_udp.Client.LocalEndPoint).Port; }
+        }
+
+        /// <summary>
+        /// The operations of the requests that passed the length, checksum and pass code checks,
+        /// in the order received.
+        /// </summary>
+        public tvServerOperationalCommand[] Received
+        {
+            get { lock (_received) { return _received.ToArray(); } }
+        }
+
+        public void Start()
+        {
+            _listener = new Thread(Listen) { IsBackground = true };
+            _listener.Start();
+        }
+
+        public void Stop()
+        {
+            _udp.Close();
+            _listener.Join();
+        }
+
+        private void Listen()
+        {
+            IPEndPoint client = new IPEndPoint(IPAddress.Any, 0);
+            while (true)
+            {
+                byte[] request;
+                try
+                {
+                    request = _udp.Receive(ref client);
+                }
+                catch (SocketException)
+                {
+                    continue;
+                }
+                catch (ObjectDisposedException)
+                {
+                    return;
+                }
+                byte[] reply = Answer(request);
+                _udp.Send(reply, reply.Length, client);
+            }
+        }
+
+        public byte[] Answer(byte[] request)
+        {
+            int length = request.Length;
+            if (length < MIN_REQUEST_SIZE || length > MAX_PACKET_SIZE ||
+                tvByteArrayHelper.GetIntegerFromWord(ref request) != length)
+            {
+                Console.WriteLine("refused: length {0}", length);
+                return Reply(tvServerStatusCommunication.invalidData, null);
+            }
+            if (tvByteArrayHelper.GetChecksum(ref request, length) != request[length - 1])
+            {
+                Console.WriteLine("refused: checksum");
+                return Reply(tvServerStatusCommunication.checkSumError, null);
+            }
+            int passCode = tvByteArrayHelper.Instance.getInteger(ref request, 2);
+            if (passCode != _passCode)
+            {
+                Console.WriteLine("refused: pass code {0}", passCode);
+                return Reply(tvServerStatusCommunication.invalidPassCode, null);
+            }
+            int operationIndex = request[7] == 0x00 ? 8 : 7 + SERIAL_NUMBER_SIZE;
+            if (operationIndex >= length - 1)
+            {
+                Console.WriteLine("refused: no operation");
+                return Reply(tvServerStatusCommunication.invalidData, null);
+            }
+            tvServerOperationalCommand operation = (tvServerOperationalCommand)request[operationIndex];
+            byte[] data = new byte[length - operationIndex - 2];
+            Array.Copy(request, operationIndex + 1, data, 0, data.Length);
+            Console.WriteLine("{0} {1}", operation, BitConverter.ToString(data));
+            lock (_received) { _received.Add(operation); }
+
+            switch (operation)
+            {
+                case tvServerOperationalCommand.setControlOne:
+                case tvServerOperationalCommand.setLocationOne:
+                    if (data.Length < KEY_SIZE)
+                        return Reply(tvServerStatusCommunication.invalidData, null);
+                    lock (_stored) { _stored[Key(operation, data)] = data; }
+                    return Reply(tvServerStatusCommunication.ok, null);
+                case tvServerOperationalCommand.getControlOne:
+                case tvServerOperationalCommand.getLocationOne:
+                    byte[] value = null;
+                    if (data.Length >= KEY_SIZE)
+                        lock (_stored) { _stored.TryGetValue(Key(operation, data), out value); }
+                    if (value == null)
+                        return Reply(tvServerStatusCommunication.invalidData, null);
+                    // The data starts with its own length word, as tvUDPMessageServer reads it.
+                    byte[] answer = new byte[2 + value.Length];
+                    tvByteArrayHelper.SetWordFromInteger(ref answer, answer.Length);
+                    Array.Copy(value, 0, answer, 2, value.Length);
+                    return Reply(tvServerStatusCommunication.ok, answer);
+                default:
+                    return Reply(tvServerStatusCommunication.invalidCommand, null);
+            }
+        }
+
+        /// <summary>
+        /// Control and location values are kept apart, each under its first four bytes (kind,
+        /// item, index); the rest is the value, so a later set of the same item replaces it.
+        /// </summary>
+        private static string Key(tvServerOperationalCommand operation, byte[] data)
+        {
+            bool control = operation == tvServerOperationalCommand.setControlOne ||
+                           operation == tvServerOperationalCommand.getControlOne;
+            return (control ? "C" : "L") + BitConverter.ToString(data, 0, KEY_SIZE);
+        }
+
+        private static byte[] Reply(tvServerStatusCommunication status, byte[] data)
+        {
+            int dataLength = data == null ? 0 : data.Length;
+            byte[] reply = new byte[5 + dataLength];
+            reply[2] = (byte)tvServerStatusOperational.ok;
+            reply[3] = (byte)status;
+            if (data != null)
+                Array.Copy(data, 0, reply, 4, dataLength);
+            tvByteArrayHelper.SetWordFromInteger(ref reply, reply.Length);
+            tvByteArrayHelper.SetChecksum(ref reply);
+            return reply;
+        }
+
+        public static void Main(string[] args)
+        {
+            string address = args.Length > 0 ? args[0] : DEFAULT_ADDRESS;
+            int port = args.Length > 1 ? int.Parse(args[1]) : DEFAULT_PORT_PATROL;
+            int passCode = args.Length > 2 ? int.Parse(args[2]) : DEFAULT_PASSCODE;
+            MonitorStandIn monitor = new MonitorStandIn(address, port, passCode);
+            Console.WriteLine("monitor stand-in on {0}:{1}, pass code {2}", address, monitor.Port, passCode);
+            monitor.Start();
+            monitor._listener.Join();
+        }
+    }
+}
