@@ -107,14 +107,23 @@ namespace mineTix.Tests
         /// <summary>
         /// A timer picks the top open dialog that is not closing; when it has the type of the next
         /// step, the step is posted to it, so a step that opens a nested dialog does not block the
-        /// timer. The timer stops after the last step.
+        /// timer. The timer stops after the last step; after 20 seconds it closes the open dialogs
+        /// so that a missing dialog fails the test instead of hanging it.
         /// </summary>
         private static void Steps(params KeyValuePair<Type, Action<Form>>[] steps)
         {
             Queue<KeyValuePair<Type, Action<Form>>> queue = new Queue<KeyValuePair<Type, Action<Form>>>(steps);
             Timer timer = new Timer { Interval = 100 };
+            int ticks = 0;
             timer.Tick += (sender, e) =>
             {
+                if (++ticks > 200)
+                {
+                    timer.Stop();
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                        open.Close();
+                    return;
+                }
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.DialogResult == DialogResult.None);
                 if (top == null || top.GetType() != queue.Peek().Key)
                     return;

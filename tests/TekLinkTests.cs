@@ -2,9 +2,11 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using mineTix.Common;
+using mineTix.Common.CommunicationService;
 using mineTix.Common.DataService;
 using mineTix.StandIns;
 using tekLink;
@@ -42,9 +44,10 @@ namespace mineTix.Tests
         [Fact]
         public void MacroExecute_SendsEveryStepToTheMonitor()
         {
-            string box = Execute(Macro(Step(POWER_ON, PASSCODE), Step(USAGE_REPORT_ON, PASSCODE)));
+            tvTekLinkMacro macro = Macro(Step(POWER_ON, PASSCODE), Step(USAGE_REPORT_ON, PASSCODE));
+            macro.NotifyOnSuccessfulCompletion = true;
 
-            Assert.Null(box);
+            Assert.Equal("test macro execution complete.", Execute(macro));
             Assert.Equal(new[] { tvServerOperationalCommand.setControlOne, tvServerOperationalCommand.setLocationOne },
                 _monitor.Received);
         }
@@ -55,7 +58,7 @@ namespace mineTix.Tests
             string box = Execute(Macro(Step(POWER_ON, PASSCODE), Step(POWER_ON, PASSCODE + 1),
                 Step(USAGE_REPORT_ON, PASSCODE)));
 
-            Assert.Equal("TekLink", box);
+            Assert.Equal("Not All Commands Executed", box);
             Assert.Equal(new[] { tvServerOperationalCommand.setControlOne }, _monitor.Received);
         }
 
@@ -72,6 +75,7 @@ namespace mineTix.Tests
             Assert.Equal(first, tvDataServiceTekLinkSettings.Open("teklink.dat", settingsFolder).LastFileOpened);
             File.SetLastWriteTimeUtc(settingsFile, old);
 
+            // Without an argument the remembered macro runs again, under the same name.
             StartTekLink(null);
             Assert.Equal(4, _monitor.Received.Length);
             Assert.Equal(old, File.GetLastWriteTimeUtc(settingsFile));
@@ -108,11 +112,11 @@ namespace mineTix.Tests
 
         /// <summary>
         /// Runs MacroExecute and closes the message box it shows, if any. Returns the box's
-        /// caption, or null when none was shown.
+        /// text (Mono's MessageBoxForm keeps it in msgbox_text), or null when none was shown.
         /// </summary>
         private static string Execute(tvTekLinkMacro macro)
         {
-            string caption = null;
+            string text = null;
             Thread run = new Thread(() => frmTekLink.MacroExecute(macro));
             run.SetApartmentState(ApartmentState.STA);
             run.Start();
@@ -120,14 +124,15 @@ namespace mineTix.Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (caption == null && box.IsHandleCreated)
+                    if (text == null && box.IsHandleCreated && box.GetType().Name == "MessageBoxForm")
                     {
-                        caption = box.Text;
+                        text = (string)box.GetType().GetField("msgbox_text",
+                            BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                         box.BeginInvoke((Action)box.Close);
                     }
                 }
             }
-            return caption;
+            return text;
         }
 
         /// <summary>
@@ -148,7 +153,7 @@ namespace mineTix.Tests
                 if (!tekLinkProcess.WaitForExit(30000))
                 {
                     tekLinkProcess.Kill();
-                    Assert.True(false, "tekLink did not end");
+                    Assert.Fail("tekLink did not end");
                 }
             }
         }

@@ -992,7 +992,7 @@ namespace mineTix.Common.WinControls
 			// template saved earlier in this same call stays saved.
 			if (save1)	//Monitor Template.  // Overwrites files in all cases.  Even when in update monitor mode and now saving templates.
 			{
-				_monitorSettings.FileName = _pathTemplates + "\\" + _monitorSettings.TemplateName + ".mtp";
+				_monitorSettings.FileName = Path.Combine(_pathTemplates, _monitorSettings.TemplateName + ".mtp");
 				_monitorSettings.FileDate = DateTime.Now.ToString();
 				_monitorSettings.DeviceTemplateName = _deviceSettings.TemplateName;
 				if (File.Exists(_monitorSettings.FileName))
@@ -1021,7 +1021,7 @@ namespace mineTix.Common.WinControls
 			// carries on with the load.
 			if (save2)	// Device Template. // Overwrites files in all cases.  Even when in update monitor mode and not saving templates.
 			{
-				_deviceSettings.FileName = _pathTemplates + "\\" + _deviceSettings.TemplateName + ".dtp";
+				_deviceSettings.FileName = Path.Combine(_pathTemplates, _deviceSettings.TemplateName + ".dtp");
 				_deviceSettings.FileDate = DateTime.Now.ToString();
 				if (File.Exists(_deviceSettings.FileName))
 				{
@@ -1486,42 +1486,42 @@ namespace mineTix.Common.WinControls
 			{
 				case tekWizardSteps.selectTemplate:
 					lblStep1.Font = bold;
-					pbHeader.Image = Image.FromFile(Application.StartupPath + "\\TWtopbar1.jpg");
+					pbHeader.Image = Image.FromFile(Path.Combine(Application.StartupPath, "TWtopbar1.jpg"));
 					uc1Start.SettingsShow(ref _monitorSettings,ref _deviceSettings, ref _monitors);
 					break;
 				case tekWizardSteps.monitorLocation:
 					lblStep2.Font = bold;
-					pbHeader.Image = Image.FromFile(Application.StartupPath + "\\TWtopbar2.jpg");
+					pbHeader.Image = Image.FromFile(Path.Combine(Application.StartupPath, "TWtopbar2.jpg"));
 					uc2Location.MonitorShow(ref _monitorSettings);
 					break;
 				case tekWizardSteps.monitorSettings:
 					lblStep3.Font = bold;
-					pbHeader.Image = Image.FromFile(Application.StartupPath + "\\TWtopbar3.jpg");
+					pbHeader.Image = Image.FromFile(Path.Combine(Application.StartupPath, "TWtopbar3.jpg"));
 					uc3Settings.SettingsShow(ref _monitorSettings,ref _deviceSettings);
 					break;
 				case tekWizardSteps.deviceHardware:
 					lblStep4.Font = bold;
-					pbHeader.Image = Image.FromFile(Application.StartupPath + "\\TWtopbar4.jpg");
+					pbHeader.Image = Image.FromFile(Path.Combine(Application.StartupPath, "TWtopbar4.jpg"));
 					ucWizardHardwareInformation.MonitorShow(ref _monitorSettings,ref _deviceSettings);
 					break;
 				case tekWizardSteps.deviceScripting:
 					lblStep5.Font = bold;
-					pbHeader.Image = Image.FromFile(Application.StartupPath + "\\TWtopbar5.jpg");
+					pbHeader.Image = Image.FromFile(Path.Combine(Application.StartupPath, "TWtopbar5.jpg"));
 					ucWizardScriptComposer.SettingsShow(ref _monitorSettings,ref _deviceSettings, name,_originalMacros);
 					break;
 				case tekWizardSteps.deviceInputs:
 					lblStep6.Font = bold;
-					pbHeader.Image = Image.FromFile(Application.StartupPath + "\\TWtopbar7.jpg");
+					pbHeader.Image = Image.FromFile(Path.Combine(Application.StartupPath, "TWtopbar7.jpg"));
 					ucWizardEvents1.MonitorShow(ref _deviceSettings);
 					break;
 				case tekWizardSteps.deviceScheduling:	
 					lblStep7.Font = bold;
-					pbHeader.Image = Image.FromFile(Application.StartupPath + "\\TWtopbar6.jpg");
+					pbHeader.Image = Image.FromFile(Path.Combine(Application.StartupPath, "TWtopbar6.jpg"));
 					uc7Schedule.MonitorShow(ref _deviceSettings);
 					break;
 				case tekWizardSteps.finish:
 					lblStep8.Font = bold;
-					pbHeader.Image = Image.FromFile(Application.StartupPath + "\\TWtopbar8.jpg");
+					pbHeader.Image = Image.FromFile(Path.Combine(Application.StartupPath, "TWtopbar8.jpg"));
 					if (ROMUpdate)
 					{
 						// In ROM update mode no template folder is passed to the save step.

@@ -79,14 +79,14 @@ namespace mineTix.Common.WinControls
 		private void MonitorColumnsShowCreateDataTable(ref Collection<tvViewColumn> monitorColumns)
 		{
 			monitorColumnTable.Columns.Clear();
-			monitorColumnTable.Columns.Add(new DataColumn("ColumnName", monitorColumns[0].ColumnName.GetType()));
-			monitorColumnTable.Columns.Add(new DataColumn("ColumnHeadingName", monitorColumns[0].ColumnHeadingName.GetType()));
-			monitorColumnTable.Columns.Add(new DataColumn("ColumnNumber", monitorColumns[0].ColumnNumber.GetType()));
-			monitorColumnTable.Columns.Add(new DataColumn("SortType", monitorColumns[0].SortType.GetType()));
-			monitorColumnTable.Columns.Add(new DataColumn("SortRank", monitorColumns[0].SortRank.GetType()));
-			monitorColumnTable.Columns.Add(new DataColumn("ColumnType", monitorColumns[0].ColumnType.GetType()));
-			monitorColumnTable.Columns.Add(new DataColumn("ColumnWidth", monitorColumns[0].ColumnWidth.GetType()));
-			monitorColumnTable.Columns.Add(new DataColumn("Inverted", monitorColumns[0].Inverted.GetType()));
+			monitorColumnTable.Columns.Add(new DataColumn("ColumnName", typeof(string)));
+			monitorColumnTable.Columns.Add(new DataColumn("ColumnHeadingName", typeof(string)));
+			monitorColumnTable.Columns.Add(new DataColumn("ColumnNumber", typeof(int)));
+			monitorColumnTable.Columns.Add(new DataColumn("SortType", typeof(tvSortType)));
+			monitorColumnTable.Columns.Add(new DataColumn("SortRank", typeof(int)));
+			monitorColumnTable.Columns.Add(new DataColumn("ColumnType", typeof(tvMonitorGridColumnType)));
+			monitorColumnTable.Columns.Add(new DataColumn("ColumnWidth", typeof(int)));
+			monitorColumnTable.Columns.Add(new DataColumn("Inverted", typeof(bool)));
 			dgActiveMonitorColumn.DataSource = monitorColumnTable;
 		}
 

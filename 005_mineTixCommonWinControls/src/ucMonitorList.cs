@@ -275,7 +275,7 @@ namespace mineTix.Common.WinControls
 						directory = "c:\\Program Files (x86)";
 					else
 						directory = shell32.GetProgramPath();
-					directory += "\\MineTix\\PrivaLia\\";
+					directory = System.IO.Path.Combine(directory, "MineTix", "PrivaLia") + System.IO.Path.DirectorySeparatorChar;
  
 					if(! System.IO.File.Exists(directory+filename) )
 					{
@@ -284,11 +284,11 @@ namespace mineTix.Common.WinControls
 					}
 				
 					Process prc = new Process();
-					prc.StartInfo.FileName = filename;
+					// The full path is given: Mono, unlike the Windows shell, does not look a
+					// bare file name up in the working directory.
+					prc.StartInfo.FileName = directory + filename;
 					prc.StartInfo.Arguments = args ;
 					prc.StartInfo.WorkingDirectory = directory;
-					// With UseShellExecute true, WorkingDirectory is where the bare file name is
-					// looked up, so the two must stay together.
 					prc.StartInfo.UseShellExecute = true;
 					prc.Start();
 				}

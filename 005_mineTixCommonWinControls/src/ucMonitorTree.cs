@@ -1152,14 +1152,14 @@ namespace mineTix.Common.WinControls
                         @"c:\Program Files (x86)" : 
                         tvShell32.GetProgramPath();
 
-				    path += @"\MineTix\PrivaLia\";
+				    path = Path.Combine(path, "MineTix", "PrivaLia") + Path.DirectorySeparatorChar;
 
                     if (File.Exists(path + file)) {
 						Process myProcess = new Process();
-						myProcess.StartInfo.FileName = file;
+						// The full path is given: Mono, unlike the Windows shell, does not look a
+						// bare file name up in the working directory.
+						myProcess.StartInfo.FileName = path + file;
 						myProcess.StartInfo.Arguments = opts;
-						// With UseShellExecute true, the working directory is where the relative
-						// file name is looked up.
 						myProcess.StartInfo.WorkingDirectory = path;	
 						myProcess.StartInfo.UseShellExecute = true;
 						myProcess.Start();

@@ -279,6 +279,19 @@ namespace mineTix.Common.WinControls
 
         }
 
+        /// <summary>
+        /// A model picked by the user is taken into the settings and the page is shown again for
+        /// it. While MonitorShow selects the model itself, _infoLoaded is false and nothing runs.
+        /// </summary>
+        private void cboModel_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (!_infoLoaded)
+                return;
+            ModelUpdate(ref _settings);
+            MonitorShow(ref _monitorSettings, ref _settings);
+            OnPortChanged();
+        }
+
 	
 		/// <summary>
 		/// Turning IR off puts a new tvDeviceOutput(29, 3) on port 29 and clears the digital output

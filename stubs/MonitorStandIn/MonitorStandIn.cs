@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using mineTix.Common;
+using mineTix.Common.CommunicationService;
 using mineTix.Common.Helpers;
 
 namespace mineTix.StandIns

@@ -92,7 +92,7 @@ namespace mineTix.Common.DataService
                     // OdbcCommand binds "?" markers by position, not by name. Parameters must be
                     // added in the stored procedure's argument order, and the names given here are
                     // ignored.
-                    OdbcCommand cmd = new OdbcCommand("{call TekMonitorAssetUpdate (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)}", cn);
+                    OdbcCommand cmd = new OdbcCommand("{call TekMonitorAssetUpdate (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)}", cn);
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("serialNumber", monitor.SerialNumber);
                     cmd.Parameters.AddWithValue("projectName", projectName);
@@ -378,8 +378,9 @@ namespace mineTix.Common.DataService
             if (settings.EmailUserName == string.Empty || settings.EmailPassword == string.Empty)
             {
                 // no username or password exists, use the default network credentials
+                // These credentials already make UseDefaultCredentials true; setting it to true
+                // throws NotImplementedException under Mono.
                 smtpClient.Credentials = CredentialCache.DefaultNetworkCredentials;
-                smtpClient.UseDefaultCredentials = true;
             }
             else
             {
@@ -508,9 +509,41 @@ namespace mineTix.Common.DataService
             }
             return getCSV(dsUsage.Tables["dbo_TekMonitorEventSummary"].Rows, projectName, ref project);
         }
+        /// <summary>
+        /// One header line of the table's column names, then one line per row, each ended by
+        /// "\r\n". A value holding a comma, a quote or a line break is quoted, with its quotes
+        /// doubled. No rows gives an empty string, as BuildReport does.
+        /// </summary>
         private static string getCSV(DataRowCollection rows, string projectName, ref tvProject project)
         {
-            return "";
+            if (rows.Count == 0)
+            {
+                return string.Empty;
+            }
+            DataColumnCollection columns = rows[0].Table.Columns;
+            StringBuilder csv = new StringBuilder();
+            for (int idx = 0; idx < columns.Count; idx++)
+            {
+                csv.Append((idx == 0 ? "" : ",") + csvValue(columns[idx].ColumnName));
+            }
+            csv.Append("\r\n");
+            foreach (DataRow row in rows)
+            {
+                for (int idx = 0; idx < columns.Count; idx++)
+                {
+                    csv.Append((idx == 0 ? "" : ",") + csvValue(row[idx].ToString()));
+                }
+                csv.Append("\r\n");
+            }
+            return csv.ToString();
+        }
+        private static string csvValue(string value)
+        {
+            if (value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         #endregion

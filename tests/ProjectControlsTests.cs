@@ -1,0 +1,271 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using mineTix.Common;
+using mineTix.Common.CommunicationService;
+using mineTix.Common.WinControls;
+using mineTix.StandIns;
+using Xunit;
+
+namespace mineTix.Tests
+{
+    /// <summary>
+    /// The project controls and monitor dialogs (issue 11) driven as a host drives them: by
+    /// their public calls and by clicking their buttons, against the monitor stand-in on
+    /// 127.0.0.1 (a free port). Needs a display (xvfb-run).
+    /// </summary>
+    public class ProjectControlsTests : IDisposable
+    {
+        private const int PASSCODE = 6373;
+        // The host port's "System Power" option "On", as tvServerCommandHelper builds it.
+        private static readonly byte[] POWER_ON = { (byte)'D', 0x00, (byte)'O', 0x00, 0x01 };
+
+        private readonly MonitorStandIn _monitor = new MonitorStandIn("127.0.0.1", 0, PASSCODE);
+
+        public ProjectControlsTests()
+        {
+            _monitor.Start();
+        }
+
+        public void Dispose()
+        {
+            _monitor.Stop();
+        }
+
+        [Fact]
+        public void MonitorSearch_RaisesTheMonitorFoundInARangeAddedThroughTheRangeDialog()
+        {
+            WhenShown<frmIPRange>(dialog =>
+            {
+                Find<TextBox>(dialog, "txtBeginAddress").Text = "127.0.0.1";
+                Find<TextBox>(dialog, "txtEndAddress").Text = "127.0.0.1";
+                Find<NumericUpDown>(dialog, "nudPortPatrol").Value = _monitor.Port;
+                Find<Button>(dialog, "btnOk").PerformClick();
+            });
+            tvIPRange range = new frmIPRange().RangeAdd();
+            Collection<tvIPRange> ranges = new Collection<tvIPRange> { range };
+
+            tvCommunicationSearch search = new tvCommunicationSearch();
+            string found = null;
+            search.LostMonitorFoundEvent += (sender, e) => found = e.rxData.IPAddress;
+            using (frmMonitorSearch form = new frmMonitorSearch(null))
+            {
+                form.ShowSearch(search, ref ranges);
+                Find<Button>(form, "btnSearch").PerformClick();
+
+                Assert.True(WaitFor(() => found != null, 10000));
+                form.Close();
+            }
+            Assert.Equal("127.0.0.1", found);
+        }
+
+        [Fact]
+        public void ControlPanel_ButtonSendsTheOptionHeaderToTheMonitor()
+        {
+            IMonitor monitor = OnlineMonitor("A100001");
+            using (frmMonitorControl form = new frmMonitorControl())
+            {
+                form.MonitorShow(ref monitor, tvProjectAccessLevel.Administrator);
+                Find<ucControlPanel>(form, "ucControlPanel1").Controls.OfType<Button>().Single(b => b.Text == "On").PerformClick();
+                form.Close();
+            }
+
+            Assert.Equal(new[] { tvServerOperationalCommand.setControlOne }, _monitor.Received);
+            Assert.Equal(POWER_ON, Stored(tvServerOperationalCommand.getControlOne, POWER_ON));
+        }
+
+        [Fact]
+        public void ControlPanel_SetSendsTheCommandWithTheTypedValue()
+        {
+            IMonitor monitor = OnlineMonitor("A100001");
+            byte[] offSeconds = { (byte)'D', 0x00, (byte)'I', 0x00, 0x01 };
+            using (frmMonitorControl form = new frmMonitorControl())
+            {
+                form.MonitorShow(ref monitor, tvProjectAccessLevel.Administrator);
+                ucControlPanel panel = Find<ucControlPanel>(form, "ucControlPanel1");
+                Button set = panel.Controls.OfType<Button>().Single(b => b.Text == "Set");
+                panel.Controls.OfType<TextBox>().Single(t => t.Top == set.Top + 2).Text = "300";
+                set.PerformClick();
+                form.Close();
+            }
+
+            // Header, value length, then 300 as a big-endian word.
+            Assert.Equal(offSeconds.Concat(new byte[] { 2, 0x01, 0x2C }).ToArray(),
+                Stored(tvServerOperationalCommand.getControlOne, offSeconds));
+        }
+
+        [Fact]
+        public void MonitorControl_ClearErrorsClearsTheMonitorAndTheList()
+        {
+            tvMonitorActive active = OnlineMonitor("A100001");
+            active.Errors.Add(new tvError("Lamp door open", 12));
+            IMonitor monitor = active;
+            using (frmMonitorControl form = new frmMonitorControl())
+            {
+                form.MonitorShow(ref monitor, tvProjectAccessLevel.Administrator);
+                Button clear = Find<Button>(form, "btnErrorsClear");
+                // A button clicks only while its tab is shown.
+                Find<TabControl>(form, "tabControl1").SelectedTab = (TabPage)clear.Parent;
+                clear.PerformClick();
+                Assert.Empty(Find<ListView>(Find<ucErrorList>(form, "ucErrorList1"), "lvErrors").Items);
+                form.Close();
+            }
+
+            Assert.Empty(active.Errors);
+            Assert.Single(_monitor.Received);
+        }
+
+        [Fact]
+        public void PropertyClone_CopiesTheCheckedSettingsToTheTargetAndSendsThem()
+        {
+            tvMonitorActive source = OnlineMonitor("A100001");
+            // Units start with security notification on; the source has it off.
+            source.EnableSecurity = false;
+            tvMonitorActive target = OnlineMonitor("A200001");
+            tvMonitorCollection monitors = new tvMonitorCollection();
+            monitors.Add(target);
+
+            using (frmPropertyClone form = new frmPropertyClone(monitors, source))
+            {
+                form.Show();
+                Find<ListView>(form, "lvList").Items[0].Selected = true;
+                Find<CheckBox>(form, "chkHostSettings").Checked = true;
+                Button apply = Find<Button>(form, "btnApplyTo");
+                apply.PerformClick();
+
+                // The loader thread re-enables the button when it is done.
+                Assert.True(WaitFor(() => apply.Enabled, 90000));
+                Assert.True(form.IsDirty);
+                form.Close();
+            }
+            // The setting the target lacked reached it as its host record, "Disabled".
+            byte[] securityOff = new tvServerCommandHelper().HostCommandEnableSecurity().Options[0].Header;
+            Assert.Equal(securityOff, Stored(tvServerOperationalCommand.getLocationOne, securityOff));
+        }
+
+        [Fact]
+        public void ProjectSettings_ChangeTheProjectOnlyOnOk()
+        {
+            tvProject project = new tvProject { ProjectName = "North", PassCode = PASSCODE };
+            tvPrivaLiaSettings settings = new tvPrivaLiaSettings();
+
+            WhenShown<frmProjectSettings>(dialog =>
+            {
+                Find<TextBox>(dialog, "txtProjectName").Text = "South";
+                Find<Button>(dialog, "btnCancel").PerformClick();
+            });
+            Assert.False(new frmProjectSettings().ProjectUpdate(ref project, ref settings));
+            Assert.Equal("North", project.ProjectName);
+
+            WhenShown<frmProjectSettings>(dialog =>
+            {
+                Find<TextBox>(dialog, "txtProjectName").Text = "South";
+                Find<CheckBox>(dialog, "chkEnablePolling").Checked = true;
+                Find<Button>(dialog, "btnOk").PerformClick();
+            });
+            Assert.True(new frmProjectSettings().ProjectUpdate(ref project, ref settings));
+            Assert.Equal("South", project.ProjectName);
+            Assert.True(project.EnablePolling);
+        }
+
+        [Fact]
+        public void MapView_KeepsANewViewEditedInTheViewDialog()
+        {
+            tvProject project = new tvProject();
+            project.MasterColumnList = new Collection<tvViewColumn> {
+                new tvViewColumn("Lamp", "Lamp Hours", tvMonitorGridColumnType.IconLEDLamp, 80) };
+            project.MonitorsActive.Add(OnlineMonitor("A100001"));
+            tvMonitorMapCollection maps = project.Maps;
+            tvViewCollection views = project.Views;
+
+            WhenShown<frmView>(dialog =>
+            {
+                Find<TextBox>(dialog, "txtViewName").Text = "Lamps";
+                Find<ComboBox>(dialog, "cboMasterColumns").SelectedIndex = 0;
+                Find<Button>(dialog, "btnAddColumn").PerformClick();
+                Find<Button>(dialog, "btnOk").PerformClick();
+            });
+            using (Form host = new Form())
+            {
+                ucMapView mapView = new ucMapView();
+                host.Controls.Add(mapView);
+                host.Show();
+                mapView.MapsAndViewsShow(ref project, ref maps, "A100001", ref views, "");
+                Find<Button>(mapView, "btnViewNew").PerformClick();
+
+                Assert.True(mapView.IsDataDirty());
+                host.Close();
+            }
+            tvView view = project.Views.Cast<tvView>().Single(v => v.ViewName == "Lamps");
+            Assert.Equal("Lamp", view.ViewColumns.Single().ColumnName);
+        }
+
+        /// <summary>
+        /// An online unit at the stand-in with the host port and an empty first serial port, and
+        /// every command enabled for the administrator.
+        /// </summary>
+        private tvMonitorActive OnlineMonitor(string serialNumber)
+        {
+            tvMonitorActive monitor = new tvMonitorActive
+            {
+                SerialNumber = serialNumber,
+                IPAddress = "127.0.0.1",
+                PortPatrol = _monitor.Port,
+                PassCode = PASSCODE,
+                TimeOut = 1,
+                IsOnline = true
+            };
+            monitor.Ports.Add(new tvPort("Serial 1", (int)tvMonitorSerialPorts.portSerial1));
+            tvMessageHelper.Instance.SetPortHost(ref monitor);
+            monitor.SetDefaultPortSelector();
+            return monitor;
+        }
+
+        /// <summary>
+        /// What the stand-in keeps under the first four bytes of header, read back as a client
+        /// would read it.
+        /// </summary>
+        private byte[] Stored(tvServerOperationalCommand read, byte[] header)
+        {
+            byte[] reply = _monitor.Answer(new tvUDPPacketClient(read, PASSCODE, header.Take(4).ToArray()).ToBytes());
+            // Length word, two status bytes, the value's own length word, the value, checksum.
+            return reply.Skip(6).Take(reply.Length - 7).ToArray();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Runs act on the dialog of type T once its modal loop shows it.
+        /// </summary>
+        private static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        private static bool WaitFor(Func<bool> done, int milliseconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
+        }
+    }
+}
