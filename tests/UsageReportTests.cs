@@ -113,6 +113,9 @@ namespace mineTix.Tests
             return string.IsNullOrEmpty(value) ? fallback : value;
         }
 
+        /// <summary>
+        /// No user name or password, so MailReport takes its default credentials branch.
+        /// </summary>
         private static tvReportSettings Settings(int port, string to)
         {
             tvReportSettings settings = new tvReportSettings();
