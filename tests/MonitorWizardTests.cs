@@ -28,9 +28,6 @@ namespace mineTix.Tests
             tvMonitorSettings startMonitor = new tvMonitorSettings { TemplateName = "Base", MonitorName = "Lobby", FileName = Path.Combine(templates, "Base.mtp") };
             tvDataServiceMonitorSettings.Save(ref startMonitor);
             tvDeviceSettings startDevice = new tvDeviceSettings { TemplateName = "BaseDev", FileName = Path.Combine(templates, "BaseDev.dtp") };
-            // The hardware page reads output 5 (port 30) on every model.
-            if (startDevice.PlatformConfiguration.FindPort(30, false) == -1)
-                startDevice.PlatformConfiguration.PortConfigurations.Add(new tvPortConfiguration(tvPortType.DigitalOutput, 30, "Output 5"));
             tvDataServiceDeviceSettings.Save(ref startDevice);
 
             tvPrivaLiaSettings settings = new tvPrivaLiaSettings(folder) { PathTemplates = templates, PathDrivers = drivers };
@@ -111,7 +108,16 @@ namespace mineTix.Tests
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) =>
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                Form[] forms;
+                try
+                {
+                    forms = Application.OpenForms.Cast<Form>().ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                    return;                                     // tests on other threads opened or closed a form
+                }
+                foreach (Form open in forms)
                 {
                     if (!open.GetType().FullName.Contains("MessageBox"))
                         continue;

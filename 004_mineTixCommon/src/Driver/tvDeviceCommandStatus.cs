@@ -33,9 +33,9 @@ namespace mineTix.Common.Driver
 
         public tvDeviceCommandStatus(tvDeviceCommandStatus deviceStatus)
         {
-            // Unlike the serial copy, the header array and the option objects are shared with the
-            // source, so changes to either one show in both.
-            _header = deviceStatus.Header;
+            // The header array and the options are copied, so edits of the copy leave the source as
+            // it was.
+            _header = (byte[]) deviceStatus.Header.Clone();
             _name = deviceStatus.Name;
 
             _options = new tvDeviceCommandOptionCollection();
@@ -45,7 +45,9 @@ namespace mineTix.Common.Driver
 
             foreach (tvDeviceCommandStatusOption option in options)
             {
-                _options.Add(option);
+                BinaryReader reader = new BinaryReader(new MemoryStream(option.ToBytes()));
+                reader.ReadInt16();
+                _options.Add(tvDeviceCommandStatusOption.DeviceCommandStatusOptionGet(ref reader));
             }
 
             _isSelected = deviceStatus._isSelected;

@@ -22,7 +22,8 @@ namespace mineTix.Common.MonitorConfiguration
 
         /// <summary>
         /// Builds the fixed base layout that callers read by position: 0 platform, 1 serial 1,
-        /// 2 to 5 inputs 1 to 4, 6 to 9 outputs (digital out 1, digital out 2, relay 1, relay 2).
+        /// 2 to 5 inputs 1 to 4, 6 to 9 outputs (digital out 1, digital out 2, relay 1, relay 2), 10
+        /// output 5.
         /// Ports that depend on the model are added by the callers.
         /// </summary>
         public tvPlatformConfiguration(int maxMacros, int modelNumber)
@@ -42,8 +43,9 @@ namespace mineTix.Common.MonitorConfiguration
                 _portConfigurations.Add(new tvPortConfiguration(tvPortType.DigitalInput, portNumber, "Input " + (portNumber - 49)));
             }
 
-            // Outputs are named by port number less 25, as the report shows them.
-            foreach (int portNumber in new int[] { 28, tvDeviceBase.IO_PORT_1, tvDeviceBase.IO_PORT_2, 27 })
+            // Outputs are named by port number less 25, as the report shows them. Output 5 (port 30)
+            // follows at position 10: the hardware page reads it on every model.
+            foreach (int portNumber in new int[] { 28, tvDeviceBase.IO_PORT_1, tvDeviceBase.IO_PORT_2, 27, 30 })
             {
                 _portConfigurations.Add(new tvPortConfiguration(tvPortType.DigitalOutput, portNumber, "Output " + (portNumber - 25)));
             }
