@@ -21,11 +21,11 @@ namespace mineTix.Common
       #region Constants
       private const int LOCATION_MAX_SIZE = 3200;
       private const int DEVCMDS_MAX_SIZE = 24576;
-      private const string FILENAME_ROM = "\\Tek1.rom";
-      private const string FILENAME_RMX = "\\Tek1.cob";
-      private const string FILENAME_ROM2 = "\\Tek2.cry";
-      private const string FILENAME_ROM3 = "\\Tek3.cry";
-      private const string FILENAME_ROM3B = "\\Tek3B.cry";
+      private static readonly string FILENAME_ROM = Path.DirectorySeparatorChar + "Tek1.rom";
+      private static readonly string FILENAME_RMX = Path.DirectorySeparatorChar + "Tek1.cob";
+      private static readonly string FILENAME_ROM2 = Path.DirectorySeparatorChar + "Tek2.cry";
+      private static readonly string FILENAME_ROM3 = Path.DirectorySeparatorChar + "Tek3.cry";
+      private static readonly string FILENAME_ROM3B = Path.DirectorySeparatorChar + "Tek3B.cry";
       private const int WAIT_ONE_SECOND = 1000;
       private const int WAIT_TWO_SECONDS = 2000;
       private const int WAIT_THREE_SECONDS = 3000;
@@ -581,7 +581,7 @@ namespace mineTix.Common
                string currentFile = Path.GetFileName(driverFileName);
                driverID = Path.GetDirectoryName(driverFileName).Split('~');
 
-               driverFileName = driverID[1] + "\\" + driverID[0] + "~Tek3 " + currentFile;
+               driverFileName = driverID[1] + Path.DirectorySeparatorChar + driverID[0] + "~Tek3 " + currentFile;
             }
 
             do {
@@ -684,13 +684,13 @@ namespace mineTix.Common
          data = Newtonsoft.Json.JsonConvert.SerializeObject(json);
 
          // copy the file to the MineTix Driver Temp Folder
-         string path = this._pathDrivers + "\\Tmp";
+         string path = Path.Combine(this._pathDrivers, "Tmp");
 
          if (!System.IO.Directory.Exists(path)) {
             System.IO.Directory.CreateDirectory(path);
          }
 
-         var tmp = path + "\\" + dataSector + "-tmp.json";
+         var tmp = Path.Combine(path, dataSector + "-tmp.json");
 
          System.IO.File.WriteAllText(tmp, data);
 
@@ -923,7 +923,7 @@ namespace mineTix.Common
                   string entryName = Path.GetFileName(fileNameROM);
                   string bufferName = Path.GetDirectoryName(fileNameROM);
                   string[] temp = entryName.Split('~');
-                  string zipFile = bufferName + "\\" + temp[1];
+                  string zipFile = Path.Combine(bufferName, temp[1]);
 
                   zipFile = zipFile.Replace("drv", "zip");
                   sent = "Driver " + temp[0] + " File";
@@ -1275,7 +1275,7 @@ namespace mineTix.Common
             }
             else {
                _drvFileNames = new string[] {
-                     driverPath + "\\" + defaultFile,
+                     Path.Combine(driverPath, defaultFile),
                   };
             }
 
@@ -1319,7 +1319,7 @@ namespace mineTix.Common
                      string[] temp = drvFileName.Split('~');
 
                      fileName = Path.GetFileName(temp[1]);
-                     tFilenameDrv = Path.GetDirectoryName(temp[1]) + "\\" + "Tek3 " + fileName.Replace("tvd", "zip");
+                     tFilenameDrv = Path.Combine(Path.GetDirectoryName(temp[1]), "Tek3 " + fileName.Replace("tvd", "zip"));
                      tCurrentSetupFile = temp[1];
                   }
                   else {       // model 2 (TekMonitor-II)
@@ -1334,7 +1334,7 @@ namespace mineTix.Common
                      if (System.IO.File.Exists(tCurrentSetupFile) && !System.IO.File.Exists(tFilenameDrv)) {
                         try {
                            if (modelNumber < 3) {
-                              System.IO.File.Copy(_pathDrivers + "\\" + defaultFile, tFilenameDrv);
+                              System.IO.File.Copy(Path.Combine(_pathDrivers, defaultFile), tFilenameDrv);
                            }
                            else {
                               _drvFileNames[drvIndex] = string.Empty;
@@ -1379,10 +1379,10 @@ namespace mineTix.Common
                         Array.Resize(ref _drvFileNames, tCnt + 1);
                      }
                      if (tCnt > 8) {
-                        _drvFileNames[tCnt] = name1.ToString() + (tCnt + 5).ToString() + "~" + driverPath + @"\MineTix Default.drv";
+                        _drvFileNames[tCnt] = name1.ToString() + (tCnt + 5).ToString() + "~" + Path.Combine(driverPath, "MineTix Default.drv");
                      }
                      else {
-                        _drvFileNames[tCnt] = name1.ToString() + (tCnt + 1).ToString() + "~" + driverPath + @"\MineTix Default.drv";
+                        _drvFileNames[tCnt] = name1.ToString() + (tCnt + 1).ToString() + "~" + Path.Combine(driverPath, "MineTix Default.drv");
                      }
                   }
                }

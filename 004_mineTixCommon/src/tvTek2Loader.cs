@@ -161,6 +161,8 @@ namespace mineTix.Common
 				// localEndPoint is set only by the instance that creates the socket, so it stays
 				// null in the others.
 				localEndPoint = new IPEndPoint(IPAddress.Any, PORT);
+				// Shared, so a TPU on the same machine can listen on the port as well.
+				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 				socket.Bind(localEndPoint);
 			}
 
@@ -630,14 +632,15 @@ namespace mineTix.Common
 						tx_buff.CopyTo(tx_data,0);
 						Array.Copy(rcd,0,tx_data,tx_buff.Length,xtea_rcd_size);
 
+						// set timeout value - if not acknowledged within 15 seconds
+						// the record is sent again (set before Loading, which ROMTransfer checks
+						// it against)
+						loadTimeOut = DateTime.Now.AddSeconds(15.0);
+
 						// transmit data
 						_transferFlag.WaitOne();
 						_state = LoadState.Loading;
 						_transferFlag.ReleaseMutex();
-
-						// set timeout value - if not acknowledged within 15 seconds
-						// the record is sent again
-						loadTimeOut = DateTime.Now.AddSeconds(15.0);
 
 						tvTek2SendPacket(socket,"230.10.10.11", PORT, tx_data);
 						_xmtBlkCnt += 1;

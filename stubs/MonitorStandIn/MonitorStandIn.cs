@@ -17,16 +17,22 @@ namespace mineTix.StandIns
     /// checksum. A wrong length, checksum or pass code is refused with the matching
     /// communication status. setControlOne and setLocationOne are stored and acknowledged;
     /// getControlOne and getLocationOne give back what was stored under the same first four
-    /// bytes. Any other operation is answered invalidCommand. Each request is printed.
+    /// bytes. What tvMonitorLoader waits for is answered too (see Answer): the status poll, the
+    /// server information, empty status, device and location tables, and the host settings
+    /// file. Any other operation is answered invalidCommand. Each request is printed.
     ///
-    /// Start: mono MonitorStandIn.exe [address [port [passcode]]], by default 127.0.0.1, the
-    /// patrol port 5070 and pass code 6373 (tvMonitorBase's defaults). Port 0 takes a free port.
+    /// Start: mono MonitorStandIn.exe [address [port [passcode [serial [model [lid]]]]]], by
+    /// default 127.0.0.1, the patrol port 5070 and pass code 6373 (tvMonitorBase's defaults),
+    /// serial number TCA0001 and model 4. Port 0 takes a free port. The TFTP endpoint (5073) and
+    /// the control port (5072) start with it; a TPU LID in hex adds the TPU stand-in.
     /// </summary>
     public class MonitorStandIn
     {
         public const string DEFAULT_ADDRESS = "127.0.0.1";
         public const int DEFAULT_PORT_PATROL = 5070;
         public const int DEFAULT_PASSCODE = 6373;
+        public const string DEFAULT_SERIAL_NUMBER = "TCA0001";
+        public const byte DEFAULT_MODEL = 4;
         // Length word, pass code, protocol, client type, time-out, one zero serial byte,
         // operation and checksum.
         private const int MIN_REQUEST_SIZE = 10;
@@ -47,6 +53,14 @@ namespace mineTix.StandIns
             _passCode = passCode;
             _udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), port));
         }
+
+        /// <summary>
+        /// What getServerInfo gives: serial number, model, hardware and software version.
+        /// </summary>
+        public string SerialNumber = DEFAULT_SERIAL_NUMBER;
+        public byte ModelNumber = DEFAULT_MODEL;
+        public byte HardwareVersion = 0;
+        public string SoftwareVersion = "4.05";
 
         public int Port
         {
@@ -149,9 +163,48 @@ namespace mineTix.StandIns
                     tvByteArrayHelper.SetWordFromInteger(ref answer, answer.Length);
                     Array.Copy(value, 0, answer, 2, value.Length);
                     return Reply(tvServerStatusCommunication.ok, answer);
+                // What tvMonitorLoader waits for while loading (the other endpoints of its
+                // load are TftpStandIn's): the status poll, the server information, the
+                // status, device and location tables (given back empty), and the host settings
+                // file with its closing dataEnd packet, whose packets are acknowledged and not
+                // kept. The special commands (clear errors, reset) come as setControlOne or
+                // setLocationOne above.
+                case tvServerOperationalCommand.getOpstat:
+                case tvServerOperationalCommand.setServerFile:
+                case tvServerOperationalCommand.dataEnd:
+                    return Reply(tvServerStatusCommunication.ok, new byte[] { (byte)tvServerStatusOperational.ok });
+                case tvServerOperationalCommand.getServerInfo:
+                    return Reply(tvServerStatusCommunication.ok, ServerInfo());
+                case tvServerOperationalCommand.getControlAll:
+                case tvServerOperationalCommand.getDeviceAll:
+                case tvServerOperationalCommand.getLocationAll:
+                    return Reply(tvServerStatusCommunication.ok, new byte[] { 0x00, 0x02 });
                 default:
                     return Reply(tvServerStatusCommunication.invalidCommand, null);
             }
+        }
+
+        /// <summary>
+        /// The getServerInfo reply in tvMessageHelper's Server Info Layout: a length word, then
+        /// 'I', 0, 0, field, 1 records with a length byte and the value (serial number, model
+        /// number, hardware version, software version, protocol version).
+        /// </summary>
+        private byte[] ServerInfo()
+        {
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+            writer.Write((short)0);
+            byte[][] values = {
+                System.Text.Encoding.ASCII.GetBytes(SerialNumber), new[] { ModelNumber }, new[] { HardwareVersion },
+                System.Text.Encoding.ASCII.GetBytes(SoftwareVersion), new byte[] { 0 } };
+            for (byte field = 0; field < values.Length; field++)
+            {
+                writer.Write(new byte[] { (byte)'I', 0, 0, field, 1, (byte)values[field].Length });
+                writer.Write(values[field]);
+            }
+            byte[] info = stream.ToArray();
+            tvByteArrayHelper.SetWordFromInteger(ref info, info.Length);
+            return info;
         }
 
         /// <summary>
@@ -184,8 +237,24 @@ namespace mineTix.StandIns
             int port = args.Length > 1 ? int.Parse(args[1]) : DEFAULT_PORT_PATROL;
             int passCode = args.Length > 2 ? int.Parse(args[2]) : DEFAULT_PASSCODE;
             MonitorStandIn monitor = new MonitorStandIn(address, port, passCode);
+            string serialNumber = args.Length > 3 ? args[3] : DEFAULT_SERIAL_NUMBER;
+            byte model = args.Length > 4 ? byte.Parse(args[4]) : DEFAULT_MODEL;
+            monitor.SerialNumber = serialNumber;
+            monitor.ModelNumber = model;
             Console.WriteLine("monitor stand-in on {0}:{1}, pass code {2}", address, monitor.Port, passCode);
             monitor.Start();
+            // The other endpoints of the same monitor: TFTP (5073) and the control port (5072),
+            // and with a LID a TPU on the multicast group (TftpStandIn, ControlStandIn, TpuStandIn).
+            new TftpStandIn(address, TftpStandIn.DEFAULT_PORT_TFTP, model).Start();
+            new ControlStandIn(address, ControlStandIn.DEFAULT_PORT_CONTROL, serialNumber, passCode).Start();
+            Console.WriteLine("tftp on {0}:{1} (model {2}), control on {0}:{3} (serial {4})", address,
+                TftpStandIn.DEFAULT_PORT_TFTP, model, ControlStandIn.DEFAULT_PORT_CONTROL, serialNumber);
+            if (args.Length > 5)
+            {
+                int lid = Convert.ToInt32(args[5], 16);
+                new TpuStandIn(lid, address).Start();
+                Console.WriteLine("tpu {0:X4} on {1}:{2}", lid, TpuStandIn.GROUP, TpuStandIn.PORT);
+            }
             monitor._listener.Join();
         }
     }
