@@ -124,7 +124,8 @@ namespace mineTix.Tests
             tvMonitorActive source = OnlineMonitor("A100001");
             // Units start with security notification on; the source has it off.
             source.EnableSecurity = false;
-            tvMonitorActive target = OnlineMonitor("A200001");
+            // The loader reads the target back; the stand-in answers as this unit.
+            tvMonitorActive target = OnlineMonitor(_monitor.SerialNumber);
             tvMonitorCollection monitors = new tvMonitorCollection();
             monitors.Add(target);
 
