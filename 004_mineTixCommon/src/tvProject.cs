@@ -148,9 +148,9 @@ namespace mineTix.Common
             set
             {
                 _projectFileName = value;
-                // Takes the text after the last backslash, then drops everything from the last
-                // dot. For example, C:\sites\north.wing.tvp gives north.wing.
-                int pos = _projectFileName.LastIndexOf('\\');
+                // Takes the text after the last directory separator, then drops everything from
+                // the last dot. For example, C:\sites\north.wing.tvp gives north.wing.
+                int pos = _projectFileName.LastIndexOf(Path.DirectorySeparatorChar);
                 _projectName = _projectFileName.Substring(pos + 1);
                 pos = _projectName.LastIndexOf('.');
                 _projectName = _projectName.Remove(pos);

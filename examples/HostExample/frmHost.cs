@@ -48,6 +48,8 @@ namespace mineTix.Examples
 				_project.FileName = projectFileName;
 			}
 
+			tvMonitorPhantomHelper.Instance.SetCounter(_project.PhantomCounter);
+
 			Text = "PrivaLia - " + _project.FileName;
 			Width = 900;
 			Height = 500;
@@ -78,11 +80,6 @@ namespace mineTix.Examples
 			ShowGrid(new tvFacility("Project"), tvFacilityLevel.None);
 		}
 
-		public tvProject Project
-		{
-			get { return _project; }
-		}
-
 		/// <summary>
 		/// The grid lists the project's ordered monitors, which follow the tree's order.
 		/// </summary>
@@ -106,8 +103,13 @@ namespace mineTix.Examples
 			switch (e.action)
 			{
 				case tvObjectAction.Select:
-					tvFacility facility = e.tvData as tvFacility;
-					ShowGrid(e.tvData, facility != null ? facility.FacilityLevel : tvFacilityLevel.Room);
+					// The grid reports its own row changes as selections; only the tree's
+					// selection shows its branch in the grid.
+					if (sender == Tree)
+					{
+						tvFacility facility = e.tvData as tvFacility;
+						ShowGrid(e.tvData, facility != null ? facility.FacilityLevel : tvFacilityLevel.Room);
+					}
 					break;
 				case tvObjectAction.Update:
 					_project.MonitorUpdate(monitor);
@@ -178,8 +180,9 @@ namespace mineTix.Examples
 		}
 
 		/// <summary>
-		/// Loaded monitors that the wizard moves to the project leave the hold list; a phantom
-		/// joins the project. A load reports from its loader thread.
+		/// A phantom joins the project's hold list under the project's next phantom serial
+		/// number; loaded monitors that the wizard moves to the project leave the hold list for
+		/// the project. A load reports from its loader thread.
 		/// </summary>
 		private void WizardEvent(object sender, tvWizardLoadEventArgs e)
 		{
@@ -190,17 +193,22 @@ namespace mineTix.Examples
 			}
 			foreach (IMonitor monitor in e.Monitors)
 			{
-				if (monitor.MonitorType == tvMonitorType.tvMonitorActive && !e.EnableMonitorMove)
+				if (monitor.MonitorType == tvMonitorType.tvMonitorPhantom)
 				{
-					continue;
+					monitor.SerialNumber = tvMonitorPhantomHelper.Instance.GetSerialNumber();
+					_project.PhantomCounter = tvMonitorPhantomHelper.Instance.GetCounter();
+					_project.MonitorsInHold.Add(monitor);
 				}
-				IMonitor inHold = monitor;
-				if (_project.HasMonitorInHold(ref inHold))
+				else if (e.EnableMonitorMove)
 				{
-					_project.MonitorsInHold.Remove(_project.FindMonitor(monitor));
+					IMonitor loaded = monitor;
+					if (_project.HasMonitorInHold(ref loaded))
+					{
+						_project.MonitorsInHold.Remove(_project.FindMonitor(monitor));
+					}
+					_project.MonitorsActive.Add(monitor);
+					MonitorShow(monitor);
 				}
-				_project.MonitorsActive.Add(monitor);
-				MonitorShow(monitor);
 			}
 		}
 
@@ -209,7 +217,7 @@ namespace mineTix.Examples
 			tvMonitorMapCollection maps = _project.Maps;
 			tvViewCollection views = _project.Views;
 			ucMapView mapView = new ucMapView { Dock = DockStyle.Fill };
-			using (Form editor = new Form { Text = "View Editor", Width = 800, Height = 560 })
+			using (Form editor = new Form { Text = "View Editor", Width = 900, Height = 600 })
 			{
 				editor.Controls.Add(mapView);
 				editor.Load += (sender, e) => mapView.MapsAndViewsShow(ref _project, ref maps, monitor.SerialNumber, ref views, views[_project.ViewIndex].ViewName);
