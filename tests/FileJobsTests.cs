@@ -194,5 +194,19 @@ namespace mineTix.Tests
             Assert.Equal(new byte[] { 1, 2 }, library.ScriptCollection[0].StreamBuffer);
             Assert.Throws<InvalidOperationException>(() => new tvMacroLibrary().OpenScriptLibraryXML(Path.Combine(folder, "dtd.xml")));
         }
+
+        [Fact]
+        public void Shell_FoldersFileNameAndExecute()
+        {
+            string file = Path.Combine(NewFolder(), "notes.txt");
+            File.WriteAllText(file, "x");
+            tvShell32Access shell = new tvShell32Access();
+
+            Assert.True(Path.IsPathRooted(shell.GetAppDataPath()));
+            Assert.True(Path.IsPathRooted(shell.GetProgramPath()));
+            Assert.Equal("notes.txt", shell.GetFileDescriptor(file));
+            Assert.Null(shell.GetFileIcon(file));
+            Assert.False(shell.FileExecute(file + ".missing"));
+        }
     }
 }

@@ -119,6 +119,34 @@ namespace mineTix.Tests
         }
 
         [Fact]
+        public void MonitorControl_OpensOnTheFirstSerialPortOfARefreshedMonitor()
+        {
+            tvMonitorActive active = new tvMonitorActive
+            {
+                IPAddress = "127.0.0.1",
+                PortPatrol = _monitor.Port,
+                PassCode = PASSCODE,
+                TimeOut = 1
+            };
+            tvCommunicationServiceUDP service = new tvCommunicationServiceUDP();
+            try
+            {
+                Assert.True(service.MonitorRefresh(ref active, true, false));
+            }
+            finally
+            {
+                service.QueueShutDown(true);
+            }
+            IMonitor monitor = active;
+            using (frmMonitorControl form = new frmMonitorControl())
+            {
+                form.MonitorShow(ref monitor, tvProjectAccessLevel.Administrator);
+                Assert.Equal("Port 2", Find<TabPage>(form, "tabPage2").Text);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void PropertyClone_CopiesTheCheckedSettingsToTheTargetAndSendsThem()
         {
             tvMonitorActive source = OnlineMonitor("A100001");

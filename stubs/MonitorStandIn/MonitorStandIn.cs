@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using mineTix.Common;
 using mineTix.Common.CommunicationService;
+using mineTix.Common.Driver;
 using mineTix.Common.Helpers;
+using mineTix.Common.MonitorConfiguration;
 
 namespace mineTix.StandIns
 {
@@ -18,8 +21,9 @@ namespace mineTix.StandIns
     /// communication status. setControlOne and setLocationOne are stored and acknowledged;
     /// getControlOne and getLocationOne give back what was stored under the same first four
     /// bytes. What tvMonitorLoader waits for is answered too (see Answer): the status poll, the
-    /// server information, empty status, device and location tables, and the host settings
-    /// file. Any other operation is answered invalidCommand. Each request is printed.
+    /// server information, a device table with the first serial port of a default device
+    /// configuration, empty status and location tables, and the host settings file. Any other
+    /// operation is answered invalidCommand. Each request is printed.
     ///
     /// Start: mono MonitorStandIn.exe [address [port [passcode [serial [model [lid]]]]]], by
     /// default 127.0.0.1, the patrol port 5070 and pass code 6373 (tvMonitorBase's defaults),
@@ -165,18 +169,19 @@ namespace mineTix.StandIns
                     return Reply(tvServerStatusCommunication.ok, answer);
                 // What tvMonitorLoader waits for while loading (the other endpoints of its
                 // load are TftpStandIn's): the status poll, the server information, the
-                // status, device and location tables (given back empty), and the host settings
-                // file with its closing dataEnd packet, whose packets are acknowledged and not
-                // kept. The special commands (clear errors, reset) come as setControlOne or
-                // setLocationOne above.
+                // device table (see DeviceAll), the status and location tables (given back
+                // empty), and the host settings file with its closing dataEnd packet, whose
+                // packets are acknowledged and not kept. The special commands (clear errors,
+                // reset) come as setControlOne or setLocationOne above.
                 case tvServerOperationalCommand.getOpstat:
                 case tvServerOperationalCommand.setServerFile:
                 case tvServerOperationalCommand.dataEnd:
                     return Reply(tvServerStatusCommunication.ok, new byte[] { (byte)tvServerStatusOperational.ok });
                 case tvServerOperationalCommand.getServerInfo:
                     return Reply(tvServerStatusCommunication.ok, ServerInfo());
-                case tvServerOperationalCommand.getControlAll:
                 case tvServerOperationalCommand.getDeviceAll:
+                    return Reply(tvServerStatusCommunication.ok, DeviceAll());
+                case tvServerOperationalCommand.getControlAll:
                 case tvServerOperationalCommand.getLocationAll:
                     return Reply(tvServerStatusCommunication.ok, new byte[] { 0x00, 0x02 });
                 default:
@@ -205,6 +210,28 @@ namespace mineTix.StandIns
             byte[] info = stream.ToArray();
             tvByteArrayHelper.SetWordFromInteger(ref info, info.Length);
             return info;
+        }
+
+        /// <summary>
+        /// The getDeviceAll reply: a length word, then the device information records of the
+        /// first serial port of a new device configuration carrying the default serial driver,
+        /// as tvPlatformConfiguration.ToINF writes a port (the driver's records, then each
+        /// command's). A monitor reports at least this port; the host port is added by the
+        /// client. Commands are numbered by position, so each command header is its own.
+        /// </summary>
+        private static byte[] DeviceAll()
+        {
+            tvPortConfiguration serial = new tvPortConfiguration(tvPortType.Serial, tvDeviceBase.PRI_PORT);
+            serial.SetDriver(tvDeviceBuilder.DeviceSerialDefault());
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+            writer.Write((short)0);
+            writer.Write(serial.Driver.ToInformation());
+            for (int i = 0; i < serial.Commands.Count; i++)
+                writer.Write(serial.Commands[i].ToInformation(serial.PortNumber, i));
+            byte[] device = stream.ToArray();
+            tvByteArrayHelper.SetWordFromInteger(ref device, device.Length);
+            return device;
         }
 
         /// <summary>
