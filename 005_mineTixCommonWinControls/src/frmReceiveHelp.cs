@@ -19,8 +19,22 @@ namespace mineTix.Common.WinControls
         #region Constructor
 
         public frmReceiveHelp()
+            : this("frmReceiveHelp", "Receive Help",
+                "Receive: the bytes expected back from the device after the transmit.\r\n" +
+                "Leave it empty when the device sends no reply.\r\n")
+        {
+        }
+
+        /// <summary>
+        /// The help windows of the other byte stream texts (frmFeedbackHelp, frmSetValHelp) put their
+        /// own first lines before the same syntax description.
+        /// </summary>
+        protected frmReceiveHelp(string name, string title, string purpose)
         {
             InitializeComponent();
+            this.Name = name;
+            this.Text = title;
+            this.lblHelp.Text = purpose + this.lblHelp.Text;
         }
 
         #endregion Constructor
@@ -54,9 +68,7 @@ namespace mineTix.Common.WinControls
             this.lblHelp.Padding = new System.Windows.Forms.Padding(8);
             this.lblHelp.Size = new System.Drawing.Size(440, 200);
             this.lblHelp.TabIndex = 0;
-            this.lblHelp.Text = "Receive: the bytes expected back from the device after the transmit.\r\n" +
-                "Leave it empty when the device sends no reply.\r\n" +
-                "\r\n" +
+            this.lblHelp.Text = "\r\n" +
                 "Byte stream text:\r\n" +
                 "Every printable character stands for its own ASCII byte.\r\n" +
                 "A backslash starts an escape:\r\n" +
