@@ -80,6 +80,8 @@ namespace mineTix.StandIns
             get { lock (_received) { return _received.ToArray(); } }
         }
 
+        private volatile bool _stopped;
+
         public void Start()
         {
             _listener = new Thread(Listen) { IsBackground = true };
@@ -88,11 +90,23 @@ namespace mineTix.StandIns
 
         public void Stop()
         {
+            _stopped = true;
             _udp.Close();
             _listener.Join();
         }
 
         private void Listen()
+        {
+            try
+            {
+                Serve();
+            }
+            catch (Exception) when (_stopped)
+            {
+            }
+        }
+
+        private void Serve()
         {
             IPEndPoint client = new IPEndPoint(IPAddress.Any, 0);
             while (true)

@@ -72,6 +72,8 @@ namespace mineTix.StandIns
             get { lock (_files) { return _refused.ToArray(); } }
         }
 
+        private volatile bool _stopped;
+
         public void Start()
         {
             _listener = new Thread(Listen) { IsBackground = true };
@@ -80,11 +82,23 @@ namespace mineTix.StandIns
 
         public void Stop()
         {
+            _stopped = true;
             _udp.Close();
             _listener.Join();
         }
 
         private void Listen()
+        {
+            try
+            {
+                Serve();
+            }
+            catch (Exception) when (_stopped)
+            {
+            }
+        }
+
+        private void Serve()
         {
             IPEndPoint client = new IPEndPoint(IPAddress.Any, 0);
             while (true)

@@ -67,6 +67,8 @@ namespace mineTix.StandIns
             get { return _resets; }
         }
 
+        private volatile bool _stopped;
+
         public void Start()
         {
             _listener = new Thread(Listen) { IsBackground = true };
@@ -75,12 +77,24 @@ namespace mineTix.StandIns
 
         public void Stop()
         {
+            _stopped = true;
             _socket.Close();
             _reply.Close();
             _listener.Join();
         }
 
         private void Listen()
+        {
+            try
+            {
+                Serve();
+            }
+            catch (Exception) when (_stopped)
+            {
+            }
+        }
+
+        private void Serve()
         {
             byte[] request = new byte[256];
             while (true)
