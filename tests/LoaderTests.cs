@@ -254,13 +254,15 @@ namespace mineTix.Tests
             run.SetApartmentState(ApartmentState.STA);
             run.Start();
             DateTime end = DateTime.Now + BOUND;
+            System.Collections.Generic.List<Form> closed = new System.Collections.Generic.List<Form>();
             while (!run.Join(100))
             {
                 Assert.True(DateTime.Now < end, "no return within " + BOUND);
                 foreach (Form box in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (box.IsHandleCreated && box.Visible && box.GetType().Name == "MessageBoxForm")
+                    if (box.IsHandleCreated && box.Visible && box.GetType().Name == "MessageBoxForm" && !closed.Contains(box))
                     {
+                        closed.Add(box);
                         if (boxes != null)
                             boxes.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                         box.BeginInvoke((Action)box.Close);
