@@ -10,13 +10,13 @@ using Xunit;
 namespace mineTix.Tests
 {
     /// <summary>
-    /// The example host (issue 13) started on a saved project, as its start line starts it.
-    /// Needs a display (xvfb-run).
+    /// The example host (issues 13 and 26) started on a saved project, as its start line starts
+    /// it. Needs a display (xvfb-run).
     /// </summary>
     public class ExampleHostTests
     {
         [Fact]
-        public void HostForm_ShowsTheProjectsMonitorsInTheTreeAndTheGrid()
+        public void HostForm_ShowsTheProjectInTheTreeAndTheGridAndMovesUnitsBetweenHoldAndRooms()
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
@@ -27,6 +27,9 @@ namespace mineTix.Tests
                 monitor.MonitorColumnSet(project.DefaultMonitorColumnMap);
                 project.MonitorsActive.Add(monitor);
             }
+            tvMonitorActive held = new tvMonitorActive { SerialNumber = "TCA0103", Name = "Projector 103" };
+            held.MonitorColumnSet(project.DefaultMonitorColumnMap);
+            project.MonitorsInHold.Add(held);
             Assert.True(tvDataServiceProject.Save(ref project));
 
             using (frmHost host = new frmHost(folder, project.FileName))
@@ -34,13 +37,26 @@ namespace mineTix.Tests
                 host.Show();
                 TreeView tree = (TreeView)host.Tree.Controls.Find("tvMonitors", true)[0];
                 DataGrid grid = (DataGrid)host.Grid.Controls.Find("dgGrid", true)[0];
+                ListView hold = (ListView)host.HoldList.Controls.Find("lvList", true)[0];
 
                 Assert.Equal(new[] { "Projector 101", "Projector 102" },
                     Nodes(tree.Nodes).Where(n => n.Tag != null).Select(n => n.Text).OrderBy(t => t));
                 Assert.Equal(new[] { "TCA0101", "TCA0102" },
                     ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => (string)r[0]).OrderBy(s => s));
+                Assert.Equal(new[] { "TCA0103" }, hold.Items.Cast<ListViewItem>().Select(i => ((IMonitor)i.Tag).SerialNumber));
+
+                // Dropped on a room, the unit leaves the hold list for that room; the grid's move
+                // to hold takes it back.
+                host.MonitorToRoom((IMonitor)hold.Items[0].Tag, Nodes(tree.Nodes).Single(n => n.Text == "Room 102"));
+                Assert.Empty(hold.Items);
+                Assert.Equal(new[] { "Projector 102", "Projector 103" },
+                    Nodes(tree.Nodes).Single(n => n.Text == "Room 102").Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
+                host.MoveToHold((IMonitor)Nodes(tree.Nodes).Single(n => n.Text == "Projector 103").Tag);
+                Assert.DoesNotContain(Nodes(tree.Nodes), n => n.Text == "Projector 103");
+                Assert.Equal(new[] { "TCA0103" }, hold.Items.Cast<ListViewItem>().Select(i => ((IMonitor)i.Tag).SerialNumber));
                 host.Close();
             }
+            Assert.Equal("Room 102", ((tvMonitorStandard)tvDataServiceProject.Open(project.FileName).MonitorsInHold[0]).RoomName);
         }
 
         private static TreeNode[] Nodes(TreeNodeCollection nodes)

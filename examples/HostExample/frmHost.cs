@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using mineTix.Common;
 using mineTix.Common.CommunicationService;
@@ -12,9 +13,9 @@ namespace mineTix.Examples
 {
 	/// <summary>
 	/// The host's part for the controls library and no more: it opens the settings and the
-	/// project, shows the project in ucMonitorTree and ucMonitorGrid, answers the events these
-	/// raise with the dialogs and the UDP service calls the library has for them, and saves the
-	/// project and the settings on exit.
+	/// project, shows the project's hold list in ucMonitorList and the project in ucMonitorTree
+	/// and ucMonitorGrid, answers the events these raise with the dialogs, loader and UDP service
+	/// calls the library has for them, and saves the project and the settings on exit.
 	/// </summary>
 	public class frmHost : Form
 	{
@@ -32,6 +33,7 @@ namespace mineTix.Examples
 
 		public readonly ucMonitorTree Tree = new ucMonitorTree();
 		public readonly ucMonitorGrid Grid = new ucMonitorGrid();
+		public readonly ucMonitorList HoldList = new ucMonitorList();
 
 		public frmHost(string basePath, string projectFileName)
 		{
@@ -40,6 +42,14 @@ namespace mineTix.Examples
 			Directory.CreateDirectory(_settings.PathDrivers);
 			Directory.CreateDirectory(_settings.PathTemplates);
 			Directory.CreateDirectory(_settings.PathProjects);
+			// The wizard can't leave its first step without a monitor and a device template.
+			if (Directory.GetFiles(_settings.PathTemplates).Length == 0)
+			{
+				tvMonitorSettings monitorTemplate = new tvMonitorSettings { TemplateName = "Default", MonitorName = "Default", DeviceTemplateName = "Default", FileName = Path.Combine(_settings.PathTemplates, "Default.mtp") };
+				tvDeviceSettings deviceTemplate = new tvDeviceSettings { TemplateName = "Default", FileName = Path.Combine(_settings.PathTemplates, "Default.dtp") };
+				tvDataServiceMonitorSettings.Save(ref monitorTemplate);
+				tvDataServiceDeviceSettings.Save(ref deviceTemplate);
+			}
 
 			_project = tvDataServiceProject.Open(projectFileName);
 			if (_project == null)
@@ -51,32 +61,48 @@ namespace mineTix.Examples
 			tvMonitorPhantomHelper.Instance.SetCounter(_project.PhantomCounter);
 
 			Text = "PrivaLia - " + _project.FileName;
-			Width = 900;
+			Width = 1100;
 			Height = 500;
+			HoldList.Dock = DockStyle.Left;
+			HoldList.Width = 200;
 			Tree.Dock = DockStyle.Left;
 			Tree.Width = 300;
 			Grid.Dock = DockStyle.Fill;
 			Controls.Add(Grid);
 			Controls.Add(new Splitter { Dock = DockStyle.Left });
 			Controls.Add(Tree);
+			Controls.Add(new Splitter { Dock = DockStyle.Left });
+			Controls.Add(HoldList);
 			Menu = new MainMenu(new[] {
 				new MenuItem("Search", (sender, e) => ShowSearch()),
+				// As a room's menu in the tree runs it, which a new project has none of yet.
+				new MenuItem("TekWizard", (sender, e) => ShowWizard()),
 				new MenuItem("Project Settings", (sender, e) => ShowProjectSettings()) });
 
 			Tree.ObjectEvent += ObjectEvent;
 			Tree.RunTekWizard += (sender, e) => ShowWizard();
 			Tree.MonitorMapViewEdit += (sender, e) => ShowMapView((IMonitor)e.tvData);
+			// The tree hands on a monitor dropped from another control alone: its room is the
+			// node under the pointer.
+			Tree.MonitorDropped += (sender, e) => MonitorToRoom((IMonitor)e.tvData, DropTarget());
+			Tree.MonitorLoad += MonitorLoad;
 			Grid.ObjectEvent += ObjectEvent;
 			Grid.MonitorMapViewEdit += (sender, e) => ShowMapView((IMonitor)e.tvData);
+			HoldList.ObjectEvent += ObjectEvent;
+			HoldList.MonitorDropped += (sender, e) => MoveToHold((IMonitor)e.tvData);
+			HoldList.MonitorRefreshHolding += (sender, e) => RefreshHolding();
+			HoldList.MonitorGetNew += (sender, e) => PortSelectorsReset((IMonitor)e.tvData);
 			_search.LostMonitorFoundEvent += MonitorFound;
 			FormClosing += (sender, e) => SaveAndStop();
 
 			Tree.SetAccessLevel(_project.AccessLevel);
 			Grid.SetAccessLevel(_project.AccessLevel);
+			HoldList.SetAccessLevel(_project.AccessLevel);
 			Grid.EnableFiltering = _settings.EnableFiltering;
 			// The clone dialog offers the project's monitors in hold as its targets.
 			Tree.SetInHoldMonitors(ref _project);
 			Tree.MonitorsShow(_project.MonitorsActive);
+			HoldList.MonitorsShow(_project.MonitorsInHold);
 			ShowGrid(new tvFacility("Project"), tvFacilityLevel.None);
 		}
 
@@ -98,6 +124,16 @@ namespace mineTix.Examples
 
 		private void ObjectEvent(object sender, tvEventArgs e)
 		{
+			// The holding list hands on its selected monitors together.
+			tvArrayList selected = e.tvData as tvArrayList;
+			if (selected != null)
+			{
+				foreach (IMonitor each in selected.List)
+				{
+					ObjectEvent(sender, new tvEventArgs((tvObjectInterface)each, e.action));
+				}
+				return;
+			}
 			IMonitor monitor = e.tvData as IMonitor;
 			tvMonitorActive active = e.tvData as tvMonitorActive;
 			switch (e.action)
@@ -115,9 +151,24 @@ namespace mineTix.Examples
 					_project.MonitorUpdate(monitor);
 					break;
 				case tvObjectAction.Remove:
+					MonitorTake(monitor);
 					_project.MonitorRemove(monitor);
-					Tree.MonitorRemove(monitor);
 					Grid.MonitorRemove(monitor);
+					break;
+				case tvObjectAction.MoveMonitorToHold:
+					MoveToHold(monitor);
+					break;
+				case tvObjectAction.LinkList:
+					tvMonitorStandard linked = (tvMonitorStandard)_project.MonitorFind(monitor.SerialNumber);
+					ucMonitorDataList links = new ucMonitorDataList { IconicMode = true, DataCaption = "Linked Files" };
+					links.MonitorDataShow(linked.HostLinks, true);
+					links.DataUpdated += (s, a) => linked.HostLinks = links.MonitorDataGet();
+					ShowInDialog("Linked Files - " + linked.Name, links);
+					break;
+				case tvObjectAction.ErrorPopUp:
+					ucErrorList errors = new ucErrorList();
+					errors.ErrorsShow(((tvMonitorActive)_project.MonitorFind(monitor.SerialNumber)).Errors);
+					ShowInDialog("Errors - " + monitor.Name, errors);
 					break;
 				case tvObjectAction.Control:
 					if (monitor != null)
@@ -162,7 +213,163 @@ namespace mineTix.Examples
 			{
 				Tree.MonitorUpdate(ref updated, false);
 				Grid.MonitorUpdate(ref _project, ref updated);
+				HoldList.MonitorUpdate(ref updated);
 			}
+		}
+
+		/// <summary>
+		/// Polls the units in hold, so that the wizard and the clone dialog, which offer only
+		/// units online, list them.
+		/// </summary>
+		private void RefreshHolding()
+		{
+			foreach (IMonitor each in _project.MonitorsInHold)
+			{
+				if (each.MonitorType == tvMonitorType.tvMonitorActive)
+				{
+					MonitorRefresh((tvMonitorActive)each);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The unit's default port selectors, as tvMonitorLoader gives them after a load.
+		/// </summary>
+		private void PortSelectorsReset(IMonitor monitor)
+		{
+			tvMonitorActive active = _project.MonitorFind(monitor.SerialNumber) as tvMonitorActive;
+			if (active != null)
+			{
+				active.ControlAdministrator.Clear();
+				active.SetDefaultPortSelector();
+			}
+		}
+
+		/// <summary>
+		/// Takes the project's instance of the monitor out of the hold list or the active list,
+		/// and out of the control that shows it, keeping its map.
+		/// </summary>
+		private IMonitor MonitorTake(IMonitor monitor)
+		{
+			IMonitor found = _project.FindMonitor(monitor);
+			if (found != null && _project.HasMonitorInHold(ref found))
+			{
+				_project.MonitorsInHold.Remove(found);
+				HoldList.MonitorRemove(found);
+			}
+			else if (found != null)
+			{
+				_project.MonitorsActive.Remove(found);
+				Tree.MonitorRemove(found);
+			}
+			return found;
+		}
+
+		/// <summary>
+		/// A monitor joins the project's active list; a unit without port selectors gets the
+		/// default ones, as the loader gives them.
+		/// </summary>
+		private void MonitorJoin(IMonitor monitor)
+		{
+			tvMonitorActive active = monitor as tvMonitorActive;
+			if (active != null && active.ControlAdministrator.Count == 0)
+			{
+				active.SetDefaultPortSelector();
+			}
+			_project.MonitorsActive.Add(monitor);
+			MonitorShow(monitor);
+		}
+
+		/// <summary>
+		/// A monitor of the project moves to the hold list (the grid's "Move To Holding Area", a
+		/// drop on the holding list).
+		/// </summary>
+		public void MoveToHold(IMonitor monitor)
+		{
+			IMonitor found = _project.FindMonitor(monitor);
+			if (found == null || _project.HasMonitorInHold(ref found))
+			{
+				return;
+			}
+			MonitorTake(found);
+			_project.MonitorsInHold.Add(found);
+			HoldList.MonitorAdd(ref found);
+			ShowGrid(new tvFacility("Project"), tvFacilityLevel.None);
+		}
+
+		/// <summary>
+		/// A monitor in hold dropped on the tree leaves the hold list for the project, in the
+		/// room dropped on (a room's node, or a monitor's node in it); elsewhere it keeps its own.
+		/// </summary>
+		public void MonitorToRoom(IMonitor dropped, TreeNode room)
+		{
+			if (!_project.HasMonitorInHold(ref dropped))
+			{
+				return;
+			}
+			IMonitor monitor = MonitorTake(dropped);
+			if (room != null && room.Level == 5)
+			{
+				room = room.Parent;
+			}
+			if (room != null && room.Level == 4)
+			{
+				SetFacility((tvMonitorStandard)monitor, room.Parent.Parent.Parent.Parent.Text, room.Parent.Parent.Parent.Text, room.Parent.Parent.Text, room.Parent.Text, room.Text);
+			}
+			MonitorJoin(monitor);
+		}
+
+		private TreeNode DropTarget()
+		{
+			TreeView tree = (TreeView)Tree.Controls.Find("tvMonitors", true)[0];
+			return tree.GetNodeAt(tree.PointToClient(Control.MousePosition));
+		}
+
+		private static void SetFacility(tvMonitorStandard monitor, string project, string location, string building, string group, string room)
+		{
+			monitor.Project = project;
+			monitor.Location = location;
+			monitor.Building = building;
+			monitor.Group = group;
+			monitor.RoomName = room;
+		}
+
+		/// <summary>
+		/// A unit dropped on a phantom in the tree is loaded with the phantom's settings by
+		/// tvMonitorLoader on a thread of its own, as the wizard loads one. The loader also keeps
+		/// the templates on the unit; the device template is made from the phantom's model, macros,
+		/// schedules and port configuration.
+		/// </summary>
+		private void MonitorLoad(object sender, tvMonitorLoadEventArgs e)
+		{
+			tvMonitorActive active = new tvMonitorActive((tvMonitorActive)e.Active);
+			tvMonitorPhantom phantom = new tvMonitorPhantom((tvMonitorPhantom)e.Phantom);
+			tvMonitorSettings monitorTemplate = new tvMonitorSettings();
+			tvDeviceSettings deviceTemplate = new tvDeviceSettings { ModelNumber = phantom.ModelNumber, MaxMacros = phantom.MaxMacros, Macros = phantom.Macros, Schedules = phantom.Schedules, PlatformConfiguration = phantom.PlatformConfiguration };
+			tvMonitorLoader loader = new tvMonitorLoader();
+			loader.MonitorLoaded += (s, loaded) => BeginInvoke((MethodInvoker)(() => PhantomLoaded(e.Phantom, loaded)));
+			loader.MonitorLoadSet(ref active, ref phantom, _settings.PathDrivers, string.Empty, string.Empty, new string[0], tvMonitorLoader.LoadOption.LoadAllDrivers, false, false, false);
+			loader.MonitorLoadTemplateSet(ref monitorTemplate, ref deviceTemplate);
+			new Thread(loader.MonitorLoadStart).Start();
+		}
+
+		/// <summary>
+		/// The loaded unit takes the phantom's place in the project: its room and its name.
+		/// </summary>
+		private void PhantomLoaded(IMonitor shown, tvMonitorLoadEventArgs e)
+		{
+			if (!e.IsSuccess)
+			{
+				MessageBox.Show(this, e.ErrorMessage, "PrivaLia");
+				return;
+			}
+			IMonitor taken = MonitorTake(shown);
+			_project.MonitorRemove(taken);
+			tvMonitorStandard phantom = (tvMonitorStandard)taken;
+			MonitorTake(e.Active);
+			SetFacility((tvMonitorStandard)e.Active, phantom.Project, phantom.Location, phantom.Building, phantom.Group, phantom.RoomName);
+			e.Active.Name = phantom.Name;
+			MonitorJoin(e.Active);
 		}
 
 		private void ShowControl(IMonitor monitor)
@@ -197,17 +404,14 @@ namespace mineTix.Examples
 				{
 					monitor.SerialNumber = tvMonitorPhantomHelper.Instance.GetSerialNumber();
 					_project.PhantomCounter = tvMonitorPhantomHelper.Instance.GetCounter();
-					_project.MonitorsInHold.Add(monitor);
+					IMonitor phantom = monitor;
+					_project.MonitorsInHold.Add(phantom);
+					HoldList.MonitorAdd(ref phantom);
 				}
 				else if (e.EnableMonitorMove)
 				{
-					IMonitor loaded = monitor;
-					if (_project.HasMonitorInHold(ref loaded))
-					{
-						_project.MonitorsInHold.Remove(_project.FindMonitor(monitor));
-					}
-					_project.MonitorsActive.Add(monitor);
-					MonitorShow(monitor);
+					MonitorTake(monitor);
+					MonitorJoin(monitor);
 				}
 			}
 		}
@@ -220,6 +424,7 @@ namespace mineTix.Examples
 			using (Form editor = new Form { Text = "View Editor", Width = 900, Height = 600 })
 			{
 				editor.Controls.Add(mapView);
+				mapView.LoadMonitorColumns += (sender, e) => MapSave(e.tvData as tvMonitorActive);
 				editor.Load += (sender, e) => mapView.MapsAndViewsShow(ref _project, ref maps, monitor.SerialNumber, ref views, views[_project.ViewIndex].ViewName);
 				editor.ShowDialog(this);
 			}
@@ -234,6 +439,30 @@ namespace mineTix.Examples
 			ShowGrid(new tvFacility("Project"), tvFacilityLevel.None);
 		}
 
+		/// <summary>
+		/// "Save In TekMon": the unit keeps the column map as the file map.dat, which the view
+		/// editor's "Get Map" reads back.
+		/// </summary>
+		private void MapSave(tvMonitorActive monitor)
+		{
+			if (monitor == null)
+			{
+				return;
+			}
+			bool saved = new trivialFileTransferProtocolService((byte)monitor.ModelNumber).putFile(monitor.IPAddress, "map.dat", monitor.MonitorColumns.ToBytes(), true);
+			MessageBox.Show(saved ? "Map saved in " + monitor.SerialNumber : "Map not saved in " + monitor.SerialNumber, "PrivaLia");
+		}
+
+		private void ShowInDialog(string text, Control control)
+		{
+			control.Dock = DockStyle.Fill;
+			using (Form dialog = new Form { Text = text, Width = 500, Height = 300 })
+			{
+				dialog.Controls.Add(control);
+				dialog.ShowDialog(this);
+			}
+		}
+
 		private void ShowSearch()
 		{
 			Collection<tvIPRange> ranges = _project.IPRanges;
@@ -241,7 +470,8 @@ namespace mineTix.Examples
 		}
 
 		/// <summary>
-		/// A monitor the search finds joins the project unless the project has it already.
+		/// A monitor the search finds joins the project's hold list unless the project has it
+		/// already.
 		/// </summary>
 		private void MonitorFound(object sender, rxQueItemArgs e)
 		{
@@ -254,8 +484,9 @@ namespace mineTix.Examples
 			// The grid's columns come from the monitor's column map, which a new unit takes
 			// from the project's default map, as the wizard gives it.
 			found.MonitorColumnSet(_project.DefaultMonitorColumnMap);
-			_project.MonitorsActive.Add(found);
-			MonitorShow(found);
+			IMonitor held = found;
+			_project.MonitorsInHold.Add(held);
+			HoldList.MonitorAdd(ref held);
 		}
 
 		private void ShowProjectSettings()
