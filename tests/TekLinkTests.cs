@@ -70,6 +70,8 @@ namespace mineTix.Tests
             string settingsFolder = Path.Combine(_folder, "MineTix", "TekLink");
             string settingsFile = Path.Combine(settingsFolder, "teklink.dat");
             DateTime old = new DateTime(2000, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            // A missing file reads as no macro, for which tekLink shows "Unable to read file".
+            Assert.Null(new tvDataServiceTekLink().FileOpen(Path.Combine(_folder, "missing.tlk")));
 
             StartTekLink(first);
             Assert.Equal(first, tvDataServiceTekLinkSettings.Open("teklink.dat", settingsFolder).LastFileOpened);

@@ -97,8 +97,7 @@ namespace tekLink
 		[STAThread]
 		static void Main()
         {
-            // The form is never created or shown: Main runs one macro and returns, ending the
-            // process. Element 0 is the program's own path, so a macro file named on the command
+            // With a macro file to run, Main runs it and returns, ending the process. Element 0 is the program's own path, so a macro file named on the command
             // line arrives at index 1.
             string[] aargs = Environment.GetCommandLineArgs();
 
@@ -111,12 +110,15 @@ namespace tekLink
 
             settings = tvDataServiceTekLinkSettings.Open( TEKLINK_APPLICATION_SETTINGS, appPath);
 
-            // With no argument, fall back to the remembered file; if none is remembered, exit
-            // without any message.
+            // With no argument, fall back to the remembered file; if none is remembered, open
+            // the main form, where a macro is opened and run.
             if (aargs == null || aargs.Length < 2)
             {
                 if ( settings.LastFileOpened == string.Empty )
+                {
+                    Application.Run(new frmTekLink());
                     return;
+                }
                 else
                     linkName = settings.LastFileOpened;
             }

@@ -16,12 +16,13 @@ namespace mineTix.Common.DataService
 
         #region FileOpen
         /// <summary>
-        /// Returns null when the leading type marker is not a macro.
+        /// Returns null when the file is missing or its leading type marker is not a macro.
         /// </summary>
         public tvTekLinkMacro FileOpen(string fileName)
         {
-            // A missing file gives a null stream, and BinaryReader then throws.
             FileStream fs = GetFileStreamToRead(fileName);
+            if (fs == null)
+                return null;
             BinaryReader br = new BinaryReader(fs);
             tvTekLinkMacro tlm = null;
             tvClassTypeShort c = (tvClassTypeShort)br.ReadInt16();
