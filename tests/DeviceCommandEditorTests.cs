@@ -67,9 +67,14 @@ namespace mineTix.Tests
             Assert.False(new frmDeviceCommandSerial().CommandUpdate(ref edited));
             Assert.Equal("Power", edited.Name);
 
-            Steps(Step<frmDeviceCommandSerial>(f => { Set(f, "txtCommandName", "Off"); Click(f, "btnOk"); }));
+            // OK with a transmit text that is no byte stream shows a message and keeps the editor open.
+            Steps(
+                Step<frmDeviceCommandSerial>(f => { Set(f, "txtCommandName", "Off"); Set(f, "txtTX", "\\xZZ"); Click(f, "btnOk"); }),
+                new KeyValuePair<Type, Action<Form>>(typeof(MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic), f => f.Close()),
+                Step<frmDeviceCommandSerial>(f => { Set(f, "txtTX", "PWR OFF\\r"); Click(f, "btnOk"); }));
             Assert.True(new frmDeviceCommandSerial().CommandUpdate(ref edited));
             Assert.Equal("Off", edited.Name);
+            Assert.Equal("PWR OFF\\r", ((tvDeviceCommandSerial)edited).Transmit);
         }
 
         [Fact]

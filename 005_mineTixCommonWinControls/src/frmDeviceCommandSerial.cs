@@ -260,6 +260,20 @@ namespace mineTix.Common.WinControls
 
         #endregion Private Command Option Events
 
+        /// <summary>
+        /// OK is refused while the transmit or receive text is not a valid byte stream.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK && !ucCommand.IsValid())
+            {
+                MessageBox.Show("The transmit or receive text is not valid.", "Serial Device Command", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                e.Cancel = true;
+            }
+
+            base.OnFormClosing(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)
