@@ -147,6 +147,29 @@ namespace mineTix.Tests
         }
 
         [Fact]
+        public void MonitorRefresh_ReadsBackTheLocationAndControlValuesSet()
+        {
+            tvCommunicationServiceUDP service = new tvCommunicationServiceUDP();
+            try
+            {
+                tvMonitorActive active = RefreshedMonitor(service);
+                // The first command of the first serial port (the host port comes first).
+                tvDeviceCommand command = (tvDeviceCommand)active.Ports[1].Commands[0];
+                command.Value = new byte[] { 0x01, 0x2C };
+                Assert.True(service.MonitorCommandSet(ref active, command));
+                Assert.True(service.MonitorCommandSet(ref active, new tvServerCommandHelper().MonitorCommandGet("Location", "North Hall")));
+
+                tvMonitorActive again = RefreshedMonitor(service);
+                Assert.Equal("North Hall", again.Location);
+                Assert.Equal(command.Value, again.DeviceCommandGet(command.Header).Value);
+            }
+            finally
+            {
+                service.QueueShutDown(true);
+            }
+        }
+
+        [Fact]
         public void PropertyClone_CopiesTheCheckedSettingsToTheTargetAndSendsThem()
         {
             tvMonitorActive source = OnlineMonitor("A100001");
@@ -250,6 +273,16 @@ namespace mineTix.Tests
             monitor.Ports.Add(new tvPort("Serial 1", (int)tvMonitorSerialPorts.portSerial1));
             tvMessageHelper.Instance.SetPortHost(ref monitor);
             monitor.SetDefaultPortSelector();
+            return monitor;
+        }
+
+        /// <summary>
+        /// A unit at the stand-in as a full refresh reads it.
+        /// </summary>
+        private tvMonitorActive RefreshedMonitor(tvCommunicationServiceUDP service)
+        {
+            tvMonitorActive monitor = new tvMonitorActive { IPAddress = "127.0.0.1", PortPatrol = _monitor.Port, PassCode = PASSCODE, TimeOut = 1 };
+            Assert.True(service.MonitorRefresh(ref monitor, true, false));
             return monitor;
         }
 

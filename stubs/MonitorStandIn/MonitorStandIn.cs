@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -20,10 +22,14 @@ namespace mineTix.StandIns
     /// checksum. A wrong length, checksum or pass code is refused with the matching
     /// communication status. setControlOne and setLocationOne are stored and acknowledged;
     /// getControlOne and getLocationOne give back what was stored under the same first four
-    /// bytes. What tvMonitorLoader waits for is answered too (see Answer): the status poll, the
-    /// server information, a device table with the first serial port of a default device
-    /// configuration, empty status and location tables, and the host settings file. Any other
-    /// operation is answered invalidCommand. Each request is printed.
+    /// bytes, getControlAll and getLocationAll all of it (see Table); getFile and getDSFile give
+    /// a file put to the TFTP stand-in under that name (see Tftp). What tvMonitorLoader waits for
+    /// is answered too (see Answer): the status poll, the server information, a device table
+    /// with the first serial port of a default device configuration, and the host settings
+    /// file. Any other operation is answered invalidCommand. Each request is printed. A reply
+    /// with more than MAX_DATA_SIZE bytes of data goes out in parts, the next part each time the
+    /// same request comes again, as tvCommunicationServiceUDP asks for one until it has the
+    /// length given at the start of the first part.
     ///
     /// Start: mono MonitorStandIn.exe [address [port [passcode [serial [model [lid]]]]]], by
     /// default 127.0.0.1, the patrol port 5070 and pass code 6373 (tvMonitorBase's defaults),
@@ -41,16 +47,22 @@ namespace mineTix.StandIns
         // operation and checksum.
         private const int MIN_REQUEST_SIZE = 10;
         private const int MAX_PACKET_SIZE = 512;
+        private const int MAX_DATA_SIZE = 496;
         // A serial number is 7 bytes, so the operation is at offset 14 instead of 8
         // (tvUDPPacketClient.ToBytes).
         private const int SERIAL_NUMBER_SIZE = 7;
         private const int KEY_SIZE = 4;
+        private const int HEADER_SIZE = 5;
 
         private readonly int _passCode;
         private readonly UdpClient _udp;
         private readonly Dictionary<string, byte[]> _stored = new Dictionary<string, byte[]>();
         private readonly List<tvServerOperationalCommand> _received = new List<tvServerOperationalCommand>();
         private Thread _listener;
+        // The reply being sent in parts: its request, its data and how much of it is sent.
+        private byte[] _partRequest;
+        private byte[] _partData;
+        private int _partSent;
 
         public MonitorStandIn(string address, int port, int passCode)
         {
@@ -65,6 +77,12 @@ namespace mineTix.StandIns
         public byte ModelNumber = DEFAULT_MODEL;
         public byte HardwareVersion = 0;
         public string SoftwareVersion = "4.05";
+
+        /// <summary>
+        /// The TFTP endpoint of the same monitor, whose files getFile and getDSFile give; none
+        /// without it.
+        /// </summary>
+        public TftpStandIn Tftp;
 
         public int Port
         {
@@ -149,6 +167,8 @@ namespace mineTix.StandIns
                 Console.WriteLine("refused: pass code {0}", passCode);
                 return Reply(tvServerStatusCommunication.invalidPassCode, null);
             }
+            if (_partRequest != null && request.SequenceEqual(_partRequest))
+                return NextPart();
             int operationIndex = request[7] == 0x00 ? 8 : 7 + SERIAL_NUMBER_SIZE;
             if (operationIndex >= length - 1)
             {
@@ -165,7 +185,7 @@ namespace mineTix.StandIns
             {
                 case tvServerOperationalCommand.setControlOne:
                 case tvServerOperationalCommand.setLocationOne:
-                    if (data.Length < KEY_SIZE)
+                    if (data.Length < HEADER_SIZE)
                         return Reply(tvServerStatusCommunication.invalidData, null);
                     lock (_stored) { _stored[Key(operation, data)] = data; }
                     return Reply(tvServerStatusCommunication.ok, null);
@@ -177,15 +197,12 @@ namespace mineTix.StandIns
                     if (value == null)
                         return Reply(tvServerStatusCommunication.invalidData, null);
                     // The data starts with its own length word, as tvUDPMessageServer reads it.
-                    byte[] answer = new byte[2 + value.Length];
-                    tvByteArrayHelper.SetWordFromInteger(ref answer, answer.Length);
-                    Array.Copy(value, 0, answer, 2, value.Length);
-                    return Reply(tvServerStatusCommunication.ok, answer);
+                    return Reply(tvServerStatusCommunication.ok, WithLength(value));
                 // What tvMonitorLoader waits for while loading (the other endpoints of its
                 // load are TftpStandIn's): the status poll, the server information, the
-                // device table (see DeviceAll), the status and location tables (given back
-                // empty), and the host settings file with its closing dataEnd packet, whose
-                // packets are acknowledged and not kept. The special commands (clear errors,
+                // device table (see DeviceAll), the status and location tables (see Table), and
+                // the host settings file with its closing dataEnd packet, whose packets are
+                // acknowledged and not kept. The special commands (clear errors,
                 // reset) come as setControlOne or setLocationOne above.
                 case tvServerOperationalCommand.getOpstat:
                 case tvServerOperationalCommand.setServerFile:
@@ -197,7 +214,16 @@ namespace mineTix.StandIns
                     return Reply(tvServerStatusCommunication.ok, DeviceAll());
                 case tvServerOperationalCommand.getControlAll:
                 case tvServerOperationalCommand.getLocationAll:
-                    return Reply(tvServerStatusCommunication.ok, new byte[] { 0x00, 0x02 });
+                    return FirstPart(request, Table(operation == tvServerOperationalCommand.getControlAll));
+                // The file name ends with a zero byte (MonitorFileGet). A name not kept is
+                // refused, which MonitorFileGet gives back as an empty array.
+                case tvServerOperationalCommand.getFile:
+                case tvServerOperationalCommand.getDSFile:
+                    int end = Array.IndexOf(data, (byte)0);
+                    byte[] file = Tftp == null ? null : Tftp.File(System.Text.Encoding.ASCII.GetString(data, 0, end < 0 ? data.Length : end));
+                    if (file == null)
+                        return Reply(tvServerStatusCommunication.invalidData, null);
+                    return FirstPart(request, WithLength(file));
                 default:
                     return Reply(tvServerStatusCommunication.invalidCommand, null);
             }
@@ -249,6 +275,59 @@ namespace mineTix.StandIns
         }
 
         /// <summary>
+        /// The getControlAll or getLocationAll reply in tvMessageHelper's layout: a length word,
+        /// then each control or location value kept as a record (5-byte header, length byte,
+        /// value), in the order first set. A value set as a bare header has length 0.
+        /// </summary>
+        private byte[] Table(bool control)
+        {
+            MemoryStream stream = new MemoryStream();
+            lock (_stored)
+            {
+                foreach (KeyValuePair<string, byte[]> stored in _stored)
+                {
+                    if (stored.Key[0] != (control ? 'C' : 'L'))
+                        continue;
+                    int length = Math.Max(0, stored.Value.Length - HEADER_SIZE - 1);
+                    stream.Write(stored.Value, 0, HEADER_SIZE);
+                    stream.WriteByte((byte)length);
+                    stream.Write(stored.Value, stored.Value.Length - length, length);
+                }
+            }
+            return WithLength(stream.ToArray());
+        }
+
+        /// <summary>
+        /// The data after a length word counting itself and the data.
+        /// </summary>
+        private static byte[] WithLength(byte[] data)
+        {
+            byte[] answer = new byte[2 + data.Length];
+            tvByteArrayHelper.SetWordFromInteger(ref answer, answer.Length);
+            Array.Copy(data, 0, answer, 2, data.Length);
+            return answer;
+        }
+
+        private byte[] FirstPart(byte[] request, byte[] data)
+        {
+            _partRequest = request;
+            _partData = data;
+            _partSent = 0;
+            return NextPart();
+        }
+
+        private byte[] NextPart()
+        {
+            int size = Math.Min(MAX_DATA_SIZE, _partData.Length - _partSent);
+            byte[] part = new byte[size];
+            Array.Copy(_partData, _partSent, part, 0, size);
+            _partSent += size;
+            if (_partSent == _partData.Length)
+                _partRequest = null;
+            return Reply(tvServerStatusCommunication.ok, part);
+        }
+
+        /// <summary>
         /// Control and location values are kept apart, each under its first four bytes (kind,
         /// item, index); the rest is the value, so a later set of the same item replaces it.
         /// </summary>
@@ -282,11 +361,12 @@ namespace mineTix.StandIns
             byte model = args.Length > 4 ? byte.Parse(args[4]) : DEFAULT_MODEL;
             monitor.SerialNumber = serialNumber;
             monitor.ModelNumber = model;
+            monitor.Tftp = new TftpStandIn(address, TftpStandIn.DEFAULT_PORT_TFTP, model);
             Console.WriteLine("monitor stand-in on {0}:{1}, pass code {2}", address, monitor.Port, passCode);
             monitor.Start();
             // The other endpoints of the same monitor: TFTP (5073) and the control port (5072),
             // and with a LID a TPU on the multicast group (TftpStandIn, ControlStandIn, TpuStandIn).
-            new TftpStandIn(address, TftpStandIn.DEFAULT_PORT_TFTP, model).Start();
+            monitor.Tftp.Start();
             new ControlStandIn(address, ControlStandIn.DEFAULT_PORT_CONTROL, serialNumber, passCode).Start();
             Console.WriteLine("tftp on {0}:{1} (model {2}), control on {0}:{3} (serial {4})", address,
                 TftpStandIn.DEFAULT_PORT_TFTP, model, ControlStandIn.DEFAULT_PORT_CONTROL, serialNumber);
