@@ -173,6 +173,32 @@ namespace mineTix.Tests
         }
 
         [Fact]
+        public void DriversAndCommandsOfAManufacturer_ListedAndCommandUpdated()
+        {
+            string manufacturer = NewSerial();
+            tvDeviceSerial device = new tvDeviceSerial { FileName = "d.drv", Manufacturer = manufacturer, DriverName = "Beamer", Models = "B1", Version = "2.0", Description = "", DeviceNotes = "", InternalComments = "" };
+            tvDeviceCommandSerial power = new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandByte, "Power") { Transmit = "PWR", Receive = "OK", Operation = 1 };
+            power.Options.Add(new tvDeviceCommandSerialOption("On") { Transmit = "1", Receive = "OK", Feedback = "on" });
+            power.Options.Add(new tvDeviceCommandSerialOption("Off") { Transmit = "0", Receive = "OK", Feedback = "off" });
+            device.Commands.Add(power);
+            Assert.True(tvDataServiceDevice.SQLDriverSave(TestLocal, ref device));
+            tvDeviceBaseCollection devices = new tvDeviceBaseCollection();
+            tvDeviceCommandCollection commands = new tvDeviceCommandCollection();
+
+            Assert.True(tvDataServiceDevice.SQLGetCollection(TestLocal, ref devices, manufacturer));
+            Assert.True(tvDataServiceDeviceCommand.SQLGetCollection(TestLocal, ref commands, manufacturer));
+            Assert.Equal(new[] { 1, device.DeviceBaseID, 1 }, new[] { devices.Count, devices[0].DeviceBaseID, commands.Count });
+            tvDeviceCommandSerial listed = (tvDeviceCommandSerial)commands[0];
+            Assert.Equal(new object[] { "Power", 2 }, new object[] { listed.Name, listed.Options.Count });
+
+            listed.Transmit = "POWER";
+            Assert.True(tvDataServiceDeviceCommand.SQLDriverUpdate(TestLocal, manufacturer, "Beamer", "2.0", listed));
+            Assert.Equal("POWER", tvDataServiceDeviceCommand.SQLGetDeviceCommandSerialByID(TestLocal, listed.DeviceCommandID).Transmit);
+            Assert.True(tvDataServiceDeviceCommandOption.SQLDeviceCommandOptionDeleteByCommandID(TestLocal, listed.DeviceCommandID));
+            Assert.True(tvDataServiceDevice.SQLDriverDelete(TestLocal, ref device));
+        }
+
+        [Fact]
         public void ManufacturerLists_Load()
         {
             Query("MineTixDriverLibraryTest", "REPLACE INTO Manufacturer (ManufacturerID, ManufacturerName) VALUES (?, ?)", (short)901, "Acme Displays");
@@ -186,7 +212,7 @@ namespace mineTix.Tests
             Assert.True(tvDataServiceSerialManufacturer.SQLGetCollection(TestLocal, ref serialManufacturers));
             Assert.True(tvDataServiceManufacturerModel.SQLGetCollection(TestLocal, ref models));
 
-            bool manufacturer = false, serialManufacturer = false;
+            bool manufacturer = false, serialManufacturer = false, model = false;
             foreach (tvManufacturer m in manufacturers)
             {
                 manufacturer |= m.ManufacturerNumber == 901 && m.ManufacturerName == "Acme Displays";
@@ -195,8 +221,13 @@ namespace mineTix.Tests
             {
                 serialManufacturer |= m.SerialManufacturerNumber == 902 && m.SerialManufacturerName == "Acme Serial";
             }
+            foreach (tvDeviceManufacturerModel m in models)
+            {
+                model |= m.DeviceManufacturer == "Acme Displays" && m.DeviceModelNumber == "X Series";
+            }
             Assert.True(manufacturer);
             Assert.True(serialManufacturer);
+            Assert.True(model);
         }
 
         [Fact]

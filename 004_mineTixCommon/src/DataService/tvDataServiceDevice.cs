@@ -937,18 +937,13 @@ namespace mineTix.Common.DataService
             while (dataReader.Read())
             {
                 anyData = true;
-                mineTix.Common.Driver.tvDeviceBase device = GetDeviceBaseFromDataReader(dataSourceSelector, ref dataReader);
+                deviceBaseCollection.Add(GetDeviceBaseFromDataReader(dataSourceSelector, ref dataReader));
             }
 
-            if (anyData)
-            {
-                dataReader.Close();
-                connection.Close();
-                return true;
-            }
-
+            dataReader.Close();
+            connection.Close();
             // False when the procedure returns no rows.
-            return false;
+            return anyData;
         }
         #endregion
     }

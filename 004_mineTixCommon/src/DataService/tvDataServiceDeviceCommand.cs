@@ -270,10 +270,20 @@ namespace mineTix.Common.DataService
 		}
 
 		/// <summary>
-		/// Returns true without filling the collection, and the shorter overloads all end here.
+		/// Appends the commands of every driver matching the filters, and the shorter overloads all
+		/// end here.
 		/// </summary>
 		public static bool SQLGetCollection(int dataSourceSelector, ref tvDeviceCommandCollection deviceCommandCollection, string manufacturer, string driverName, string version)
 		{
+			var deviceBaseCollection = new tvDeviceBaseCollection();
+			tvDataServiceDevice.SQLGetCollection(dataSourceSelector, ref deviceBaseCollection, manufacturer, driverName, version);
+			foreach (tvDeviceBase deviceBase in deviceBaseCollection)
+			{
+				foreach (IDeviceCommand deviceCommand in SQLGetDeviceCommandCollectionByDeviceBaseID(dataSourceSelector, deviceBase.DeviceBaseID))
+				{
+					deviceCommandCollection.Add(deviceCommand);
+				}
+			}
 			return true;
 		}
 
@@ -341,9 +351,7 @@ namespace mineTix.Common.DataService
 			updateCommandSerial.Parameters.AddWithValue("@DriverName", driverName);
 			updateCommandSerial.Parameters.AddWithValue("@Version", version);
 			updateCommandSerial.Parameters.AddWithValue("@PortType", (short)0);
-			// Here the data type is sent as the enum's byte value, while the insert and update
-			// paths send CommandChar.
-			updateCommandSerial.Parameters.AddWithValue("@CommandDataType", (byte)deviceCommandSerial.CommandType);
+			updateCommandSerial.Parameters.AddWithValue("@CommandDataType", deviceCommandSerial.CommandChar);
 			updateCommandSerial.Parameters.AddWithValue("@CommandIndex", deviceCommandSerial.CommandIndex);
 			updateCommandSerial.Parameters.AddWithValue("@CommandName", deviceCommandSerial.Name);
 			updateCommandSerial.Parameters.AddWithValue("@AllowTransmit", false);

@@ -59,9 +59,7 @@ namespace mineTix.Common.DataService
 			sqlConnection.Open();
 			var returnVal = sqlCommand.ExecuteNonQuery();
 			sqlConnection.Close();
-			// True only when exactly one row was removed, so a command with several options
-			// reports false even though all were deleted.
-			return returnVal == 1;
+			return returnVal > 0;
 		}
 
 		/// <summary>

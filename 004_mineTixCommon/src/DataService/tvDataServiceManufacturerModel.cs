@@ -21,8 +21,8 @@ namespace mineTix.Common.DataService
 
         #region SQL Server Methods
         /// <summary>
-        /// Runs the model-group query with a null argument; the collection passed in is not filled
-        /// by this method.
+        /// Runs the model-group query with a null argument (every manufacturer) and appends one
+        /// model group per row (manufacturer name and model group) to the given collection.
         /// </summary>
         public static bool SQLGetCollection(int dataSourceSelector, ref tvDeviceManufacturerModelCollection deviceManufacturerModels)
         {
@@ -32,9 +32,8 @@ namespace mineTix.Common.DataService
             SqlCommand cmd = new SqlCommand("exec DataServiceGetManufacturerModelGroups null", connection);
             cmd.CommandType = CommandType.Text;
             SqlDataReader dataReader = cmd.ExecuteReader();
-	        // Rows are read and discarded, so the reader is drained before it is closed.
 	        while (dataReader.Read())	        {
-		
+		        deviceManufacturerModels.Add(new tvDeviceManufacturerModel(tvDeviceType.DefaultConfiguration, dataReader.GetString(1), dataReader.GetString(2)));
 	        }
             dataReader.Close();
             connection.Close();
