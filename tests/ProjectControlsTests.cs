@@ -137,6 +137,12 @@ namespace mineTix.Tests
             {
                 service.QueueShutDown(true);
             }
+            // The host refreshes the project's own instance, which keeps its ports.
+            tvProject project = new tvProject();
+            project.MonitorsActive.Add(active);
+            int ports = active.Ports.Count;
+            Assert.Same(active, project.MonitorUpdateFromComm(ref active));
+            Assert.Equal(ports, active.Ports.Count);
             IMonitor monitor = active;
             using (frmMonitorControl form = new frmMonitorControl())
             {
@@ -253,6 +259,25 @@ namespace mineTix.Tests
             }
             tvView view = project.Views.Cast<tvView>().Single(v => v.ViewName == "Lamps");
             Assert.Equal("Lamp", view.ViewColumns.Single().ColumnName);
+
+            // A monitor column dropped on a view column is a change the host saves; editing the
+            // view shows it again under its new name.
+            WhenShown<frmView>(dialog => { Find<TextBox>(dialog, "txtViewName").Text = "Lamps 2"; Find<Button>(dialog, "btnOk").PerformClick(); });
+            using (Form host = new Form())
+            {
+                ucMapView mapView = new ucMapView();
+                host.Controls.Add(mapView);
+                host.Show();
+                mapView.MapsAndViewsShow(ref project, ref maps, "A100001", ref views, "Lamps");
+                typeof(ucViewColumnList).GetMethod("OnMapToViewColumn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(Find<ucViewColumnList>(mapView, "ucViewColumns"), new object[] { project.DefaultMonitorColumnMap[0], view.ViewColumns[0] });
+                Assert.True(mapView.IsDataDirty());
+                Assert.Equal("Lamp", mapView.GetSelectedMonitor().MonitorColumns.Cast<tvMonitorColumn>().Single(c => c.MappedTo != "").MappedTo);
+
+                Find<Button>(mapView, "btnViewEdit").PerformClick();
+                Assert.Equal("Lamps 2", Find<ComboBox>(mapView, "cboViewSelect").Text);
+                host.Close();
+            }
         }
 
         /// <summary>

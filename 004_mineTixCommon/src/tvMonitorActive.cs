@@ -314,10 +314,13 @@ namespace mineTix.Common
 
         /// <summary>
         /// Takes over what the communication layer fills in from a freshly read unit: addressing,
-        /// identity, errors, ports and the poll state. The location and host settings stay.
+        /// identity, errors, ports and the poll state. The location and host settings stay. A
+        /// monitor given itself keeps all it has.
         /// </summary>
         public void UpdateCommFromMonitor(tvMonitorActive monitor)
         {
+            if (monitor == this)
+                return;
             _ipAddress = monitor.IPAddress;
             _macAddress = monitor.MACAddress;
             _portPatrol = monitor.PortPatrol;

@@ -175,6 +175,10 @@ namespace mineTix.Common.WinControls
 
 		private void cboViewSelect_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			// Removing the selected entry (ViewEdit) leaves no view selected for a moment.
+			if (cboViewSelect.SelectedItem == null)
+				return;
+
 			//Get reference to selected view
 			_view = (tvView)cboViewSelect.SelectedItem;
 
@@ -320,6 +324,7 @@ namespace mineTix.Common.WinControls
 			// The mapping is stored on the monitor and keyed by the view column's name, not by the
 			// column object.
 			_monitor.MonitorColumnMap(e.MapColumn, e.ViewColumn.ColumnName);
+			_dirtyData = true;
 
 			//If there is a view selected, reload that view and display mapped rows
 			ucViewColumns.ViewShow(ref _view, _monitor.MonitorColumns);
