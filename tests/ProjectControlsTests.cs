@@ -278,6 +278,7 @@ namespace mineTix.Tests
                 Assert.Equal("Lamps 2", Find<ComboBox>(mapView, "cboViewSelect").Text);
                 host.Close();
             }
+            Assert.Equal("Lamps 2", project.Views.Cast<tvView>().Single(v => v.ViewName.StartsWith("Lamps")).ViewName);
         }
 
         /// <summary>

@@ -41,8 +41,9 @@ namespace mineTix.Common.WinControls
         #region Public Methods
 
         /// <summary>
-        /// Shows the master list and the view. On OK the view gets the edited name and columns
-        /// and true is returned; on cancel the view is unchanged. masterColumns is replaced by
+        /// Shows the master list and the view. On OK view is replaced by a copy with the edited
+        /// name and columns (the caller can still find the one it gave) and true is returned; on
+        /// cancel the view is unchanged. masterColumns is replaced by
         /// the edited master list whenever it was changed, OK or not (see IsMasterChanged).
         /// </summary>
         public bool ViewUpdate(ref Collection<tvViewColumn> masterColumns, ref tvView view)
@@ -72,6 +73,7 @@ namespace mineTix.Common.WinControls
                 return false;
 
             ucViewColumns.MonitorColumnsUpdate(ref columns);
+            view = new tvView(view);
             view.ViewName = txtViewName.Text;
             view.ViewColumns = columns;
             return true;
