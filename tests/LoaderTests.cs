@@ -60,7 +60,7 @@ namespace mineTix.Tests
             {
                 // A model 2 trailer (length after the data, the older digest) for a model 4 unit.
                 trivialFileTransferProtocolService service = new trivialFileTransferProtocolService(2);
-                Within(() => service.putFile(ADDRESS, "DRVA", file, true));
+                Assert.False(Within(() => service.putFile(ADDRESS, "DRVA", file, true)));
                 Assert.Equal(new[] { "DRVA" }, tftp.Refused);
                 Assert.False(Within(() => service.getFile(ADDRESS, Path.Combine(Path.GetDirectoryName(file), "back.drv"), "DRVA")));
             }
@@ -106,13 +106,14 @@ namespace mineTix.Tests
         }
 
         [Fact]
-        public void Control_IsRefusedWithAWrongPassCode()
+        public void Control_IsRefusedWithAWrongPassCodeOrSerial()
         {
             ControlStandIn control = new ControlStandIn(ADDRESS, 0, SERIAL, PASSCODE);
             control.Start();
             try
             {
                 Assert.False(Within(Channel(control.Port, 1234).ConnectionOpen));
+                Assert.False(Within(Channel(control.Port, PASSCODE, "TCA0002").ConnectionOpen));
             }
             finally
             {
@@ -206,10 +207,10 @@ namespace mineTix.Tests
             }
         }
 
-        private static tvCommunicationServiceTCP Channel(int port, int passCode)
+        private static tvCommunicationServiceTCP Channel(int port, int passCode, string serial = SERIAL)
         {
             tvMonitorActive monitor = new tvMonitorActive();
-            monitor.SerialNumber = SERIAL;
+            monitor.SerialNumber = serial;
             monitor.IPAddress = ADDRESS;
             monitor.PortControl = port;
             monitor.TimeOut = 5;        // 1 s receive time-out

@@ -164,6 +164,7 @@ namespace mineTix.Common.WinControls
 				_monitorLoading.AbortEvent += new EventHandler(MonitorLoadingAbortEvent);
 				Application.DoEvents();
 			}
+			_processedMonitors = new tvMonitorCollection();
 
 			foreach (tvMonitorActive activeMonitor in _selectedMonitors)
 			{
@@ -1289,7 +1290,7 @@ namespace mineTix.Common.WinControls
 
 			if (_isDebugMode)
 			{
-				DataService.tvDataServiceLogger.LogSave(Application.StartupPath + "\\" + loadedActive.SerialNumber + ".log", monitorLoader.LoadLog);
+				DataService.tvDataServiceLogger.LogSave(Path.Combine(Application.StartupPath, loadedActive.SerialNumber + ".log"), monitorLoader.LoadLog);
 			}
 
 			if (e.IsSuccess == false)
@@ -1316,6 +1317,7 @@ namespace mineTix.Common.WinControls
 				cmdFinish.Enabled= true;
 				cmdUpdate.Enabled= true;
 				ControlBox = true; 
+				_monitorLoading.ShowAsLoadingComplete();
 				tvWizardLoadEventArgs eventArgs = new tvWizardLoadEventArgs(_processedMonitors, uc8Save.MoveMonitorToProject);
 				eventArgs.IsRomLoad = uc8Save.SaveRomImage == 2;
 				WizardEvent(this, eventArgs);

@@ -439,7 +439,7 @@ namespace mineTix.Common.CommunicationService
                 }
 
                 // received still holds the last reply that came in. An error opcode from the
-                // device leaves the loop.
+                // device leaves the loop and fails the upload.
                 if ((received[1] == (byte)opCode.error)
                     || (fileSendSuccess == false))
                 {
@@ -451,6 +451,7 @@ namespace mineTix.Common.CommunicationService
 
                     if (received[1] != (byte)opCode.acknowledgement)
                     {
+                        fileSendSuccess = false;
                         break;
                     }
                     else

@@ -111,8 +111,7 @@ namespace mineTix.Common.CommunicationService
                 if (packet != null)
                 {
                     string serialNumber = Encoding.ASCII.GetString(packet.DataBuffer);
-                    // A serial mismatch falls through with operationComplete still true, so the
-                    // caller sees success without the passcode being sent.
+                    // A serial mismatch returns false without the passcode being sent.
                     if (serialNumber == _monitorBase.SerialNumber)
                     {
                         tvTCPMessageServer message = this.SendReceive(passCodeBytes,true);
@@ -127,6 +126,8 @@ namespace mineTix.Common.CommunicationService
                         WaitForData();
                         ProcessMessage(message.DataBuffer.Length, message.DataBuffer);
                     }
+                    else
+                        operationComplete = false;
                 }
                 else
                 {
