@@ -137,12 +137,41 @@ namespace mineTix.Tests
             {
                 service.QueueShutDown(true);
             }
+            // The host refreshes the project's own instance, which keeps its ports.
+            tvProject project = new tvProject();
+            project.MonitorsActive.Add(active);
+            int ports = active.Ports.Count;
+            Assert.Same(active, project.MonitorUpdateFromComm(ref active));
+            Assert.Equal(ports, active.Ports.Count);
             IMonitor monitor = active;
             using (frmMonitorControl form = new frmMonitorControl())
             {
                 form.MonitorShow(ref monitor, tvProjectAccessLevel.Administrator);
                 Assert.Equal("Port 2", Find<TabPage>(form, "tabPage2").Text);
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void MonitorRefresh_ReadsBackTheLocationAndControlValuesSet()
+        {
+            tvCommunicationServiceUDP service = new tvCommunicationServiceUDP();
+            try
+            {
+                tvMonitorActive active = RefreshedMonitor(service);
+                // The first command of the first serial port (the host port comes first).
+                tvDeviceCommand command = (tvDeviceCommand)active.Ports[1].Commands[0];
+                command.Value = new byte[] { 0x01, 0x2C };
+                Assert.True(service.MonitorCommandSet(ref active, command));
+                Assert.True(service.MonitorCommandSet(ref active, new tvServerCommandHelper().MonitorCommandGet("Location", "North Hall")));
+
+                tvMonitorActive again = RefreshedMonitor(service);
+                Assert.Equal("North Hall", again.Location);
+                Assert.Equal(command.Value, again.DeviceCommandGet(command.Header).Value);
+            }
+            finally
+            {
+                service.QueueShutDown(true);
             }
         }
 
@@ -230,6 +259,26 @@ namespace mineTix.Tests
             }
             tvView view = project.Views.Cast<tvView>().Single(v => v.ViewName == "Lamps");
             Assert.Equal("Lamp", view.ViewColumns.Single().ColumnName);
+
+            // A monitor column dropped on a view column is a change the host saves; editing the
+            // view shows it again under its new name.
+            WhenShown<frmView>(dialog => { Find<TextBox>(dialog, "txtViewName").Text = "Lamps 2"; Find<Button>(dialog, "btnOk").PerformClick(); });
+            using (Form host = new Form())
+            {
+                ucMapView mapView = new ucMapView();
+                host.Controls.Add(mapView);
+                host.Show();
+                mapView.MapsAndViewsShow(ref project, ref maps, "A100001", ref views, "Lamps");
+                typeof(ucViewColumnList).GetMethod("OnMapToViewColumn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(Find<ucViewColumnList>(mapView, "ucViewColumns"), new object[] { project.DefaultMonitorColumnMap[0], view.ViewColumns[0] });
+                Assert.True(mapView.IsDataDirty());
+                Assert.Equal("Lamp", mapView.GetSelectedMonitor().MonitorColumns.Cast<tvMonitorColumn>().Single(c => c.MappedTo != "").MappedTo);
+
+                Find<Button>(mapView, "btnViewEdit").PerformClick();
+                Assert.Equal("Lamps 2", Find<ComboBox>(mapView, "cboViewSelect").Text);
+                host.Close();
+            }
+            Assert.Equal("Lamps 2", project.Views.Cast<tvView>().Single(v => v.ViewName.StartsWith("Lamps")).ViewName);
         }
 
         /// <summary>
@@ -250,6 +299,16 @@ namespace mineTix.Tests
             monitor.Ports.Add(new tvPort("Serial 1", (int)tvMonitorSerialPorts.portSerial1));
             tvMessageHelper.Instance.SetPortHost(ref monitor);
             monitor.SetDefaultPortSelector();
+            return monitor;
+        }
+
+        /// <summary>
+        /// A unit at the stand-in as a full refresh reads it.
+        /// </summary>
+        private tvMonitorActive RefreshedMonitor(tvCommunicationServiceUDP service)
+        {
+            tvMonitorActive monitor = new tvMonitorActive { IPAddress = "127.0.0.1", PortPatrol = _monitor.Port, PassCode = PASSCODE, TimeOut = 1 };
+            Assert.True(service.MonitorRefresh(ref monitor, true, false));
             return monitor;
         }
 
