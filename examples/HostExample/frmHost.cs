@@ -338,7 +338,8 @@ namespace mineTix.Examples
 		/// A unit dropped on a phantom in the tree is loaded with the phantom's settings by
 		/// tvMonitorLoader on a thread of its own, as the wizard loads one. The loader also keeps
 		/// the templates on the unit; the device template is made from the phantom's model, macros,
-		/// schedules and port configuration.
+		/// schedules and port configuration. The driver slots are the wizard's, left empty, so that
+		/// the loader puts its default driver in each.
 		/// </summary>
 		private void MonitorLoad(object sender, tvMonitorLoadEventArgs e)
 		{
@@ -348,7 +349,8 @@ namespace mineTix.Examples
 			tvDeviceSettings deviceTemplate = new tvDeviceSettings { ModelNumber = phantom.ModelNumber, MaxMacros = phantom.MaxMacros, Macros = phantom.Macros, Schedules = phantom.Schedules, PlatformConfiguration = phantom.PlatformConfiguration };
 			tvMonitorLoader loader = new tvMonitorLoader();
 			loader.MonitorLoaded += (s, loaded) => BeginInvoke((MethodInvoker)(() => PhantomLoaded(e.Phantom, loaded)));
-			loader.MonitorLoadSet(ref active, ref phantom, _settings.PathDrivers, string.Empty, string.Empty, new string[0], tvMonitorLoader.LoadOption.LoadAllDrivers, false, false, false);
+			string[] driverFiles = phantom.ModelNumber == 2 ? new[] { string.Empty } : new string[phantom.ModelNumber > 2 ? 13 : 0];
+			loader.MonitorLoadSet(ref active, ref phantom, _settings.PathDrivers, string.Empty, string.Empty, driverFiles, tvMonitorLoader.LoadOption.LoadAllDrivers, false, false, false);
 			loader.MonitorLoadTemplateSet(ref monitorTemplate, ref deviceTemplate);
 			new Thread(loader.MonitorLoadStart).Start();
 		}
@@ -360,7 +362,7 @@ namespace mineTix.Examples
 		{
 			if (!e.IsSuccess)
 			{
-				MessageBox.Show(this, e.ErrorMessage, "PrivaLia");
+				MessageBox.Show(this, e.Active.SerialNumber + " not loaded. " + e.ErrorMessage, "PrivaLia");
 				return;
 			}
 			IMonitor taken = MonitorTake(shown);
