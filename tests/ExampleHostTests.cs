@@ -27,6 +27,8 @@ namespace mineTix.Tests
                 monitor.MonitorColumnSet(project.DefaultMonitorColumnMap);
                 project.MonitorsActive.Add(monitor);
             }
+            // A phantom in a room stays out of the grid.
+            project.MonitorsActive.Add(new tvMonitorPhantom { SerialNumber = "P0001", Name = "Spare", RoomName = "Room 101" });
             tvMonitorActive held = new tvMonitorActive { SerialNumber = "TCA0103", Name = "Projector 103" };
             held.MonitorColumnSet(project.DefaultMonitorColumnMap);
             project.MonitorsInHold.Add(held);
@@ -39,7 +41,7 @@ namespace mineTix.Tests
                 DataGrid grid = (DataGrid)host.Grid.Controls.Find("dgGrid", true)[0];
                 ListView hold = (ListView)host.HoldList.Controls.Find("lvList", true)[0];
 
-                Assert.Equal(new[] { "Projector 101", "Projector 102" },
+                Assert.Equal(new[] { "Projector 101", "Projector 102", "Spare" },
                     Nodes(tree.Nodes).Where(n => n.Tag != null).Select(n => n.Text).OrderBy(t => t));
                 Assert.Equal(new[] { "TCA0101", "TCA0102" },
                     ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => (string)r[0]).OrderBy(s => s));

@@ -369,7 +369,7 @@ namespace mineTix.Common
             // Active monitors that are missing from the ordered list are not added.
             foreach (tvMonitorActive orderedMonitor in _orderedMonitorsActive)
             {
-                foreach (tvMonitorActive monitor in MonitorsActive)
+                foreach (IMonitor monitor in MonitorsActive)
                 {
                     // Every active monitor with a matching serial number is added, so duplicate
                     // serial numbers in MonitorsActive give duplicate entries.
