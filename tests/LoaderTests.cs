@@ -157,6 +157,8 @@ namespace mineTix.Tests
             Assert.True(loaded.IsSuccess, loaded.ErrorMessage);
             Assert.NotNull(tftp.File("WEB2"));      // device.dcc, device.inf, command.mon
             Assert.NotNull(tftp.File("WEB7"));      // monitor.tmp, device.tmp
+            // The unit reads back the host settings it was sent.
+            Assert.Equal("Lobby", loaded.Active.Name);
         }
 
         [Fact]
@@ -190,7 +192,7 @@ namespace mineTix.Tests
                 tvMonitorSettings monitorSettings = new tvMonitorSettings();
                 tvDeviceSettings deviceSettings = new tvDeviceSettings { ModelNumber = 2 };
                 tvMonitorActive active = new tvMonitorActive { SerialNumber = SERIAL, IPAddress = ADDRESS, PortPatrol = monitor.Port, PassCode = PASSCODE, ModelNumber = 2, SoftwareVersion = "4.05", TimeOut = 5 };
-                tvMonitorPhantom phantom = new tvMonitorPhantom(ref monitorSettings, ref deviceSettings) { SerialNumber = "PH00001", IPAddress = ADDRESS, PassCode = PASSCODE, DHCPEnabled = false };
+                tvMonitorPhantom phantom = new tvMonitorPhantom(ref monitorSettings, ref deviceSettings) { SerialNumber = "PH00001", Name = "Lobby", IPAddress = ADDRESS, PassCode = PASSCODE, DHCPEnabled = false };
                 tvMonitorLoader loader = new tvMonitorLoader();
                 tvMonitorLoadEventArgs loaded = null;
                 loader.MonitorLoaded += (sender, e) => loaded = e;

@@ -92,11 +92,13 @@ namespace mineTix.Tests
             tvMonitorActive monitor = new tvMonitorActive();
             tvPort port = new tvPort("Host", 0);
             port.Commands.Add(new tvDeviceCommand("System Power", header));
+            port.Commands[0].Options.Add(new tvDeviceCommandOption("On", header));
             monitor.Ports.Add(port);
 
             monitor.SetDefaultPortSelector();
 
             Assert.True(monitor.ControlAdministrator.IsSelected("Host", "System Power"));
+            Assert.True(monitor.ControlAdministrator[0].Commands[0].Options[0].IsSelected);
             Assert.Equal("System Power", monitor.DeviceCommandGet(monitor.ControlAdministrator[0].Commands[0].Header).Name);
             Assert.Null(monitor.DeviceCommandGet(new byte[] { 1, 2, 3, 4, 6 }));
         }

@@ -164,10 +164,28 @@ namespace mineTix.Tests
                 command.Value = new byte[] { 0x01, 0x2C };
                 Assert.True(service.MonitorCommandSet(ref active, command));
                 Assert.True(service.MonitorCommandSet(ref active, new tvServerCommandHelper().MonitorCommandGet("Location", "North Hall")));
+                Assert.True(service.MonitorCommandSet(ref active, new tvServerCommandHelper().MonitorCommandGet("Macro Name", 1, "Lights Up")));
 
                 tvMonitorActive again = RefreshedMonitor(service);
                 Assert.Equal("North Hall", again.Location);
                 Assert.Equal(command.Value, again.DeviceCommandGet(command.Header).Value);
+
+                // With its default selectors the unit lists its macro in the tree's Execute Macro.
+                again.SetDefaultPortSelector();
+                using (Form host = new Form())
+                {
+                    ucMonitorTree tree = new ucMonitorTree();
+                    tree.SetAccessLevel(tvProjectAccessLevel.Administrator);
+                    host.Controls.Add(tree);
+                    host.Show();
+                    tree.MonitorsShow(new tvMonitorCollection { again });
+                    TreeView view = Find<TreeView>(tree, "tvMonitors");
+                    view.SelectedNode = Nodes(view.Nodes).Single(n => n.Tag != null);
+                    MenuItem macros = view.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Execute Macro");
+                    macros.PerformSelect();
+                    Assert.Equal("Lights Up", macros.MenuItems[0].Text);
+                    host.Close();
+                }
             }
             finally
             {
@@ -321,6 +339,11 @@ namespace mineTix.Tests
             byte[] reply = _monitor.Answer(new tvUDPPacketClient(read, PASSCODE, header.Take(4).ToArray()).ToBytes());
             // Length word, two status bytes, the value's own length word, the value, checksum.
             return reply.Skip(6).Take(reply.Length - 7).ToArray();
+        }
+
+        private static TreeNode[] Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToArray();
         }
 
         private static T Find<T>(Control parent, string name) where T : Control

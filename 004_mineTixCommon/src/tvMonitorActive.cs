@@ -251,7 +251,7 @@ namespace mineTix.Common
 
         /// <summary>
         /// Fills ControlAdministrator from the current ports: one enabled selector per port with
-        /// every command selected.
+        /// every command and option selected.
         /// </summary>
         public void SetDefaultPortSelector()
         {
@@ -266,6 +266,10 @@ namespace mineTix.Common
                     commandSelector.Header = command.Header;
                     commandSelector.Name = command.Name;
                     commandSelector.IsSelected = true;
+                    foreach (tvDeviceCommandOption option in command.Options)
+                    {
+                        commandSelector.Options.Add(new tvDeviceCommandOptionSelector(option.Name, option.Header, true));
+                    }
                     portSelector.Commands.Add(commandSelector);
                 }
 

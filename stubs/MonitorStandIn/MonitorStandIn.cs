@@ -53,6 +53,7 @@ namespace mineTix.StandIns
         private const int SERIAL_NUMBER_SIZE = 7;
         private const int KEY_SIZE = 4;
         private const int HEADER_SIZE = 5;
+        private const int DIGEST_SIZE = 16;
 
         private readonly int _passCode;
         private readonly UdpClient _udp;
@@ -63,6 +64,10 @@ namespace mineTix.StandIns
         private byte[] _partRequest;
         private byte[] _partData;
         private int _partSent;
+        // The host settings file coming in with setServerFile, and its last packet, so that a
+        // packet sent again is taken once.
+        private readonly MemoryStream _serverFile = new MemoryStream();
+        private byte[] _serverFilePacket;
 
         public MonitorStandIn(string address, int port, int passCode)
         {
@@ -201,12 +206,20 @@ namespace mineTix.StandIns
                 // What tvMonitorLoader waits for while loading (the other endpoints of its
                 // load are TftpStandIn's): the status poll, the server information, the
                 // device table (see DeviceAll), the status and location tables (see Table), and
-                // the host settings file with its closing dataEnd packet, whose packets are
-                // acknowledged and not kept. The special commands (clear errors,
+                // the host settings file (see ServerFileKeep), which ends with a packet shorter
+                // than a full one or with a dataEnd packet. The special commands (clear errors,
                 // reset) come as setControlOne or setLocationOne above.
-                case tvServerOperationalCommand.getOpstat:
                 case tvServerOperationalCommand.setServerFile:
+                    if (_serverFilePacket == null || !request.SequenceEqual(_serverFilePacket))
+                        _serverFile.Write(data, 0, data.Length);
+                    _serverFilePacket = request;
+                    if (data.Length < MAX_DATA_SIZE)
+                        ServerFileKeep();
+                    return Reply(tvServerStatusCommunication.ok, new byte[] { (byte)tvServerStatusOperational.ok });
                 case tvServerOperationalCommand.dataEnd:
+                    ServerFileKeep();
+                    return Reply(tvServerStatusCommunication.ok, new byte[] { (byte)tvServerStatusOperational.ok });
+                case tvServerOperationalCommand.getOpstat:
                     return Reply(tvServerStatusCommunication.ok, new byte[] { (byte)tvServerStatusOperational.ok });
                 case tvServerOperationalCommand.getServerInfo:
                     return Reply(tvServerStatusCommunication.ok, ServerInfo());
@@ -295,6 +308,27 @@ namespace mineTix.StandIns
                 }
             }
             return WithLength(stream.ToArray());
+        }
+
+        /// <summary>
+        /// Keeps each record of the host settings file received (5-byte header, length byte,
+        /// value) as a location value, as setLocationOne keeps one. A tvCryptography digest of
+        /// the records after them (the loader's form from model 3 on) is not a record.
+        /// </summary>
+        private void ServerFileKeep()
+        {
+            byte[] file = _serverFile.ToArray();
+            _serverFile.SetLength(0);
+            _serverFilePacket = null;
+            int length = file.Length;
+            byte[] records = file.Take(Math.Max(0, length - DIGEST_SIZE)).ToArray();
+            if (length >= DIGEST_SIZE && new tvCryptography(ModelNumber).GetMD5Hash(ref records).SequenceEqual(file.Skip(records.Length)))
+                length = records.Length;
+            for (int pos = 0; pos + HEADER_SIZE < length; pos += HEADER_SIZE + 1 + file[pos + HEADER_SIZE])
+            {
+                byte[] record = file.Skip(pos).Take(HEADER_SIZE + 1 + file[pos + HEADER_SIZE]).ToArray();
+                lock (_stored) { _stored[Key(tvServerOperationalCommand.setLocationOne, record)] = record; }
+            }
         }
 
         /// <summary>
