@@ -163,12 +163,16 @@ namespace mineTix.Tests
                 tvDeviceCommand command = (tvDeviceCommand)active.Ports[1].Commands[0];
                 command.Value = new byte[] { 0x01, 0x2C };
                 Assert.True(service.MonitorCommandSet(ref active, command));
+                tvDeviceCommand offSeconds = active.Ports[0].Commands.Cast<tvDeviceCommand>().Single(c => c.Name == "System Off Seconds");
+                offSeconds.Value = new byte[] { 0x00, 0x3C };
+                Assert.True(service.MonitorCommandSet(ref active, offSeconds));
                 Assert.True(service.MonitorCommandSet(ref active, new tvServerCommandHelper().MonitorCommandGet("Location", "North Hall")));
                 Assert.True(service.MonitorCommandSet(ref active, new tvServerCommandHelper().MonitorCommandGet("Macro Name", 1, "Lights Up")));
 
                 tvMonitorActive again = RefreshedMonitor(service);
                 Assert.Equal("North Hall", again.Location);
                 Assert.Equal(command.Value, again.DeviceCommandGet(command.Header).Value);
+                Assert.Equal(offSeconds.Value, again.DeviceCommandGet(offSeconds.Header).Value);
 
                 // With its default selectors the unit lists its macro in the tree's Execute Macro.
                 again.SetDefaultPortSelector();

@@ -378,6 +378,8 @@ namespace mineTix.Examples
 		{
 			frmMonitorControl control = new frmMonitorControl();
 			control.ButtonColors = _settings.ButtonColors;
+			// After each command the panels ask the host to refresh the unit.
+			control.UpdateEvent = ObjectEvent;
 			control.MonitorShow(ref monitor, _project.AccessLevel);
 		}
 

@@ -344,9 +344,9 @@ namespace mineTix.Common.CommunicationService
         }
 
         /// <summary>
-        /// Puts the host port first in the monitor's ports, replacing an older one: the host
-        /// commands for its model, the mail commands with its messages and "Run Macro" with its
-        /// macro names.
+        /// Puts the host port first in the monitor's ports, replacing an older one (whose command
+        /// values it keeps): the host commands for its model, the mail commands with its messages
+        /// and "Run Macro" with its macro names.
         /// </summary>
         public void SetPortHost(ref tvMonitorActive monitor)
         {
@@ -367,6 +367,15 @@ namespace mineTix.Common.CommunicationService
 
             if (monitor.Ports.Count > 0 && monitor.Ports[0].PortName == "Host")
             {
+                // The values read for the older host port's commands stay.
+                foreach (tvDeviceCommand command in host.Commands)
+                {
+                    foreach (tvDeviceCommand older in monitor.Ports[0].Commands)
+                    {
+                        if (older.Name == command.Name)
+                            command.Value = older.Value;
+                    }
+                }
                 monitor.Ports[0] = host;
             }
             else
