@@ -36,7 +36,7 @@ namespace mineTix.StandIns
     /// serial number TCA0001 and model 4. Port 0 takes a free port. The TFTP endpoint (5073) and
     /// the control port (5072) start with it; a TPU LID in hex adds the TPU stand-in.
     /// </summary>
-    public class MonitorStandIn
+    public class MonitorStandIn : UdpStandIn
     {
         public const string DEFAULT_ADDRESS = "127.0.0.1";
         public const int DEFAULT_PORT_PATROL = 5070;
@@ -56,10 +56,8 @@ namespace mineTix.StandIns
         private const int DIGEST_SIZE = 16;
 
         private readonly int _passCode;
-        private readonly UdpClient _udp;
         private readonly Dictionary<string, byte[]> _stored = new Dictionary<string, byte[]>();
         private readonly List<tvServerOperationalCommand> _received = new List<tvServerOperationalCommand>();
-        private Thread _listener;
         // The reply being sent in parts: its request, its data and how much of it is sent.
         private byte[] _partRequest;
         private byte[] _partData;
@@ -70,9 +68,9 @@ namespace mineTix.StandIns
         private byte[] _serverFilePacket;
 
         public MonitorStandIn(string address, int port, int passCode)
+            : base(address, port)
         {
             _passCode = passCode;
-            _udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), port));
         }
 
         /// <summary>
@@ -89,11 +87,6 @@ namespace mineTix.StandIns
         /// </summary>
         public TftpStandIn Tftp;
 
-        public int Port
-        {
-            get { return ((IPEndPoint)_udp.Client.LocalEndPoint).Port; }
-        }
-
         /// <summary>
         /// The operations of the requests that passed the length, checksum and pass code checks,
         /// in the order received.
@@ -103,53 +96,9 @@ namespace mineTix.StandIns
             get { lock (_received) { return _received.ToArray(); } }
         }
 
-        private volatile bool _stopped;
-
-        public void Start()
+        protected override byte[] Answer(byte[] packet, IPEndPoint client)
         {
-            _listener = new Thread(Listen) { IsBackground = true };
-            _listener.Start();
-        }
-
-        public void Stop()
-        {
-            _stopped = true;
-            _udp.Close();
-            _listener.Join();
-        }
-
-        private void Listen()
-        {
-            try
-            {
-                Serve();
-            }
-            catch (Exception) when (_stopped)
-            {
-            }
-        }
-
-        private void Serve()
-        {
-            IPEndPoint client = new IPEndPoint(IPAddress.Any, 0);
-            while (true)
-            {
-                byte[] request;
-                try
-                {
-                    request = _udp.Receive(ref client);
-                }
-                catch (SocketException)
-                {
-                    continue;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-                byte[] reply = Answer(request);
-                _udp.Send(reply, reply.Length, client);
-            }
+            return Answer(packet);
         }
 
         public byte[] Answer(byte[] request)
@@ -410,7 +359,7 @@ namespace mineTix.StandIns
                 new TpuStandIn(lid, address).Start();
                 Console.WriteLine("tpu {0:X4} on {1}:{2}", lid, TpuStandIn.GROUP, TpuStandIn.PORT);
             }
-            monitor._listener.Join();
+            monitor.Wait();
         }
     }
 }

@@ -23,7 +23,7 @@ namespace mineTix.StandIns
     /// error packet and nothing is kept. A read of a target not kept is answered with an error
     /// packet (file not found).
     /// </summary>
-    public class TftpStandIn
+    public class TftpStandIn : UdpStandIn
     {
         public const int DEFAULT_PORT_TFTP = 5073;
         private const int BLOCK_SIZE = 512;
@@ -32,11 +32,9 @@ namespace mineTix.StandIns
         private static readonly string[] UNVALIDATED = { "X2", "WEB1", "RSET", "JSN1", "JSN2", "JSN3", "JSN4" };
 
         private readonly byte _modelNumber;
-        private readonly UdpClient _udp;
         private readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
         private readonly Dictionary<string, Transfer> _transfers = new Dictionary<string, Transfer>();
         private readonly List<string> _refused = new List<string>();
-        private Thread _listener;
 
         private class Transfer
         {
@@ -49,9 +47,9 @@ namespace mineTix.StandIns
         }
 
         public TftpStandIn(string address, int port, byte modelNumber)
+            : base(address, port)
         {
             _modelNumber = modelNumber;
-            _udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), port));
         }
 
         /// <summary>
@@ -72,57 +70,7 @@ namespace mineTix.StandIns
             get { lock (_files) { return _refused.ToArray(); } }
         }
 
-        private volatile bool _stopped;
-
-        public void Start()
-        {
-            _listener = new Thread(Listen) { IsBackground = true };
-            _listener.Start();
-        }
-
-        public void Stop()
-        {
-            _stopped = true;
-            _udp.Close();
-            _listener.Join();
-        }
-
-        private void Listen()
-        {
-            try
-            {
-                Serve();
-            }
-            catch (Exception) when (_stopped)
-            {
-            }
-        }
-
-        private void Serve()
-        {
-            IPEndPoint client = new IPEndPoint(IPAddress.Any, 0);
-            while (true)
-            {
-                byte[] packet;
-                try
-                {
-                    packet = _udp.Receive(ref client);
-                }
-                catch (SocketException)
-                {
-                    continue;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-                byte[] reply = Answer(packet, client);
-                if (reply != null)
-                    _udp.Send(reply, reply.Length, client);
-            }
-        }
-
-        private byte[] Answer(byte[] packet, IPEndPoint endPoint)
+        protected override byte[] Answer(byte[] packet, IPEndPoint endPoint)
         {
             string client = endPoint.ToString();
             if (packet.Length < 4)
