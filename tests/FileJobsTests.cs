@@ -205,8 +205,14 @@ namespace mineTix.Tests
             Assert.True(Path.IsPathRooted(shell.GetAppDataPath()));
             Assert.True(Path.IsPathRooted(shell.GetProgramPath()));
             Assert.Equal("notes.txt", shell.GetFileDescriptor(file));
-            Assert.Null(shell.GetFileIcon(file));
+            Assert.NotNull(shell.GetFileIcon(file));
+            Assert.Null(shell.GetFileIcon(file + ".missing"));
             Assert.False(shell.FileExecute(file + ".missing"));
+
+            // The host's Linked Files list shows the links to files that exist.
+            mineTix.Common.WinControls.ucMonitorDataList links = new mineTix.Common.WinControls.ucMonitorDataList { IconicMode = true };
+            links.MonitorDataShow(new ArrayList { file, file + ".missing" }, true);
+            Assert.Equal(new ArrayList { file }, links.MonitorDataGet());
         }
     }
 }

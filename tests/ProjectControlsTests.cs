@@ -174,20 +174,31 @@ namespace mineTix.Tests
                 Assert.Equal(command.Value, again.DeviceCommandGet(command.Header).Value);
                 Assert.Equal(offSeconds.Value, again.DeviceCommandGet(offSeconds.Header).Value);
 
-                // With its default selectors the unit lists its macro in the tree's Execute Macro.
+                // With its default selectors the unit lists its macro in the tree's Execute Macro
+                // (and its room's Execute Global Macro) once the menu pops up, as a right-click
+                // pops it up under Mono; the one clicked reaches the unit as the host sends it.
                 again.SetDefaultPortSelector();
                 using (Form host = new Form())
                 {
                     ucMonitorTree tree = new ucMonitorTree();
                     tree.SetAccessLevel(tvProjectAccessLevel.Administrator);
+                    tree.ObjectEvent += (sender, e) =>
+                    {
+                        tvMonitorActive unit = e.tvData as tvMonitorActive;
+                        if (e.action == tvObjectAction.MacroExecute)
+                            service.MonitorMacroExecute(ref unit, e.Index);
+                    };
                     host.Controls.Add(tree);
                     host.Show();
                     tree.MonitorsShow(new tvMonitorCollection { again });
                     TreeView view = Find<TreeView>(tree, "tvMonitors");
-                    view.SelectedNode = Nodes(view.Nodes).Single(n => n.Tag != null);
-                    MenuItem macros = view.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Execute Macro");
-                    macros.PerformSelect();
-                    Assert.Equal("Lights Up", macros.MenuItems[0].Text);
+                    TreeNode unitNode = Nodes(view.Nodes).Single(n => n.Tag != null);
+                    view.SelectedNode = unitNode.Parent;
+                    Assert.Equal("Lights Up", PoppedUp(view, "Execute Global Macro").MenuItems[0].Text);
+                    view.SelectedNode = unitNode;
+                    PoppedUp(view, "Execute Macro").MenuItems[0].PerformClick();
+                    byte[] macroData = new tvServerCommandHelper().MonitorCommandGet("Macro Data", 1, 1);
+                    Assert.True(WaitFor(() => Stored(tvServerOperationalCommand.getLocationOne, macroData).SequenceEqual(macroData), 5000));
                     host.Close();
                 }
             }
@@ -298,6 +309,13 @@ namespace mineTix.Tests
 
                 Find<Button>(mapView, "btnViewEdit").PerformClick();
                 Assert.Equal("Lamps 2", Find<ComboBox>(mapView, "cboViewSelect").Text);
+
+                // The host keeps the index it hands out as the project's view, also after the
+                // first view is edited.
+                Find<ComboBox>(mapView, "cboViewSelect").SelectedIndex = 0;
+                WhenShown<frmView>(dialog => { Find<TextBox>(dialog, "txtViewName").Text = "First"; Find<Button>(dialog, "btnOk").PerformClick(); });
+                Find<Button>(mapView, "btnViewEdit").PerformClick();
+                Assert.Equal("First", project.Views[mapView.getViewIndex()].ViewName);
                 host.Close();
             }
             Assert.Equal("Lamps 2", project.Views.Cast<tvView>().Single(v => v.ViewName.StartsWith("Lamps")).ViewName);
@@ -343,6 +361,15 @@ namespace mineTix.Tests
             byte[] reply = _monitor.Answer(new tvUDPPacketClient(read, PASSCODE, header.Take(4).ToArray()).ToBytes());
             // Length word, two status bytes, the value's own length word, the value, checksum.
             return reply.Skip(6).Take(reply.Length - 7).ToArray();
+        }
+
+        /// <summary>
+        /// The item of the tree's context menu after the menu pops up.
+        /// </summary>
+        private static MenuItem PoppedUp(TreeView view, string text)
+        {
+            typeof(ContextMenu).GetMethod("OnPopup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view.ContextMenu, new object[] { EventArgs.Empty });
+            return view.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == text);
         }
 
         private static TreeNode[] Nodes(TreeNodeCollection nodes)

@@ -134,9 +134,12 @@ namespace mineTix.Common.WinControls
 			}
 		}
 
+		/// <summary>
+		/// The selected view's position in the project's views, where an edit puts it last.
+		/// </summary>
 		public int getViewIndex()
 		{
-			return cboViewSelect.SelectedIndex;
+			return _project.Views.IndexOf(_view);
 		}
 
 		public bool IsDataDirty()

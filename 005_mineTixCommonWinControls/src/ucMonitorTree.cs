@@ -106,6 +106,41 @@ namespace mineTix.Common.WinControls
 		public ucMonitorTree()
 		{
 			InitializeComponent();
+			// Mono raises Select only on an item that already has a submenu, so the macro
+			// submenus are also built when their context menu pops up.
+			this.cmMonitor.Popup += delegate { MacrosBuild(mnuMonitorMacros, false); };
+			this.cmLocation.Popup += delegate { MacrosBuild(mnuLocationGlobalMacro, true); };
+			this.cmBuilding.Popup += delegate { MacrosBuild(mnuBuildingGlobalMacro, true); };
+			this.cmGroup.Popup += delegate { MacrosBuild(mnuGroupGlobalMacro, true); };
+			this.cmRoom.Popup += delegate { MacrosBuild(mnuRoomGlobalMacro, true); };
+		}
+
+		/// <summary>
+		/// Runs the item's Select handler for the selected node when the unit it reads (the first
+		/// online one of a branch) has port selectors; a unit not yet refreshed has none, and its
+		/// item is left empty.
+		/// </summary>
+		private void MacrosBuild(MenuItem item, bool global)
+		{
+			item.MenuItems.Clear();
+			tvMonitorCollection monitors = new tvMonitorCollection();
+			if (tvMonitors.SelectedNode != null)
+			{
+				ucMonitorTree.WalkTreeNodes(tvMonitors.SelectedNode, ref monitors, global);
+			}
+			tvMonitorActive monitor = monitors[0] as tvMonitorActive;
+			if (monitor == null || GetAccessPort(ref monitor).Count == 0)
+			{
+				return;
+			}
+			if (global)
+			{
+				mnuMonitorGlobalMacro_Click(item, EventArgs.Empty);
+			}
+			else
+			{
+				mnuMonitorMacros_Select(item, EventArgs.Empty);
+			}
 		}
 
 		public void EnableToolTips(bool enable)
@@ -1269,8 +1304,8 @@ namespace mineTix.Common.WinControls
 		/// <param name="e"></param>
 		private void mnuMonitorGlobalMacro_Click(object sender, System.EventArgs e)
 		{
-			// This handler is wired to Select rather than Click, so the submenu is rebuilt from
-			// scratch each time the item is highlighted. The list comes from the first online
+			// This handler is wired to Select rather than Click (and runs as the context menu pops
+			// up), so the submenu is rebuilt from scratch each time the item is highlighted. The list comes from the first online
 			// active monitor under the selected node, and only from that monitor's first access
 			// port.
 			MenuItem item = (MenuItem)sender;

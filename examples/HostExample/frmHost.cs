@@ -102,6 +102,10 @@ namespace mineTix.Examples
 			// The clone dialog offers the project's monitors in hold as its targets.
 			Tree.SetInHoldMonitors(ref _project);
 			Tree.MonitorsShow(_project.MonitorsActive);
+			foreach (IMonitor held in _project.MonitorsInHold)
+			{
+				SetInHolding(held, true);
+			}
 			HoldList.MonitorsShow(_project.MonitorsInHold);
 			ShowGrid(new tvFacility("Project"), tvFacilityLevel.None);
 		}
@@ -149,6 +153,8 @@ namespace mineTix.Examples
 					break;
 				case tvObjectAction.Update:
 					_project.MonitorUpdate(monitor);
+					// A monitor dropped on another room moves there in the tree too.
+					Tree.MonitorUpdate(ref monitor, false);
 					break;
 				case tvObjectAction.Remove:
 					MonitorTake(monitor);
@@ -276,6 +282,7 @@ namespace mineTix.Examples
 			{
 				active.SetDefaultPortSelector();
 			}
+			SetInHolding(monitor, false);
 			_project.MonitorsActive.Add(monitor);
 			MonitorShow(monitor);
 		}
@@ -292,6 +299,7 @@ namespace mineTix.Examples
 				return;
 			}
 			MonitorTake(found);
+			SetInHolding(found, true);
 			_project.MonitorsInHold.Add(found);
 			HoldList.MonitorAdd(ref found);
 			ShowGrid(new tvFacility("Project"), tvFacilityLevel.None);
@@ -317,6 +325,18 @@ namespace mineTix.Examples
 				SetFacility((tvMonitorStandard)monitor, room.Parent.Parent.Parent.Parent.Text, room.Parent.Parent.Parent.Text, room.Parent.Parent.Text, room.Parent.Text, room.Text);
 			}
 			MonitorJoin(monitor);
+		}
+
+		/// <summary>
+		/// The flag by which the wizard tells a unit in hold from one in the project.
+		/// </summary>
+		private static void SetInHolding(IMonitor monitor, bool inHolding)
+		{
+			tvMonitorActive active = monitor as tvMonitorActive;
+			if (active != null)
+			{
+				active.IsInHolding = inHolding;
+			}
 		}
 
 		private TreeNode DropTarget()
@@ -488,6 +508,7 @@ namespace mineTix.Examples
 			// The grid's columns come from the monitor's column map, which a new unit takes
 			// from the project's default map, as the wizard gives it.
 			found.MonitorColumnSet(_project.DefaultMonitorColumnMap);
+			found.IsInHolding = true;
 			IMonitor held = found;
 			_project.MonitorsInHold.Add(held);
 			HoldList.MonitorAdd(ref held);

@@ -12,9 +12,12 @@
  *                           gives FALSE and an empty path.
  *   ShellExecute            opens the file with xdg-open, not waiting for it; returns 42 (above
  *                           32 is success) or 2 (SE_ERR_FNF) when the file does not exist.
- *   SHGetFileInfo           display name = the file's last path part; no icons on this host,
- *                           so hIcon is 0; returns 0 when the file does not exist.
+ *   SHGetFileInfo           display name = the file's last path part; hIcon = one blank 32x32
+ *                           bitmap made by libgdiplus (what Mono's Icon.FromHandle takes as an
+ *                           icon there), the same for every file; returns 0, and hIcon 0, when
+ *                           the file does not exist.
  */
+#include <dlfcn.h>
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
@@ -27,6 +30,7 @@
 #define CSIDL_PROGRAM_FILES 0x26
 #define SHGFI_ICON 0x100
 #define SHGFI_DISPLAYNAME 0x200
+#define PIXEL_FORMAT_32BPP_ARGB 0x26200A
 
 /* Same layout as the SHFILEINFO struct declared in tvShell32Access (hIcon and iIcon are IntPtr). */
 typedef struct
@@ -47,6 +51,20 @@ static void copy_path(char *dest, const char *a, const char *b)
 	dest[n] = '\0';
 	if (b != NULL)
 		strncat(dest, b, MAX_PATH - 1 - n);
+}
+
+/* The blank icon, made once with libgdiplus, which Mono's System.Drawing has loaded and started
+   in this process; NULL when it can't be had. */
+static void *blank_icon(void)
+{
+	static void *icon;
+	void *gdiplus;
+	int32_t (*create)(int32_t, int32_t, int32_t, int32_t, void *, void **);
+	if (icon == NULL && (gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW)) != NULL
+		&& (create = (int32_t (*)(int32_t, int32_t, int32_t, int32_t, void *, void **))dlsym(gdiplus, "GdipCreateBitmapFromScan0")) != NULL
+		&& create(32, 32, 0, PIXEL_FORMAT_32BPP_ARGB, NULL, &icon) != 0)
+		icon = NULL;
+	return icon;
 }
 
 int32_t SHGetSpecialFolderPath(void *hwndOwner, char *lpszPath, int32_t nFolder, int32_t fCreate)
@@ -100,6 +118,8 @@ void *SHGetFileInfo(const char *pszPath, uint32_t dwFileAttributes, SHFILEINFO *
 {
 	struct stat st;
 	const char *name;
+	if (uFlags & SHGFI_ICON)
+		psfi->hIcon = NULL;
 	if (pszPath == NULL || stat(pszPath, &st) != 0)
 		return NULL;
 	if (uFlags & SHGFI_DISPLAYNAME)
@@ -109,7 +129,7 @@ void *SHGetFileInfo(const char *pszPath, uint32_t dwFileAttributes, SHFILEINFO *
 	}
 	if (uFlags & SHGFI_ICON)
 	{
-		psfi->hIcon = NULL;
+		psfi->hIcon = blank_icon();
 		psfi->iIcon = 0;
 	}
 	return (void *)1;
