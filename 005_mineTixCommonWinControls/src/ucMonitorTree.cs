@@ -1305,9 +1305,9 @@ namespace mineTix.Common.WinControls
 		private void mnuMonitorGlobalMacro_Click(object sender, System.EventArgs e)
 		{
 			// This handler is wired to Select rather than Click (and runs as the context menu pops
-			// up), so the submenu is rebuilt from scratch each time the item is highlighted. The list comes from the first online
-			// active monitor under the selected node, and only from that monitor's first access
-			// port.
+			// up), so the submenu is rebuilt from scratch each time the item is highlighted. The
+			// list comes from the first online active monitor under the selected node, and only
+			// from that monitor's first access port.
 			MenuItem item = (MenuItem)sender;
 			TreeNode node = this.tvMonitors.SelectedNode;
 			tvMonitorCollection monitors = new tvMonitorCollection();
