@@ -25,8 +25,8 @@ namespace mineTix.Common.CommunicationService
         /// </summary>
         private volatile bool _shutDown;
         /// <summary>
-        /// Raised on the transmit thread and lowered on pool threads with plain ++ and --, so the
-        /// count is only roughly right under load.
+        /// Raised on the transmit thread and lowered on pool threads, always under the transmit
+        /// queue lock.
         /// </summary>
         private int _activeXMTThreads;
         private int _totalQueue;
@@ -179,16 +179,21 @@ namespace mineTix.Common.CommunicationService
                 } 
                 if (xmtItem != null && _activeXMTThreads < tvCommunicationServiceUDP.ACTIVETHREADLIMIT)
                 {
+                    lock (((ICollection)_txQue).SyncRoot)
+                    {
+                        _activeXMTThreads++;
+                    }
                     if (ThreadPool.QueueUserWorkItem(new WaitCallback(processXmtItem), xmtItem) == true)
                     {
                         _totalQueue++;
-                        _activeXMTThreads++;
                     }
                     else
                     {
                         // no thread available. Put object back on queue
                         lock (((ICollection)_txQue).SyncRoot)
                         {
+                            if (_activeXMTThreads > 0)
+                                _activeXMTThreads--;
                             // Putting the item back at the tail means it loses its place to later
                             // requests.
                             _txQue.Enqueue(xmtItem);
@@ -251,8 +256,11 @@ namespace mineTix.Common.CommunicationService
                     _rxQue.Enqueue(rxItem);
                 }
             }
-            if (_activeXMTThreads > 0)
-                _activeXMTThreads--;
+            lock (((ICollection)_txQue).SyncRoot)
+            {
+                if (_activeXMTThreads > 0)
+                    _activeXMTThreads--;
+            }
         }
         /// <summary>
         /// Pending transmissions are dropped first, so nothing new starts while in-flight ones are
@@ -443,11 +451,14 @@ namespace mineTix.Common.CommunicationService
                 portNumber, timeOut, passCode, ref msgClient02);
             if (msgSvrServer01.HasError == false && msgSvrServer02.HasError == false)
             {
-                // If the device does not answer this find, the monitor is null and MonitorReset
-                // below throws.
+                // If the device does not answer this find, the monitor is null and no reset is
+                // sent.
                 tvMonitorActive monitor = MonitorFind(ipAddress, portNumber, timeOut, passCode, false);
-                MonitorReset(ref monitor, true);
-                retVal = true;
+                if (monitor != null)
+                {
+                    MonitorReset(ref monitor, true);
+                    retVal = true;
+                }
             }
             return retVal;
         }
@@ -556,7 +567,7 @@ namespace mineTix.Common.CommunicationService
             bool success = true;
             // If SendComplete is already true before the first pass, msgServer stays null and the
             // check below throws.
-            while (!msgClient.SendComplete)
+            while (!msgClient.SendComplete && (msgServer == null || !msgServer.HasError))
             {
                 msgServer = GetMessageMonitor(ref source, ref msgClient);
             }
@@ -573,7 +584,7 @@ namespace mineTix.Common.CommunicationService
             tvUDPMessageServer msgServer = null;
             bool success = true;
             tvDataServiceLogger.LogEvent(logFileName, "Location/Server File", hostStream);
-            while (!msgClient.SendComplete)
+            while (!msgClient.SendComplete && (msgServer == null || !msgServer.HasError))
             {
                 msgServer = GetMessageMonitor(ref monitor, ref msgClient);
             }
