@@ -2550,7 +2550,7 @@ namespace mineTix.Common.CommunicationService
                         element.MacroData[3] != ports[i].Commands[j].Header[3] ||
                         element.MacroData[4] != ports[i].Commands[j].Header[4])
                     {
-                        break;
+                        continue;
                     }
 
                     element.PortName = ports[i].PortName;
