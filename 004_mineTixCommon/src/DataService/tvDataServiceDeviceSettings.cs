@@ -56,7 +56,7 @@ namespace mineTix.Common.DataService
 		{
 			var deviceSettings = default(tvDeviceSettings);
 			// FileMode.Open throws here, outside the try, when the file does not exist.
-			FileStream fileStreamRead = File.Open(fileName, FileMode.Open);
+			FileStream fileStreamRead = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
 			try
 			{
