@@ -22,9 +22,12 @@ namespace mineTix.Common.DataService
         public bool FileOpen(string fileName, ref tvTekLinkMacro linkMacro)
         {
             tvTekLinkMacro tlm = null;
-            // A missing file makes this null, so the reader constructor throws before the try
-            // block.
+            // A missing file makes this null, so the open is reported as unsuccessful.
             FileStream fs = GetFileStreamToRead(fileName);
+            if (fs == null)
+            {
+                return false;
+            }
             BinaryReader br = new BinaryReader(fs);
 
             bool _successful = true;
