@@ -69,6 +69,8 @@ namespace mineTix.Common.Driver
             tvDeviceCommandSerial networkOption = new tvDeviceCommandSerial(tvDeviceCommandType.tvDeviceCommandStatusMutex, "Device Connected");
             tvDeviceCommandSerialOption connectOptionNo = new tvDeviceCommandSerialOption("No");
             tvDeviceCommandSerialOption connectOptionYes = new tvDeviceCommandSerialOption("Yes");
+            networkOption.Options.Add(connectOptionNo);
+            networkOption.Options.Add(connectOptionYes);
             deviceSerial.Commands.Add(networkOption);
 
             // Serial devices are marked with device type 1.
