@@ -277,11 +277,10 @@ namespace mineTix.Common.Driver
 
             var reader = new BinaryReader(memoryStream);
 
-            // Skips the two-byte marker written first by ToBytes. BinaryReader.Read() consumes one
-            // character, which is one byte only while the bytes are below 0x80 under the default
-            // UTF-8 decoding.
-            reader.Read();
-            reader.Read();
+            // Skips the two-byte marker written first by ToBytes. Each ReadByte consumes exactly one
+            // byte, whatever its value.
+            reader.ReadByte();
+            reader.ReadByte();
 
             return DeviceCommandSerialGet(ref reader);
         }
