@@ -30,6 +30,7 @@ namespace mineTix.Common.Driver
         public tvDeviceIP(int portNumber)
         {
             _portType = tvPortType.IPDevice;
+            _portNumber = portNumber;
             _serialManufacturerID = 0;
         }
 
@@ -149,13 +150,6 @@ namespace mineTix.Common.Driver
             bw.Write(this._rom);
             bw.Write(this._internalComments);
 
-            // Every command is written here and then again in the loop after the count byte.
-            foreach (tvDeviceCommand command in this._commands)
-            {
-                byte[] commandBytes = command.ToBytes();
-                bw.Write(commandBytes);
-            }
-
             bw.Write((byte)TagNames.tagNameManfuturer);
             bw.Write((byte)this._deviceType);
             bw.Write(this._manufacturer);
@@ -169,7 +163,7 @@ namespace mineTix.Common.Driver
             bw.Write(this._deviceNotes);
             // The count is written as one byte, so 256 commands would be recorded as 0.
             bw.Write((byte)this._commands.Count);
-            foreach (tvDeviceCommandSerial command in this._commands)
+            foreach (tvDeviceCommand command in this._commands)
             {
                 byte[] commandBytes = command.ToBytes();
                 bw.Write(commandBytes);
