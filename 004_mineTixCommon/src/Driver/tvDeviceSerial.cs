@@ -160,10 +160,6 @@ namespace mineTix.Common.Driver {
       bw.Write(_rom);
       bw.Write(_internalComments);
 
-      foreach (tvDeviceCommand deviceCommand in _commands) {
-        bw.Write(deviceCommand.ToBytes());
-      }
-
       bw.Write((byte)0);
       bw.Write((byte)_deviceType);
       bw.Write(_manufacturer);
