@@ -138,12 +138,12 @@ namespace mineTix.Common.DriverFile
 		}	
 
 		/// <summary>
-		/// Used to work out data offsets before any header is written; with a server folder prefix
-		/// it is shorter than the real header.
+		/// Used to work out data offsets before any header is written; it counts the full server
+		/// path, as the real header does.
 		/// </summary>
 		public int FileHeaderLength
 		{
-			get{return _fileNameOnServer.Length+FILENAME_LENGTH_SIZE+FILEDATA_LENGTH_SIZE+FILEDATA_STARTPOSITION_SIZE;}
+			get{return FilePathNameOnServer.Length+FILENAME_LENGTH_SIZE+FILEDATA_LENGTH_SIZE+FILEDATA_STARTPOSITION_SIZE;}
 		}
 		
 		public byte[] fileContents
