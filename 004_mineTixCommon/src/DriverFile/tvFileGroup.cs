@@ -93,9 +93,9 @@ namespace mineTix.Common.DriverFile
             if (fileToRemove == null)
                 return false;
 
-            // Only the data total is reduced here; _fileHeaderLength keeps the removed file's
-            // header size, which shifts later offsets. The method returns false even when a file
-            // is removed.
+            // Both the header and data totals are reduced here. The method returns false even
+            // when a file is removed.
+            _fileHeaderLength -= fileToRemove.FileHeaderLength;
             _fileDataLength -= fileToRemove.FileSize;
             _files.Remove(fileToRemove);
 
