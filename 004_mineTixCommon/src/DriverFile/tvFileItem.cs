@@ -217,9 +217,8 @@ namespace mineTix.Common.DriverFile
 
         private void loadFile(string filePathName)
         {
-            // FileMode.Open with default access opens the file for read/write, so read-only files
-            // or files already open elsewhere fail here.
-            FileStream fs = new FileStream(filePathName, FileMode.Open);
+            // The file is opened for reading only and may stay open elsewhere.
+            FileStream fs = new FileStream(filePathName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
             int fileSizeOnDisk = (int)fs.Length;
 
