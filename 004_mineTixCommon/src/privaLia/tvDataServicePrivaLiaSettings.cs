@@ -50,7 +50,7 @@ namespace privaLia
 		/// </summary>
 		private static tvPrivaLiaSettings GetSettings(string settingsFile, string basePath)
 		{
-			FileStream fs = File.Open(settingsFile, FileMode.Open);
+			FileStream fs = File.Open(settingsFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			BinaryReader br = new BinaryReader(fs);
 
 			try
