@@ -166,12 +166,36 @@ namespace mineTix.Common
 			{
 				tvClassTypeShort classType = (tvClassTypeShort)br.ReadInt16();
 				// Only plain tvDeviceCommand entries are loaded, and the given port name is
-				// applied to each; other class types are skipped without consuming their bodies.
+				// applied to each; other known class types are read and discarded.
 				if(classType == tvClassTypeShort.tvDeviceCommand)
 				{
 					tvDeviceCommand deviceCommand = tvDeviceCommand.DeviceCommandGet(ref br);
 					deviceCommand.PortName = portName;
 					deviceCommands.Add(deviceCommand);
+				}
+				else
+				{
+					switch(classType)
+					{
+						case tvClassTypeShort.tvDeviceCommandPlatform:
+							tvDeviceCommandPlatform.DeviceCommandPlatformGet(ref br);
+							break;
+						case tvClassTypeShort.tvDeviceCommandSerial:
+							tvDeviceCommandSerial.DeviceCommandSerialGet(ref br);
+							break;
+						case tvClassTypeShort.tvDeviceCommandOutput:
+							tvDeviceCommandOutput.DeviceCommandOutputGet(ref br);
+							break;
+						case tvClassTypeShort.tvDeviceCommandInput:
+							tvDeviceCommandInput.DeviceCommandInputGet(ref br);
+							break;
+						case tvClassTypeShort.tvDeviceCommandStatus:
+							tvDeviceCommandStatus.DeviceCommandStatusGet(ref br);
+							break;
+						case tvClassTypeShort.tvDeviceCommandIP:
+							tvDeviceCommandIP.DeviceCommandIPGet(ref br);
+							break;
+					}
 				}
 			}
 			return deviceCommands;
