@@ -56,10 +56,17 @@ namespace mineTix.Common
 			_isSelected = option._isSelected;
 			_name = option._name;
 
-			// The copy shares the same header array with the source option.
-			_header = option._header;
+			// The copy gets its own header array, independent of the source option.
+			_header = option._header == null ? null : (byte[])option._header.Clone();
 			
-			// The source option must have a parent command, or this throws NullReferenceException.
+			// Without a parent command, the source option's own port and command names are copied.
+			if (option._command == null)
+			{
+				_portName = option._portName;
+				_commandName = option._commandName;
+				return;
+			}
+
 			_portName = option._command.PortName;
 			_commandName = option._command.Name;
 
