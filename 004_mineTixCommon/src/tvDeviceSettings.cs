@@ -69,18 +69,23 @@ namespace mineTix.Common
 
         }
         /// <summary>
-        /// This constructor sets no file name or file date, leaves the command monitor collection
-        /// null, and calls MacroCollectionPopulate before _platformConfig exists.
+        /// This constructor uses the same defaults as the parameterless one, with the given
+        /// template name.
         /// </summary>
         public tvDeviceSettings(String templateName)
         {
+            _fileName = String.Empty;
+            _fileDate = String.Empty;
+            _maxMacros = 20;
+            _modelNumber = 1;
 
             _templateName = templateName;
 
+            _platformConfig = new tvPlatformConfiguration(_maxMacros, _modelNumber);
+            _commandMonitors = new tvCommandMonitorCollection();
+
             MacroCollectionPopulate();
             ScheduleCollectionPopulate();
-
-            _platformConfig = new tvPlatformConfiguration(_maxMacros, _modelNumber);
         }
         #endregion
 
@@ -146,12 +151,12 @@ namespace mineTix.Common
             {
                 String[] options = cm.CommandOption.Split('/');
                 done = false;
-                // A port byte of 127 ends the whole scan, not just this monitor. Monitors after it
-                // are never checked, so the list can come back shorter than expected.
+                // A port byte of 127 skips only this monitor. The monitors after it are still
+                // checked.
                 if (cm.Header[1] == 127)
                 {
                     done = true;
-                    break;
+                    continue;
                 }
                 foreach (tvPort p in _platformConfig.Ports)
                 {
