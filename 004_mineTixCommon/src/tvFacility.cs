@@ -254,14 +254,13 @@ namespace mineTix.Common
 
             bw.Write(_serverId);
             bw.Write(_internalIdentity);
-            // BinaryWriter.Write(string) throws on null, so every name field must be set, even if
-            // empty, before calling ToBytes; a Project-level node made by its constructor has a
-            // null Location and will throw here.
-            bw.Write(_project);
-            bw.Write(_location);
-            bw.Write(_building);
-            bw.Write(_group);
-            bw.Write(_room);
+            // BinaryWriter.Write(string) throws on null, so a null name field is written as an
+            // empty string.
+            bw.Write(_project ?? string.Empty);
+            bw.Write(_location ?? string.Empty);
+            bw.Write(_building ?? string.Empty);
+            bw.Write(_group ?? string.Empty);
+            bw.Write(_room ?? string.Empty);
             bw.Write(_childNodeCount);
             bw.Write(_facilityNameCount);
 
