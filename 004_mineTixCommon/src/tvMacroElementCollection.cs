@@ -47,7 +47,7 @@ namespace mineTix.Common
         /// <returns></returns>
         public void Replace(tvMacroElement item)
         {
-            // If no element has a matching command name, iStep ends at Count and RemoveAt throws.
+            // If no element has a matching command name, iStep ends at Count and the item is appended.
             // Every item in the list must be a tvMacroElement or the cast throws.
             int iStep;
             for (iStep = 0; iStep < List.Count; iStep++)
@@ -55,7 +55,7 @@ namespace mineTix.Common
                 if (((tvMacroElement)List[iStep]).CommandName == item.CommandName) break;
             }
 
-            List.RemoveAt(iStep);
+            if (iStep < List.Count) List.RemoveAt(iStep);
             List.Insert(iStep, item);
         }
 
