@@ -39,8 +39,8 @@ namespace mineTix.Common
             }
 
             _macroTrue = new tvMacroElementCollection();
-            // Only plain, option and wait elements are copied into the branches; nested
-            // conditions, mail and end steps are dropped.
+            // Plain, option, wait and nested condition elements are copied into the branches;
+            // mail and end steps are dropped, as tvMacro's copy drops them.
             foreach (IMacroElement element in condition.MacroTrue)
             {
                 switch (element.ElementType)
@@ -55,6 +55,12 @@ namespace mineTix.Common
                     case tvMacroElementType.ScriptWait:
                         {
                             tvMacroElementWait item = new tvMacroElementWait((tvMacroElementWait)element);
+                            _macroTrue.Add(item);
+                            break;
+                        }
+                    case tvMacroElementType.ScriptCondition:
+                        {
+                            tvMacroElementCondition item = new tvMacroElementCondition((tvMacroElementCondition)element);
                             _macroTrue.Add(item);
                             break;
                         }
@@ -76,6 +82,12 @@ namespace mineTix.Common
                     case tvMacroElementType.ScriptWait:
                         {
                             tvMacroElementWait item = new tvMacroElementWait((tvMacroElementWait)element);
+                            _macroFalse.Add(item);
+                            break;
+                        }
+                    case tvMacroElementType.ScriptCondition:
+                        {
+                            tvMacroElementCondition item = new tvMacroElementCondition((tvMacroElementCondition)element);
                             _macroFalse.Add(item);
                             break;
                         }
