@@ -126,6 +126,7 @@ namespace mineTix.Common
 		public static tvMacroElementCollection RebuildMacroSteps(tvPortCollection ports, tvMacroElementCollection steps, ref ArrayList errorList)
 		{
 			int portIndex = 0;
+			int deviceIndex = 0;
 			tvMacroElement tmp = null;
 			tvMacroElement macroStep = null;
 			int cmdOptionIndex = 0;
@@ -147,7 +148,7 @@ namespace mineTix.Common
 					macroStep = (tvMacroElement)step;
 					tvPort port = null;
 					portIndex = macroStep.PortIndex;
-					int deviceIndex = ports.IndexOfPort(macroStep.PortIndex);
+					deviceIndex = ports.IndexOfPort(macroStep.PortIndex);
 					if (_changedPorts.ContainsKey(macroStep.PortIndex) && (bool)(_changedPorts[macroStep.PortIndex])&& (!errorList.Contains("\r\nPort Changed")))
 						errorList.Add("\r\nPort Changed");
 
@@ -246,7 +247,7 @@ namespace mineTix.Common
 				{
 					// macroStep holds over from the last command step, so this check can see a
 					// port index from an earlier step.
-					if (portIndex < 0 && macroStep != null)
+					if (deviceIndex < 0 && macroStep != null)
 					{
 						err = "\r\nPort: " + macroStep.PortName + " does not exist";
 						errorList.Add(err);
