@@ -82,9 +82,10 @@ namespace mineTix.Common
 
 			// ClassType, ItemCount
 			bw.Write((short)tvClassTypeShort.tvMonitorCollection);
-			// The count is written before the items, so if an active monitor fails to serialize or
-			// its type is neither active nor phantom, the count no longer matches what follows and
-			// reading back gets out of step.
+			// The count is written before the items and rewritten afterwards with the number of
+			// items actually written, so skipped monitors do not leave it out of step.
+			long lCountPos = ms.Position;
+			Int16 nWritten = 0;
 			bw.Write((Int16)List.Count);
 			foreach (IMonitor item in List)
 			{
@@ -98,6 +99,7 @@ namespace mineTix.Common
 						{
 							aBytes = t.ToBytes();
 							bw.Write(aBytes);
+							nWritten++;
 						}
 						catch
 						{
@@ -108,6 +110,7 @@ namespace mineTix.Common
 					case tvMonitorType.tvMonitorPhantom:
 						tvMonitorPhantom p = (tvMonitorPhantom) item;
 						bw.Write(p.ToBytes());
+						nWritten++;
 
 						break;
 					default:
@@ -115,6 +118,10 @@ namespace mineTix.Common
 				}
 			}
 
+			bw.Flush();
+			ms.Position = lCountPos;
+			bw.Write(nWritten);
+			bw.Flush();
 			rval = ms.ToArray();
 			bw.Close();
 			ms.Close();
