@@ -96,9 +96,12 @@ namespace mineTix.Common
                     break;
                 }
 
-                // A map of unknown version comes back null and is still added.
+                // A map of unknown version comes back null and is not added.
                 tvMonitorMap item = tvMonitorMap.MonitorMapGet(ref br);
-                collection.Add(item);
+                if (item != null)
+                {
+                    collection.Add(item);
+                }
             }
             return collection;
         }
