@@ -122,6 +122,11 @@ namespace mineTix.Common
             _dnsSecondary = monitor.SecondaryDNS;
             _smtpServer = monitor.SMTPServer;
             _smtpOutgoingPort = monitor.SMTPOutgoingPort;
+            _domainName = monitor.DomainName;
+            _htmlUserName = monitor.HTMLUserName;
+            _htmlPassword = monitor.HTMLPassword;
+            _driverFileName = monitor.DriverFileName;
+            _timeOut = monitor.TimeOut;
             _emailUserName = monitor.EMailUserName;
             _emailPassword = monitor.EMailPassword;
             _emailFrom = monitor.EMailFrom;
