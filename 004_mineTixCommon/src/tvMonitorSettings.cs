@@ -224,6 +224,17 @@ namespace mineTix.Common
         public tvMonitorSettings(tvMonitorSettings settings)
         {
             _fileName = settings.FileName;
+            _templateName = settings.TemplateName;
+            _serverStatus = settings.ServerStatus;
+            _timeOut = settings.TimeOut;
+            _enableUsageReport = settings.EnableUsageReport;
+            _enableErrorMessages = settings.EnableErrorMessages;
+            _enableSecurity = settings.EnableSecurity;
+            _enableSystemOffTimer = settings.EnableSystemOffTimer;
+            _enableMotionOffTimer = settings.EnableMotionOffTimer;
+            _enableTekBus = settings.EnableTekBus;
+            _utcOffset = settings.UTCOffset;
+            _adjustForDaylightSavings = settings.AdjustForDaylightSavings;
             _fileDate = settings.FileDate;
             _deviceTemplateName = settings._deviceTemplateName;
             _serialNumber = settings.SerialNumber;
