@@ -41,7 +41,7 @@ namespace mineTix.Common
         private struct SHFILEINFO
         {
             public IntPtr   hIcon;
-            public IntPtr   iIcon;   //!< icon
+            public int      iIcon;   //!< icon
             public uint     dwAttributes;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]   //!< size, in TCHARs, of the szDisplayName member
             public string   szDisplayName;   //!< display name (or path name) of the file
@@ -63,8 +63,11 @@ namespace mineTix.Common
         lpFile, string lpDirectory, StringBuilder lpResult);
 
         [DllImport("shell32.dll")]
-        private static extern long ShellExecute(IntPtr handle, string operation, 
+        private static extern IntPtr ShellExecute(IntPtr handle, string operation, 
         string file, string parameters, string directory, int cmdShow);
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         [DllImport("shell32.dll")]
         private static extern bool SHGetSpecialFolderPath(IntPtr hwndOwner, 
@@ -100,16 +103,22 @@ namespace mineTix.Common
             // separators triggers a fresh lookup.
             if(fileName != _currentFileName)
             {
-                SHGetFileInfo(
+                if(_shinfo.hIcon != IntPtr.Zero)
+                {
+                    DestroyIcon(_shinfo.hIcon);
+                }
+                if(SHGetFileInfo(
                     fileName, 
                     0,
                     ref _shinfo,
                     (uint)Marshal.SizeOf(_shinfo),
-                    SHGFI_DISPLAYNAME | SHGFI_ICON );
+                    SHGFI_DISPLAYNAME | SHGFI_ICON ) == IntPtr.Zero)
+                {
+                    _shinfo = new SHFILEINFO();
+                }
                 _currentFileName = fileName;
             }
-            // If SHGetFileInfo failed, this returns whatever the struct held before, possibly the
-            // previous file's name or null.
+            // If SHGetFileInfo failed, this returns null.
             return _shinfo.szDisplayName;
         }
 
@@ -117,12 +126,19 @@ namespace mineTix.Common
         {
             if(fileName != _currentFileName)
             {
-                SHGetFileInfo(
+                if(_shinfo.hIcon != IntPtr.Zero)
+                {
+                    DestroyIcon(_shinfo.hIcon);
+                }
+                if(SHGetFileInfo(
                     fileName, 
                     0,
                     ref _shinfo,
                     (uint)Marshal.SizeOf(_shinfo),
-                    SHGFI_DISPLAYNAME | SHGFI_ICON );
+                    SHGFI_DISPLAYNAME | SHGFI_ICON ) == IntPtr.Zero)
+                {
+                    _shinfo = new SHFILEINFO();
+                }
                 _currentFileName = fileName;
             }
 
@@ -130,9 +146,9 @@ namespace mineTix.Common
             // wrapping an empty handle.
             if((int)_shinfo.hIcon != 0)
             {
-                // The Icon wraps the shell's handle without taking a copy, and the same handle is
-                // returned again for repeated calls on the same file.
-                return Icon.FromHandle(_shinfo.hIcon);
+                // The Icon holds its own copy of the shell's handle, so it stays valid after the
+                // cached handle is released on a later lookup.
+                return (Icon)Icon.FromHandle(_shinfo.hIcon).Clone();
             }
             else
             {
@@ -144,7 +160,7 @@ namespace mineTix.Common
         {
             // ShellExecute reports success with a value greater than 32. Values of 32 or below are
             // error codes, so they map to false.
-            if(ShellExecute(IntPtr.Zero, null, fileName, null, null, (int)ShowOptions.SW_SHOW) >  S_OK)
+            if(ShellExecute(IntPtr.Zero, null, fileName, null, null, (int)ShowOptions.SW_SHOW).ToInt64() >  S_OK)
             {
                 return true;
             }

@@ -5,17 +5,17 @@
  * place by name when it is built as libshell32.so beside mineTix.Common.dll (shell32.targets
  * does that in the build). It holds only the three functions the code calls, with the
  * marshalling tvShell32Access declares (no CharSet: strings are char* in UTF-8 under Mono;
- * bool is a 4-byte BOOL; the C# long return is 64 bits):
+ * bool is a 4-byte BOOL; IntPtr is pointer-sized):
  *
  *   SHGetSpecialFolderPath  CSIDL_COMMON_APPDATA (0x23) -> $XDG_DATA_HOME, else $HOME/.local/share,
  *                           else /var/tmp; CSIDL_PROGRAM_FILES (0x26) -> /opt; any other folder
  *                           gives FALSE and an empty path.
  *   ShellExecute            opens the file with xdg-open, not waiting for it; returns 42 (above
  *                           32 is success) or 2 (SE_ERR_FNF) when the file does not exist.
- *   SHGetFileInfo           display name = the file's last path part; hIcon = one blank 32x32
+ *   SHGetFileInfo           display name = the file's last path part; hIcon = a new blank 32x32
  *                           bitmap made by libgdiplus (what Mono's Icon.FromHandle takes as an
- *                           icon there), the same for every file; returns 0, and hIcon 0, when
- *                           the file does not exist.
+ *                           icon there), released by the user32 stand-in's DestroyIcon; returns
+ *                           0, and hIcon 0, when the file does not exist.
  */
 #include <dlfcn.h>
 #include <stdint.h>
@@ -31,12 +31,13 @@
 #define SHGFI_ICON 0x100
 #define SHGFI_DISPLAYNAME 0x200
 #define PIXEL_FORMAT_32BPP_ARGB 0x26200A
+#define GDIPLUS_NOT_INITIALIZED 18
 
-/* Same layout as the SHFILEINFO struct declared in tvShell32Access (hIcon and iIcon are IntPtr). */
+/* Same layout as the SHFILEINFO struct declared in tvShell32Access. */
 typedef struct
 {
 	void *hIcon;
-	intptr_t iIcon;
+	int32_t iIcon;
 	uint32_t dwAttributes;
 	char szDisplayName[MAX_PATH];
 	char szTypeName[80];
@@ -53,17 +54,32 @@ static void copy_path(char *dest, const char *a, const char *b)
 		strncat(dest, b, MAX_PATH - 1 - n);
 }
 
-/* The blank icon, made once with libgdiplus, which Mono's System.Drawing has loaded and started
-   in this process; NULL when it can't be had. */
+/* GdiplusStartupInput: version 1, no debug callback, background thread, codecs. */
+typedef struct
+{
+	uint32_t version;
+	void *debugEventCallback;
+	int32_t suppressBackgroundThread;
+	int32_t suppressExternalCodecs;
+} GDIPLUS_STARTUP_INPUT;
+
+/* A blank icon, made with libgdiplus, the library Mono's System.Drawing uses; GDI+ is started
+   here when System.Drawing has not started it yet. NULL when it can't be had. */
 static void *blank_icon(void)
 {
-	static void *icon;
+	void *icon = NULL;
 	void *gdiplus;
+	uintptr_t token;
+	GDIPLUS_STARTUP_INPUT input = { 1, NULL, 0, 0 };
 	int32_t (*create)(int32_t, int32_t, int32_t, int32_t, void *, void **);
-	if (icon == NULL && (gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW)) != NULL
-		&& (create = (int32_t (*)(int32_t, int32_t, int32_t, int32_t, void *, void **))dlsym(gdiplus, "GdipCreateBitmapFromScan0")) != NULL
-		&& create(32, 32, 0, PIXEL_FORMAT_32BPP_ARGB, NULL, &icon) != 0)
-		icon = NULL;
+	int32_t (*startup)(uintptr_t *, const GDIPLUS_STARTUP_INPUT *, void *);
+	if ((gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW)) == NULL
+		|| (create = (int32_t (*)(int32_t, int32_t, int32_t, int32_t, void *, void **))dlsym(gdiplus, "GdipCreateBitmapFromScan0")) == NULL
+		|| (startup = (int32_t (*)(uintptr_t *, const GDIPLUS_STARTUP_INPUT *, void *))dlsym(gdiplus, "GdiplusStartup")) == NULL)
+		return NULL;
+	if (create(32, 32, 0, PIXEL_FORMAT_32BPP_ARGB, NULL, &icon) == GDIPLUS_NOT_INITIALIZED
+		&& startup(&token, &input, NULL) == 0)
+		create(32, 32, 0, PIXEL_FORMAT_32BPP_ARGB, NULL, &icon);
 	return icon;
 }
 
@@ -89,7 +105,7 @@ int32_t SHGetSpecialFolderPath(void *hwndOwner, char *lpszPath, int32_t nFolder,
 	}
 }
 
-int64_t ShellExecute(void *handle, const char *operation, const char *file,
+intptr_t ShellExecute(void *handle, const char *operation, const char *file,
 	const char *parameters, const char *directory, int32_t cmdShow)
 {
 	struct stat st;

@@ -9,10 +9,25 @@
  * message: for CB_GETDROPPEDSTATE that is "the list is closed", and the refresh goes ahead.
  *
  * Marshalling as ucMonitorCommandList declares it: int SendMessage(IntPtr, int, IntPtr, IntPtr).
+ *
+ * mineTix.Common's tvShell32Access calls DestroyIcon on the icon handles the shell32 stand-in
+ * hands out, which are libgdiplus bitmaps: they are released with GdipDisposeImage.
  */
+#include <dlfcn.h>
+#include <stddef.h>
 #include <stdint.h>
 
 int32_t SendMessage(void *hwnd, int32_t wMsg, void *wParam, void *lParam)
 {
 	return 0;
+}
+
+int32_t DestroyIcon(void *hIcon)
+{
+	void *gdiplus;
+	int32_t (*dispose)(void *);
+	if (hIcon == NULL || (gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW)) == NULL
+		|| (dispose = (int32_t (*)(void *))dlsym(gdiplus, "GdipDisposeImage")) == NULL)
+		return 0;
+	return dispose(hIcon) == 0;
 }
