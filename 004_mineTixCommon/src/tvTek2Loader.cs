@@ -180,7 +180,8 @@ namespace mineTix.Common
 			instanceCount++;
 
 			// receive response handler thread
-			_state = LoadState.Ready;
+			if(instanceCount == 1)
+				_state = LoadState.Ready;
 			_transferFlag = new Mutex();
 			// The receive thread starts immediately and blocks on the shared socket until a
 			// datagram arrives or the socket is closed.
@@ -557,7 +558,19 @@ namespace mineTix.Common
 			int bytes_read = 0;
 
 			// open file and get the length
-			inFile = File.OpenRead(_targetFile);
+			try
+			{
+				inFile = File.OpenRead(_targetFile);
+			}
+			catch(Exception)
+			{
+				_transferFlag.WaitOne();
+				_state = LoadState.Error;
+				_transferFlag.ReleaseMutex();
+				tvTek2Reset(_targetLID);
+				this.Close();
+				return;
+			}
 			// Files longer than int range would overflow this cast and the percentage calculation.
 			int inFileLength = (int)inFile.Length;
 
@@ -581,6 +594,13 @@ namespace mineTix.Common
 					_transferFlag.WaitOne();
 					thisState = _state;
 					_transferFlag.ReleaseMutex();
+				}
+
+				// the receiver reported an error, stop sending records
+				if(thisState == LoadState.Error)
+				{
+					inFile.Close();
+					break;
 				}
  
 				// if we have a retry situation, resend the last record or bomb out
