@@ -23,12 +23,12 @@ namespace mineTix.Common
 				for (int i = 0; i < invalidChars.Length; i++)
 				{
 					char c = invalidChars[i];
-					// Every allowed character becomes a space, so anything left after Trim is a
-					// character that is not allowed.
+					// Every allowed character becomes a space, so anything left after trimming the
+					// spaces is a character that is not allowed; blanks inside the string pass.
 					tmpBuff = tmpBuff.Replace(c, ' ');
 				}
 			}
-			tmpBuff = tmpBuff.Trim();
+			tmpBuff = tmpBuff.Trim(' ');
 			if (tmpBuff.Length > 0)
 				return false;
 
