@@ -23,10 +23,9 @@ namespace mineTix.Common
 				for (int i = 0; i < invalidChars.Length; i++)
 				{
 					char c = invalidChars[i];
-					tmpBuff = tmpBuff.Replace(c, ' ');
+					tmpBuff = tmpBuff.Replace(c.ToString(), string.Empty);
 				}
 			}
-			tmpBuff = tmpBuff.Trim();
 			if (tmpBuff.Length > 0)
 				return false;
 
