@@ -73,6 +73,11 @@ namespace mineTix.Common.WinControls
 			// If the list has too few images, _image keeps its earlier value and may still be null
 			// here.
 			InitImage( imageIndex );
+			if( _image == null )
+			{
+				g.FillRectangle( backBrush, bounds );
+				return;
+			}
 
 			Point pointImage = bounds.Location;
 			// Offsets centre the image in the cell; a 16 pixel image in a 30 pixel wide cell
