@@ -756,9 +756,12 @@ public partial class frmAddStatus : Form
                 if (newCommand != null)
                 {
                     // Will always be legal command
-                    newCommand.CommandIndex = _deviceCommands.Count;
+                    newCommand.CommandIndex = (int)_commandIndices[newCommand.CommandType];
 
                     _deviceCommands.Add(newCommand);
+
+                    // Gives the pasted command's options the same index as the command.
+                    ReOrderIndices();
 
                     CommandShow();
 
