@@ -122,11 +122,12 @@ namespace mineTix.Common.WinControls
         {
             frmDeviceCommandOutputOption updateOption = new frmDeviceCommandOutputOption(_outputType);
 
-            // The option is edited in place through the list reference, so only a redraw is needed
-            // on success.
+            // The option is edited in place through the list reference, so on success the control's
+            // pending edits are read back and then the control is redrawn.
             tvDeviceCommandOptionOutput commandOption = (tvDeviceCommandOptionOutput)_command.Options[e.Index];
             if (updateOption.ComandOptionUpdate(ref commandOption))
             {
+                ucCommand.CommandGet(ref _command);
                 ucCommand.CommandShow(ref _command, _outputType);
             }
         }
