@@ -14,8 +14,8 @@ namespace mineTix.Common.WinControls
         
         /// <summary>
         /// Values follow the order pages are added to tabControl1 in InitializeComponent (tabPage6,
-        /// holding ucControlPanel5, comes before tabPage4), because MonitorUpdate casts
-        /// SelectedIndex straight to this enum.
+        /// holding ucControlPanel5, comes before tabPage4). Each tab page carries its value in Tag,
+        /// which MonitorUpdate casts to this enum.
         /// </summary>
         private enum tabItems : int
         {
@@ -293,6 +293,10 @@ namespace mineTix.Common.WinControls
                     // to manage this!!!!!!!!!!!!!!!!
                     tabControl1.Controls.Remove(tabPage3);
                     tabControl1.Controls.Remove(tabPage4);
+                    tabControl1.Controls.Remove(tabPage6);
+                    tabControl1.Controls.Remove(tabPage7);
+                    tabControl1.Controls.Remove(tabPage8);
+                    tabControl1.Controls.Remove(tabPage9);
                 }
 
                 // fill in the display data
@@ -339,7 +343,7 @@ namespace mineTix.Common.WinControls
 				return;
 
 			_monitor = (tvMonitorActive)monitor;
-			switch ((tabItems)tabControl1.SelectedIndex)
+			switch ((tabItems)tabControl1.SelectedTab.Tag)
 			{
 				case tabItems.controlTab:
 					ucControlPanel1.ProcessStatus(ref _monitor);
@@ -417,6 +421,8 @@ namespace mineTix.Common.WinControls
 		{
 			// The device is cleared before the local list. If the send throws, the list and the
 			// view keep their errors.
+			if (_monitor == null)
+				return;
 			_udpService.MonitorErrorsClear(ref _monitor);
 			_monitor.Errors.Clear();
 			ucErrorList1.ErrorsClear();
@@ -602,6 +608,7 @@ namespace mineTix.Common.WinControls
             this.tabPage6.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage6.Size = new System.Drawing.Size(192, 74);
             this.tabPage6.TabIndex = 2;
+            this.tabPage6.Tag = tabItems.controlTab5;
             this.tabPage6.Text = "Serial 3";
             this.tabPage6.UseVisualStyleBackColor = true;
             // 
@@ -690,6 +697,7 @@ namespace mineTix.Common.WinControls
             this.tabPage7.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage7.Size = new System.Drawing.Size(192, 74);
             this.tabPage7.TabIndex = 3;
+            this.tabPage7.Tag = tabItems.controlTab6;
             this.tabPage7.Text = "Serial 4";
             // 
             // ucControlPanel6
@@ -715,6 +723,7 @@ namespace mineTix.Common.WinControls
             this.tabPage8.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage8.Size = new System.Drawing.Size(192, 74);
             this.tabPage8.TabIndex = 4;
+            this.tabPage8.Tag = tabItems.controlTab7;
             this.tabPage8.Text = "Serial 5";
             // 
             // ucControlPanel7
@@ -740,6 +749,7 @@ namespace mineTix.Common.WinControls
             this.tabPage9.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage9.Size = new System.Drawing.Size(192, 74);
             this.tabPage9.TabIndex = 5;
+            this.tabPage9.Tag = tabItems.controlTab8;
             this.tabPage9.Text = "Serial 6";
             // 
             // ucControlPanel8
@@ -760,7 +770,7 @@ namespace mineTix.Common.WinControls
             // 
             this.statusBar1.Location = new System.Drawing.Point(0, 382);
             this.statusBar1.Name = "statusBar1";
-            this.statusBar1.ShowPanels = true;
+            this.statusBar1.ShowPanels = false;
             this.statusBar1.Size = new System.Drawing.Size(472, 24);
             this.statusBar1.TabIndex = 1;
             this.statusBar1.Text = "statusBar1";
