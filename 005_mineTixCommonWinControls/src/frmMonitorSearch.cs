@@ -736,7 +736,7 @@ namespace mineTix.Common.WinControls
         private void chkAllIPs_CheckedChanged(object sender, System.EventArgs e)
         {
             if (chkAllIPs.Checked)
-                _searchManager.ActiveSearchIPs.Clear();
+                _searchManager.ActiveSearchIPs = new ArrayList();
             else
                 _searchManager.ActiveSearchIPs = _activeIPList;
         }
