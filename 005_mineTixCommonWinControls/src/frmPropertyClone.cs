@@ -328,6 +328,13 @@ namespace mineTix.Common.WinControls
         /// </summary>
         private void frmPropertyClone_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Stay open while loaders still report back to this dialog; Cancel is disabled
+            // until the last of them has.
+            if (!btnCancel.Enabled && e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                return;
+            }
             if (_monitorLoading != null)
             {
                 _monitorLoading.Close();
