@@ -204,9 +204,9 @@ namespace mineTix.Common.WinControls
                 }
                 else
                 {
-                    // Unmapped columns always get " - " here, even numeric ones, which an Int32
-                    // column will reject.
-                    newRow[i + 1] = " - ";
+                    // Unmapped columns get " - ", or 0 for numeric ones so the value fits the
+                    // Int32 column.
+                    newRow[i + 1] = template.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Number ? (object)0 : " - ";
                 }
 
             }
@@ -243,13 +243,12 @@ namespace mineTix.Common.WinControls
                     if (monitorColumn != null)
                     {
                         // Offline monitors blank every non-Standard column except "IsOnline", so
-                        // stale status values are not shown. Unlike SetDataTableRow, a numeric
-                        // column here receives the string " - "; the table's Int32 column will
-                        // reject that when the row is assigned.
+                        // stale status values are not shown. As in SetDataTableRow, a numeric
+                        // column here receives 0 so the value fits the table's Int32 column.
                         if (!monitor.IsOnline && view.ViewColumns[i].ColumnType != tvMonitorGridColumnType.Text
                             && view.ViewColumns[i].ColumnName != "IsOnline")
                         {
-                            objectArray[i + 1] = " - ";
+                            objectArray[i + 1] = view.ViewColumns[i].ColumnType == tvMonitorGridColumnType.Number ? (object)0 : " - ";
                         }
                         else
                         {
