@@ -144,7 +144,8 @@ namespace mineTix.Common.WinControls
 		/// <param name="device">The device to update with any changes made by the user.</param>
 		public void DeviceHeaderUpdate(ref IDeviceDriver device)
 		{
-			device.DeviceType = (int)DeviceTypeGet();
+			if (cboDeviceType.SelectedItem != null)
+				device.DeviceType = (int)DeviceTypeGet();
 
 			if (device.PortType == tvPortType.Serial)
 			{
@@ -356,6 +357,7 @@ namespace mineTix.Common.WinControls
 							return;
 						}
 					}
+					cboSerialManufacturer.SelectedIndex = theSelection;
 					break;
 				case tvPortType.DigitalInput:
 					cboSerialManufacturer.Items.Add("Digital Input");
