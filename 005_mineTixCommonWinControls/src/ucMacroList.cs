@@ -149,6 +149,10 @@ namespace mineTix.Common.WinControls
             // Only data stored under the tvDragDropData type name is read, with no format
             // conversion.
             data = (tvDragDropData)( e.Data.GetData(typeof(tvDragDropData).ToString(), false));
+            if (data == null)
+            {
+                return;
+            }
             OnDragDrop(data.ObjectTypeString, data.NodeFromTree);
         }
 
