@@ -163,6 +163,7 @@ namespace mineTix.Common.WinControls
 			else
 			{
 				_monitor = null;
+				return;
 			}
 
 			//Show columns for selected monitor
@@ -235,6 +236,7 @@ namespace mineTix.Common.WinControls
 			// Overwrites the monitor's whole column map with the project default, then redraws the
 			// view against it.
 			_monitor.MonitorColumnSet(_project.DefaultMonitorColumnMap);
+			_dirtyData = true;
 
 			//If there is a view selected, reload that view and display mapped rows
 			ucViewColumns.ViewShow(ref _view, _monitor.MonitorColumns);
@@ -595,6 +597,12 @@ namespace mineTix.Common.WinControls
 
         private void btnMapGet_Click(object sender, EventArgs e)
         {
+            if (_monitor == null)
+            {
+                MessageBox.Show("Monitor Not Selected");
+                return;
+            }
+
             //Pause service for communication
             tvCommunicationServiceUDP commService = new tvCommunicationServiceUDP();
             commService.QueueShutDown(true);
@@ -637,6 +645,11 @@ namespace mineTix.Common.WinControls
 
         private void btnMemSav_Click(object sender, EventArgs e)
         {
+            if (_view == null)
+            {
+                MessageBox.Show("A View must be selected to execute this command", "Warning", MessageBoxButtons.OK);
+                return;
+            }
             _view.ToBytes();
             // The view is stored on the clipboard as Base64 text under the "View" format. Paste
             // reads that same format back.
