@@ -84,10 +84,22 @@ namespace mineTix.Common.WinControls
                     cboPorts.Items[index] = ((tvMonitorStandard)monitor).Ports[index];
                 }
             }
+            while (cboPorts.Items.Count > ((tvMonitorStandard)monitor).Ports.Count)
+            {
+                cboPorts.Items.RemoveAt(cboPorts.Items.Count - 1);
+            }
             if (((tvMonitorStandard)monitor).Ports.Count > 0)
             {
-                // Refreshes the values of the port that was selected before the update.
-                CommandsUpdate(((tvMonitorStandard)monitor).Ports[portIndex]);
+                if (portIndex < 0 || portIndex >= ((tvMonitorStandard)monitor).Ports.Count)
+                {
+                    cboPorts.SelectedIndex = 0;
+                    CommandsShow(((tvMonitorStandard)monitor).Ports[0]);
+                }
+                else
+                {
+                    // Refreshes the values of the port that was selected before the update.
+                    CommandsUpdate(((tvMonitorStandard)monitor).Ports[portIndex]);
+                }
             }
         }
 		#endregion
@@ -147,31 +159,31 @@ namespace mineTix.Common.WinControls
         private void CommandsUpdate(tvPort port)
         {
             int count = port.Commands.Count;
+            int row = 0;
 
             for (int index = 0; index < count; index++)
             {
                 tvDeviceCommand command = (tvDeviceCommand)port.Commands[index];
+                if (port.PortNumber == 0 && command.IsServerCommand) continue;
 
-                // Rows are matched to commands by index. Existing rows get the new name and value,
-                // missing rows are appended, and rows beyond the command count are removed from
-                // the end.
-                if (lvCommands.Items.Count < (index + 1))
+                // Rows are matched to listed commands by position. Existing rows get the new name
+                // and value, missing rows are appended, and rows beyond the listed command count
+                // are removed from the end.
+                if (lvCommands.Items.Count < (row + 1))
                 {
-                    if (port.PortNumber != 0 || !command.IsServerCommand)
-                    {
-                        lvCommands.Items.Add(GetListViewItem(command));
-                    }
+                    lvCommands.Items.Add(GetListViewItem(command));
                 }
                 else
                 {
-                    ((tvDeviceCommand)lvCommands.Items[index].Tag).Value = command.Value;
+                    ((tvDeviceCommand)lvCommands.Items[row].Tag).Value = command.Value;
                     // SubItems[0] is the item's own text in the Name column, and SubItems[1] is
                     // the Value column.
-                    lvCommands.Items[index].SubItems[0].Text = command.Name;
-                    lvCommands.Items[index].SubItems[1].Text = command.ValueString;
+                    lvCommands.Items[row].SubItems[0].Text = command.Name;
+                    lvCommands.Items[row].SubItems[1].Text = command.ValueString;
                 }
+                row++;
             }
-            while (lvCommands.Items.Count > count)
+            while (lvCommands.Items.Count > row)
             {
                 lvCommands.Items[lvCommands.Items.Count - 1].Remove();
             }
