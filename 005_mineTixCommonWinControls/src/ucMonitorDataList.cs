@@ -89,7 +89,16 @@ namespace mineTix.Common.WinControls
 
                 if (lvList.Items.Count < (index + 1))
                 {
-                    lvList.Items.Add(GetListviewItem(info));
+                    System.Windows.Forms.ListViewItem lvItem = GetListviewItem(info);
+                    if (lvItem != null) lvList.Items.Add(lvItem);
+                }
+                else if (_iconicMode)
+                {
+                    if ((string)lvList.Items[index].Tag != info)
+                    {
+                        lvList.Items[index].Text = System.IO.Path.GetFileName(info);
+                        lvList.Items[index].Tag = info;
+                    }
                 }
                 else if (lvList.Items[index].Text != info)
                 {
@@ -204,10 +213,10 @@ namespace mineTix.Common.WinControls
 
         private void updateMenu(bool canChange)
         {
-            // Add is allowed only below five items, so at 5 it is disabled. Edit stays enabled
-            // whenever canChange is false, even on an empty list.
+            // Add is allowed only below five items, so at 5 it is disabled. Edit is enabled
+            // only when canChange is true and the list is not empty.
             cmMenuAdd.Enabled = (canChange && lvList.Items.Count < 5);
-            cmMenuEdit.Enabled = (!canChange || lvList.Items.Count > 0);
+            cmMenuEdit.Enabled = (canChange && lvList.Items.Count > 0);
             cmMenuDelete.Enabled = (canChange && lvList.Items.Count > 0);
         }
 
@@ -223,7 +232,7 @@ namespace mineTix.Common.WinControls
         {
             // This handler is wired to KeyDown. In iconic mode Delete removes the selection
             // without the confirmation the menu asks for.
-            if (_iconicMode && e.KeyCode == System.Windows.Forms.Keys.Delete)
+            if (_iconicMode && cmMenuDelete.Enabled && e.KeyCode == System.Windows.Forms.Keys.Delete)
             {
                 System.Windows.Forms.ListView.SelectedIndexCollection selectedIndices =
                 lvList.SelectedIndices;
@@ -241,7 +250,7 @@ namespace mineTix.Common.WinControls
             if (!_iconicMode)
             {
                 // Outside iconic mode, a double-click acts like the Edit menu.
-                cmMenuEdit_Click(this, (EventArgs)null);
+                if (cmMenuEdit.Enabled) cmMenuEdit_Click(this, (EventArgs)null);
                 return;
             }
             System.Windows.Forms.ListView.SelectedListViewItemCollection selectedItem =
