@@ -657,7 +657,7 @@ namespace mineTix.Common.WinControls
             }
 
             // Add the actual records, in the same way.
-            for (int rowNum = dgGrid.CurrentRowIndex; rowNum < _dataTable.Rows.Count; rowNum++)
+            for (int rowNum = 0; rowNum < _dataTable.Rows.Count; rowNum++)
             {
                 object[] itemarray = _dataTable.Rows[rowNum].ItemArray;
 
