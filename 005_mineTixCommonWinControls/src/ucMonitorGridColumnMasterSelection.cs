@@ -78,6 +78,10 @@
 					// Removing the column first and then inserting it one index lower swaps it
 					// with the row above. For example, moving index 2 places it at index 1.
 					_view.ViewColumns.Insert(currentRowIndex-1, tempColumn);
+
+					Collection<tvViewColumn> columns = _view.ViewColumns;
+					dgGrid.DataSource = DataTableBuild(ref columns);
+					dgGrid.CurrentRowIndex = currentRowIndex-1;
 				}
 			}
 
