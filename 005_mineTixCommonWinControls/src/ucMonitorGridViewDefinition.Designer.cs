@@ -101,6 +101,10 @@ namespace mineTix.Common.WinControls
 			if (txtNewTemplateName.Text.Length > 0)
 			{
                 tvView newTemplate = ucMonitorColumnMaster.NewTemplateFromSelectedItems(txtNewTemplateName.Text);
+				if (_currentTemplate >= 0)
+				{
+					StoreLastTemplate();
+				}
 				_views.Add(newTemplate);
 				RefreshTemplateComboBox();
 				txtNewTemplateName.Text = string.Empty;
@@ -134,12 +138,12 @@ namespace mineTix.Common.WinControls
 		{
 			if (cmdAddNewTemplate.Enabled == false)
 			{
+				StoreLastTemplate();
 				_views[_currentTemplate].ViewName = txtNewTemplateName.Text;
 				RefreshTemplateComboBox();
 				cmdApplyToTemplate.Enabled = false;
 				txtNewTemplateName.Text = string.Empty;
-				cboSelectView.SelectedIndex = 0;
-				_currentTemplate = 0;
+				cboSelectView.SelectedIndex = _currentTemplate;
 			}
 		}
 
