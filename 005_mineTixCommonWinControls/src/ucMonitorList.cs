@@ -376,7 +376,10 @@ namespace mineTix.Common.WinControls
 
 		private void lvList_DragEnter(object sender, DragEventArgs e)
 		{
-			e.Effect = DragDropEffects.Move;
+			if( e.Data.GetDataPresent("mineTix.Common.WinControls.tvDragDropData", false) )
+				e.Effect = DragDropEffects.Move;
+			else
+				e.Effect = DragDropEffects.None;
 		}
 
 		private void lvList_DragOver(object sender, DragEventArgs e)
