@@ -689,7 +689,6 @@ namespace mineTix.Common.WinControls
                         lblRx.BackColor = System.Drawing.Color.FromArgb(255, 255, 192);
                         break;
                     case "lblDigital1":
-                    case "lblDigitalIn3":
                     case "lblGround4":
                     case "lblGround5":
                         lblDigital1.BackColor = System.Drawing.Color.FromArgb(255, 255, 192);
