@@ -467,7 +467,7 @@ namespace mineTix.Common.WinControls
 					projectNode = this.GetTreeNode(facility.Project);
 					if(projectNode == null)
 					{
-						this.TreeNodeAdd(facility.Project);
+						projectNode = this.TreeNodeAdd(facility.Project);
 					}
 
 					locationNode = this.GetTreeNode(ref projectNode, facility.Location);
@@ -486,7 +486,7 @@ namespace mineTix.Common.WinControls
 				case tvFacilityLevel.Location:
 					projectNode = this.GetTreeNode(facility.Project);
                     if (projectNode == null) {
-                        this.TreeNodeAdd(facility.Project);
+                        projectNode = this.TreeNodeAdd(facility.Project);
                     }
 
                     locationNode = this.GetTreeNode(ref projectNode, facility.Location);
@@ -513,7 +513,7 @@ namespace mineTix.Common.WinControls
                 case tvFacilityLevel.Building:
                     projectNode = this.GetTreeNode(facility.Project);
                     if (projectNode == null) {
-                        this.TreeNodeAdd(facility.Project);
+                        projectNode = this.TreeNodeAdd(facility.Project);
                     }
 
                     locationNode = this.GetTreeNode(ref projectNode, facility.Location);
@@ -544,7 +544,7 @@ namespace mineTix.Common.WinControls
 					projectNode = this.GetTreeNode(facility.Project);
 					if(projectNode == null)
 					{
-						this.TreeNodeAdd(facility.Project);
+						projectNode = this.TreeNodeAdd(facility.Project);
 					}
 
 					locationNode = this.GetTreeNode(ref projectNode, facility.Location);
