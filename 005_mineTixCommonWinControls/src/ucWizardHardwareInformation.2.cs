@@ -36,10 +36,9 @@ namespace mineTix.Common.WinControls
             // stay as fresh objects detached from the port, so the Time values set below are not
             // stored on the port.
             if ((((tvDeviceOutput)action.Driver).OnIR == 0 
-                        && ((System.Collections.CollectionBase)(port.Commands[0].Options)).Count >= 4))
+                        && ((System.Collections.CollectionBase)(port.Commands[0].Options)).Count >= 6))
             {
-                // The guard admits a count of exactly 4, but index 5 is read just below, so
-                // Options needs at least six entries here.
+                // Index 5 is read just below, so Options needs at least six entries here.
                 cmdOptOn = (tvDeviceCommandOptionOutput)port.Commands[0].Options[4];
                 cmdOptOff = (tvDeviceCommandOptionOutput)port.Commands[0].Options[3];
                 cmdOptOscillate = (tvDeviceCommandOptionOutput)port.Commands[0].Options[5];
