@@ -738,9 +738,12 @@ namespace mineTix.Common.WinControls
             {
                 foreach (Driver.tvDeviceCommandStatusOption opt in cmd.Options)
                 {
-                    // Writes the enabled marker into every option of the command, including switch
-                    // options, whose type byte is overwritten.
-                    opt.Header[2] = OptionEnabled;
+                    // Writes the enabled marker into every option of the command except switch
+                    // options, which keep their type byte.
+                    if (opt.Header[2] != (byte)tvDeviceCommandOptionType.tvDeviceCommandOptionStatusMutex)
+                    {
+                        opt.Header[2] = OptionEnabled;
+                    }
                 }
                 CommandShowOptions(cmd);
             }
@@ -785,7 +788,11 @@ namespace mineTix.Common.WinControls
                 if (cmd != null)
                 {
                     //  Set the index subordinate id
-                    cmd.CommandIndex = _deviceCommands.Count;
+                    cmd.CommandIndex = (int)_commandIndices[cmd.CommandType];
+                    foreach (Driver.tvDeviceCommandStatusOption option in cmd.Options)
+                    {
+                        option.CommandIndex = cmd.CommandIndex;
+                    }
                     _deviceCommands.Add(cmd);
                     CommandShow();
                     listViewCommand.Items[listViewCommand.Items.Count - 1].Selected = true;
@@ -872,6 +879,7 @@ namespace mineTix.Common.WinControls
             // The drop carries a tvDragDropData keyed by its type name; the object type string
             // then decides which kind of tree node was dropped.
             tvDragDropData dd = (tvDragDropData)e.Data.GetData(typeof(tvDragDropData).ToString(), false);
+            if (dd == null) return;
 
             //  Get position to perform drop
             Point cp = new Point(e.X, e.Y);
@@ -1073,7 +1081,7 @@ namespace mineTix.Common.WinControls
             driverTxtBoxes[0] = txtNet1Driver;
             driverTxtBoxes[1] = txtNet2Driver;
             driverTxtBoxes[2] = txtNet3Driver;
-            driverTxtBoxes[3] = txtNet4Port;
+            driverTxtBoxes[3] = txtNet4Driver;
             driverTxtBoxes[4] = txtNet5Driver;
             driverTxtBoxes[5] = txtNet6Driver;
             driverTxtBoxes[6] = txtNet7Driver;
