@@ -1041,7 +1041,10 @@ namespace mineTix.Common.WinControls
             if (((tvDeviceOutput)workingPort.Driver).OnIR == 0 && port.Commands[0].Options.Count > 4)
             {
                 pulseOption = ((tvDeviceCommandOptionOutput)port.Commands[0].Options[3]);
-                oscillateOption = ((tvDeviceCommandOptionOutput)port.Commands[0].Options[5]);
+                if (port.Commands[0].Options.Count > 5)
+                {
+                    oscillateOption = ((tvDeviceCommandOptionOutput)port.Commands[0].Options[5]);
+                }
             }
 
             switch (outputIndex)
