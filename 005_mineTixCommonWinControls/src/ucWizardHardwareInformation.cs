@@ -570,14 +570,16 @@ namespace mineTix.Common.WinControls {
             // Port 30 is looked up again after the additions above, so a port added for model 6 is
             // found here.
             i = settings.PlatformConfiguration.FindPort(30, false);
-            configuration = settings.PlatformConfiguration.PortConfigurations[i];
-            // As with position 9, the smallest multi-port model marks port 30 disabled in the
-            // configuration.
-            if (this.cboModel.SelectedIndex == tek2Index) {
-                configuration.IsEnabled = false;
-                this.txtRelay2.Text = "Not Used";
-            } else {
-                this.DigitalOutputShow(ref configuration, 5);
+            if (i > -1) {
+                configuration = settings.PlatformConfiguration.PortConfigurations[i];
+                // As with position 9, the smallest multi-port model marks port 30 disabled in the
+                // configuration.
+                if (this.cboModel.SelectedIndex == tek2Index) {
+                    configuration.IsEnabled = false;
+                    this.txtRelay2.Text = "Not Used";
+                } else {
+                    this.DigitalOutputShow(ref configuration, 5);
+                }
             }
 
             // Status is port 74. When it is missing, a new configuration with a status driver is
