@@ -310,6 +310,7 @@ namespace mineTix.Common.WinControls
 			{
 				if (li.Text == templateName)
 				{
+					lvList.SelectedItems.Clear();
 					li.Selected = true;
 					textBox1.Text = templateName;
 					return;
