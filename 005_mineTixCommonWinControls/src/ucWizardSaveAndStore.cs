@@ -419,6 +419,7 @@ namespace mineTix.Common.WinControls
 				}
 				else
 				{
+					tb_chkEnable.Checked = false;
 					tb_chkEnable.Enabled = false;
 					tb_cboAddress.Enabled = false;
 					tb_cboDevice.Enabled = false;
