@@ -326,6 +326,8 @@ namespace mineTix.Common.WinControls
             {
                 return;
             }
+            CheckedMacroSaved();
+            _macrosSaved = true;
             // The search starts at the selected macro, so an "Undefined" slot above the selection
             // is never used for insertion.
             for (var i = index; i < _deviceSettings.MaxMacros; i++)
