@@ -40,7 +40,7 @@ namespace tekLink
             if (File.Exists(settingPathFileName))
             {
                 FileStream fs;
-                fs  = File.Open(settingPathFileName, FileMode.Open);
+                fs  = File.Open(settingPathFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 BinaryReader br = new BinaryReader(fs);
 
                 try

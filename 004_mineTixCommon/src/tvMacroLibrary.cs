@@ -93,7 +93,7 @@ namespace mineTix.Common
             // DTD processing is prohibited and the resolver cleared, so external entities are not
             // fetched while reading the file.
             XmlSerializer s = new XmlSerializer(typeof(tvMacroLibrary));
-            FileStream ns = new FileStream(filename, FileMode.Open);
+            FileStream ns = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             XmlTextReader r = new XmlTextReader(ns);
             r.DtdProcessing = DtdProcessing.Prohibit;
             r.XmlResolver = null;

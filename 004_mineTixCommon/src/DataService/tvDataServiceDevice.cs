@@ -60,7 +60,7 @@ namespace mineTix.Common.DataService
             }
             else
             {
-                FileStream fs = new FileStream(fileName, FileMode.Open);
+                FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 BinaryReader br = new BinaryReader(fs);
 
                 // The first 16-bit value of a binary driver file, read little-endian, selects the

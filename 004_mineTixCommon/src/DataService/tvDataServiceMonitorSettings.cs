@@ -88,7 +88,7 @@ namespace mineTix.Common.DataService
             tvMonitorSettings settings = null;
             try
             {
-                fs = System.IO.File.Open(fileName, FileMode.Open);
+                fs = System.IO.File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 BinaryReader br = new BinaryReader(fs);
                 // The file must begin with the two-byte monitor-settings type marker.
                 if (br.ReadInt16() == (short)tvClassTypeShort.tvMonitorSettings) 

@@ -24,7 +24,7 @@ namespace mineTix.Common.DataService
             tvProject project = null;
             if (File.Exists(fileName))
             {
-                FileStream fs = System.IO.File.Open(fileName, System.IO.FileMode.Open);
+                FileStream fs = System.IO.File.Open(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                 BinaryReader br = new BinaryReader(fs);
                 try
                 {

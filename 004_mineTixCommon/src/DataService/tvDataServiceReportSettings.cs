@@ -74,7 +74,7 @@ namespace mineTix.Common.DataService
         /// </summary>
         private static tvReportSettings GetReportSettings(string fileName)
         {
-            FileStream fs = System.IO.File.Open(fileName, System.IO.FileMode.Open);
+            FileStream fs = System.IO.File.Open(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
             BinaryReader br = new BinaryReader(fs);
             tvReportSettings settings = null;
             try

@@ -50,7 +50,7 @@ namespace mineTix.Common.DataService
         public static tvSchedule Open(string fileName)
         {
             // Read from file
-            FileStream fs = File.Open(fileName, FileMode.Open);
+            FileStream fs = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             BinaryReader br = new BinaryReader(fs);
 
             // The first two bytes are read as a version and not checked. ScheduleGet starts

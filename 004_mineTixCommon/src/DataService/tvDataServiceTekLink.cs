@@ -60,7 +60,7 @@ namespace mineTix.Common.DataService
             FileStream fs = null;
             if (File.Exists(fileName))
             {
-                fs = System.IO.File.Open(fileName, FileMode.Open);
+                fs = System.IO.File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             }
             return fs;
         }

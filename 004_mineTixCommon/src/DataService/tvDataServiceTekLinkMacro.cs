@@ -78,7 +78,7 @@ namespace mineTix.Common.DataService
 
             if (File.Exists(fileName))
             {
-                fs = System.IO.File.Open(fileName, FileMode.Open);
+                fs = System.IO.File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             }
             return fs;
         }
