@@ -233,6 +233,7 @@ namespace mineTix.Common.WinControls
             {
                 // drag context
                 tvMonitorColumn viewColumn = (tvMonitorColumn)e.Data.GetData(typeof(tvMonitorColumn));
+                if (viewColumn == null) return;
 
                 tvViewColumn monitorColumn = _view.ViewColumns[hit.Row];
 

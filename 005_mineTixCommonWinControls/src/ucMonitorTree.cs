@@ -1702,6 +1702,10 @@ namespace mineTix.Common.WinControls
 		private void tvMonitors_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 		    tvDragDropData tvDD = (tvDragDropData)((System.Windows.Forms.DataObject)e.Data).GetData(typeof(tvDragDropData).FullName, false);
+			if(tvDD == null)
+			{
+				return;
+			}
 
             Point point = new Point(e.X, e.Y);
 			// DragEventArgs carries screen coordinates, so they are converted to client

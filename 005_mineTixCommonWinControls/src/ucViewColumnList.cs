@@ -165,9 +165,10 @@ namespace mineTix.Common.WinControls
             // A drop on empty space below the last row raises no event.
             if (targetItem == null) return;
             tvViewColumn viewColumn = (tvViewColumn)targetItem.Tag;
-            // GetData returns null when the dragged data holds no tvMonitorColumn, and the event
-            // is still raised with that null.
+            // GetData returns null when the dragged data holds no tvMonitorColumn, and then no
+            // event is raised.
             tvMonitorColumn monitorColumn = (tvMonitorColumn)e.Data.GetData(typeof(tvMonitorColumn));
+            if (monitorColumn == null) return;
             OnMapToViewColumn(monitorColumn, viewColumn);
         }
 
