@@ -141,6 +141,9 @@ namespace mineTix.Tests
                 Assert.Equal(records, tpu.Records.SelectMany(r => r).ToArray());
                 // The unit is reset after the transfer.
                 Assert.True(Until(() => tpu.Resets == 1));
+                // A ROM file that can't be read fails the transfer, and the unit is reset.
+                Assert.False(Within(() => new tvTek2Loader().ROMTransfer(rom + ".missing", lid, SERIAL)));
+                Assert.True(Until(() => tpu.Resets == 2));
             }
             finally
             {

@@ -263,6 +263,30 @@ namespace mineTix.Tests
         }
 
         [Fact]
+        public void MonitorGrid_AddsAndUpdatesAnOfflineUnitInAViewWithNumberColumns()
+        {
+            tvProject project = new tvProject();
+            project.Views.Add(new tvView("Numbers", new Collection<tvViewColumn> {
+                new tvViewColumn("Hours", "Hours", tvMonitorGridColumnType.Number, 50),
+                new tvViewColumn("Count", "Count", tvMonitorGridColumnType.Number, 50) }));
+            project.ViewIndex = project.Views.Count - 1;
+            tvMonitorActive unit = new tvMonitorActive { SerialNumber = "TCA0201", Name = "Projector 201" };
+            unit.MonitorColumnSet(project.DefaultMonitorColumnMap);
+            unit.MonitorColumnMap(unit.MonitorColumns[0], "Hours");
+            IMonitor monitor = unit;
+            ucMonitorGrid grid = new ucMonitorGrid();
+            grid.MonitorsShow(ref project, true, new tvFacility("Project"), tvFacilityLevel.None);
+
+            // A number column holds a number: 0 for an unmapped column on the new row and for a
+            // mapped one blanked while offline, -1 for an unmapped one on update.
+            System.Data.DataTable table = (System.Data.DataTable)((DataGrid)grid.Controls.Find("dgGrid", true)[0]).DataSource;
+            grid.MonitorAdd(ref project, ref monitor);
+            Assert.Equal(new object[] { "TCA0201", 0, 0 }, table.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
+            grid.MonitorUpdate(ref project, ref monitor);
+            Assert.Equal(new object[] { "TCA0201", 0, -1 }, table.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
+        }
+
+        [Fact]
         public void MapView_KeepsANewViewEditedInTheViewDialog()
         {
             tvProject project = new tvProject();
