@@ -13,8 +13,8 @@ using Xunit;
 namespace mineTix.Tests
 {
     /// <summary>
-    /// The example host (issues 13 and 26) started on a saved project, as its start line starts
-    /// it. Needs a display (xvfb-run).
+    /// The example host started on a saved project, as its start line starts it. Needs a display
+    /// (xvfb-run).
     /// </summary>
     public class ExampleHostTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace mineTix.Tests
 {
     /// <summary>
-    /// The project controls and monitor dialogs (issue 11) driven as a host drives them: by
+    /// The project controls and monitor dialogs driven as a host drives them: by
     /// their public calls and by clicking their buttons, against the monitor stand-in on
     /// 127.0.0.1 (a free port). Needs a display (xvfb-run).
     /// </summary>
