@@ -277,7 +277,7 @@ namespace mineTix.Common.WinControls
 
         }
 
-        private void ProcessSearchComplete(object senWder, rxQueItemArgs e)
+        private void ProcessSearchComplete(object sender, rxQueItemArgs e)
         {
             #region Update Progress Bar
             if (_isSearching)
