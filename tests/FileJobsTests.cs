@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.IO;
+using System.Linq;
 using mineTix.Common;
 using mineTix.Common.DataService;
 using privaLia;
@@ -70,10 +71,11 @@ namespace mineTix.Tests
         public void ReportSettings_SavedAndOpened_FromProFileAndProFolder()
         {
             string folder = NewFolder();
-            tvReportSettings settings = new tvReportSettings { DatabaseServer = "db1", DatabaseName = "Usage", OdbcEnabled = true, DatabaseDriver = "MariaDB" };
+            tvReportSettings settings = new tvReportSettings { DatabaseServer = "db1", DatabaseName = "Usage", OdbcEnabled = true, DatabaseDriver = "MariaDB", MultiSubnetFailover = true };
 
             Assert.True(tvDataServiceReportSettings.Save(Path.Combine(folder, "report.dat"), ref settings));
             Assert.Equal("Usage", tvDataServiceReportSettings.Open("report.dat", folder).DatabaseName);
+            Assert.True(tvDataServiceReportSettings.Open("report.dat", folder).MultiSubnetFailover);
 
             Directory.CreateDirectory(folder + "Pro");
             Assert.True(tvDataServiceReportSettings.Save(Path.Combine(folder + "Pro", "pro.dat"), ref settings));
@@ -111,6 +113,9 @@ namespace mineTix.Tests
 
             Assert.Equal(tvFacilityLevel.Room, room.FacilityLevel);
             Assert.Single(facilities);
+            byte[] record = new byte[] { 1, 0 }.Concat(room.ToBytes()).ToArray();
+            BinaryReader reader = new BinaryReader(new MemoryStream(record));
+            Assert.Equal(tvFacilityLevel.Room, tvFacilityCollection.FacilityCollectionGet(ref reader)[0].FacilityLevel);
             DataSet written = new DataSet();
             written.ReadXml(file);
             Assert.Equal(new object[] { "North", "Hall A", "Floor 1", "101" }, written.Tables["Facilities"].Rows[0].ItemArray);
@@ -213,6 +218,10 @@ namespace mineTix.Tests
             mineTix.Common.WinControls.ucMonitorDataList links = new mineTix.Common.WinControls.ucMonitorDataList { IconicMode = true };
             links.MonitorDataShow(new ArrayList { file, file + ".missing" }, true);
             Assert.Equal(new ArrayList { file }, links.MonitorDataGet());
+            // Only the dropped paths are kept, so a drop from the shell copies.
+            System.Windows.Forms.DragEventArgs drag = new System.Windows.Forms.DragEventArgs(new System.Windows.Forms.DataObject(System.Windows.Forms.DataFormats.FileDrop, new[] { file }), 0, 0, 0, System.Windows.Forms.DragDropEffects.All, System.Windows.Forms.DragDropEffects.None);
+            typeof(mineTix.Common.WinControls.ucMonitorDataList).GetMethod("lvList_DragEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(links, new object[] { links, drag });
+            Assert.Equal(System.Windows.Forms.DragDropEffects.Copy, drag.Effect);
         }
     }
 }

@@ -54,6 +54,46 @@ namespace mineTix.Tests
         }
 
         [Fact]
+        public void PendingFoundItem_ErrorRepliesInAnyOrderGiveTheirState()
+        {
+            Assert.Equal(tvPendingFoundItem.PendingState.LocationInfoError, new tvPendingFoundItem("TCA0042", "127.0.0.1").UpdatePendingState(Reply(tvServerOperationalCommand.getLocationAll, "Busy")));
+            Assert.Equal(tvPendingFoundItem.PendingState.DeviceInfoError, new tvPendingFoundItem("TCA0042", "127.0.0.1").UpdatePendingState(Reply(tvServerOperationalCommand.getDeviceAll, "Busy")));
+            Assert.Equal(tvPendingFoundItem.PendingState.ServerInfoError, new tvPendingFoundItem("TCA0042", "127.0.0.1").UpdatePendingState(Reply(tvServerOperationalCommand.getServerInfo, "Busy")));
+        }
+
+        [Fact]
+        public void DispatchManager_AHandlerThatThrowsLeavesTheNextMessagesDispatched()
+        {
+            rxQueItem item = Reply(tvServerOperationalCommand.getLocationAll, string.Empty);
+            item.ServerMessages.Add(new tvUDPMessageServer(tvServerOperationalCommand.getDeviceAll));
+            System.Collections.Generic.List<tvServerOperationalCommand> dispatched = new System.Collections.Generic.List<tvServerOperationalCommand>();
+            tvMessageDispatchManager manager = new tvMessageDispatchManager();
+            manager.Attach((sender, e) =>
+            {
+                dispatched.Add(e.rxData.ServerMessages[0].OperationalCommand);
+                throw new InvalidOperationException();
+            }, tvServerOperationalCommand.getAllData, "test");
+
+            manager.Notify(item);
+
+            Assert.Equal(new[] { tvServerOperationalCommand.getLocationAll, tvServerOperationalCommand.getDeviceAll }, dispatched.ToArray());
+        }
+
+        [Fact]
+        public void CommunicationMetrics_GiveTheWholeElapsedTime()
+        {
+            DateTime start = DateTime.Now;
+            Assert.Equal(2500, new tvCommunicationMetrics { TimeStart = start, TimeStop = start.AddMilliseconds(2500) }.Milliseconds());
+        }
+
+        private static rxQueItem Reply(tvServerOperationalCommand command, string error)
+        {
+            rxQueItem item = new rxQueItem(tvTransmitRequest.GetControl, "TCA0042") { Error = tvTransmitError.ok };
+            item.ServerMessages.Add(new tvUDPMessageServer(command) { ErrorMessage = error });
+            return item;
+        }
+
+        [Fact]
         public void ServerInfoReply_ParsesIntoMonitor()
         {
             byte[] reply = withLengthWord(

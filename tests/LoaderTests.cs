@@ -62,7 +62,10 @@ namespace mineTix.Tests
                 trivialFileTransferProtocolService service = new trivialFileTransferProtocolService(2);
                 Assert.False(Within(() => service.putFile(ADDRESS, "DRVA", file, true)));
                 Assert.Equal(new[] { "DRVA" }, tftp.Refused);
-                Assert.False(Within(() => service.getFile(ADDRESS, Path.Combine(Path.GetDirectoryName(file), "back.drv"), "DRVA")));
+                string back = Path.Combine(Path.GetDirectoryName(file), "back.drv");
+                Assert.False(Within(() => service.getFile(ADDRESS, back, "DRVA")));
+                // The refused download leaves its file closed.
+                new FileStream(back, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
             }
             finally
             {
@@ -71,10 +74,22 @@ namespace mineTix.Tests
         }
 
         [Fact]
-        public void Tftp_PutWithoutAnswerFails()
+        public void Tftp_PutAndGetWithoutAnswerFail()
         {
             trivialFileTransferProtocolService service = new trivialFileTransferProtocolService(4);
             Assert.False(Within(() => service.putFile(ADDRESS, "RSET", new byte[512], FreeUdpPort())));
+            using (new UdpClient(new IPEndPoint(IPAddress.Loopback, TftpStandIn.DEFAULT_PORT_TFTP)))
+                Assert.False(Within(() => service.getFile(ADDRESS, Path.Combine(Drivers(), "back.drv"), "DRVA")));
+        }
+
+        [Fact]
+        public void FileGroup_SizeCountsEachHeaderOnce()
+        {
+            mineTix.Common.DriverFile.tvFileGroup group = new mineTix.Common.DriverFile.tvFileGroup();
+            group.FileAdd("device.dcc", Bytes(40, 1));
+            group.FileAdd("device.inf", Bytes(30, 2));
+            // The image adds the signature and the end byte to the headers and the data.
+            Assert.Equal(group.ToBytes().Length - 5, group.FileSize);
         }
 
         [Fact]

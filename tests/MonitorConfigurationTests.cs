@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using mineTix.Common;
 using mineTix.Common.DataService;
 using mineTix.Common.Driver;
@@ -111,6 +112,17 @@ namespace mineTix.Tests
             tvDeviceIP opened = (tvDeviceIP)tvDataServiceDevice.DeviceFileOpen(file);
 
             Assert.Equal(new[] { "Camera", "10.1.2.3" }, new[] { opened.DriverName, opened.DeviceIPAddress });
+
+            // Its control blocks are 'D', port, 'C', number, 0, value length and the value; they
+            // are numbered 0 to 5 and fill the record to its end.
+            byte[] control = opened.ToControl();
+            int at = 0;
+            for (byte block = 0; block < 6; block++)
+            {
+                Assert.Equal(new byte[] { (byte)'D', (byte)opened.PortNumber, (byte)'C', block, 0 }, control.Skip(at).Take(5).ToArray());
+                at += 6 + control[at + 5];
+            }
+            Assert.Equal(control.Length, at);
         }
     }
 }

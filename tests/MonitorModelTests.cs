@@ -24,6 +24,9 @@ namespace mineTix.Tests
             active.Schedules[0] = new tvSchedule { ScheduleName = "Morning", OnceDaily = tvScheduleInterval.tvDaily, MondayEnabled = true, MondayActivationTime = new tvScheduleClockTime(7, 30, 0) };
             active.Schedules[1] = new tvSchedule { ScheduleName = "Once", ActivationDate = new tvScheduleDate(12, 3, 2026), ActivationTime = new tvScheduleClockTime(18, 0, 5) };
             active.ControlAdministrator.Add(new tvPortSelector("Host", 0) { IsEnabled = true });
+            active.Macros[0].Steps.Add(new tvMacroElementMail(2));
+            active.Macros[0].Steps.Add(new tvMacroElementEnd());
+            active.Macros[1].Steps.Add(new tvMacroElementWait(5));
             tvMonitorPhantom phantom = new tvMonitorPhantom { Name = "Spare", SerialNumber = "P200" };
             Collection<tvViewColumn> columns = new Collection<tvViewColumn> { new tvViewColumn("IsOnline", "On Line", 2, tvSortType.Ascending, 1, tvMonitorGridColumnType.IconLEDRedGreen, 95, true) };
 
@@ -42,6 +45,9 @@ namespace mineTix.Tests
             Assert.True(a.Schedules[0] == active.Schedules[0]);
             Assert.True(a.Schedules[1] == active.Schedules[1]);
             Assert.Equal("Host", a.ControlAdministrator[0].PortName);
+            Assert.Equal(2, ((tvMacroElementMail)a.Macros[0].Steps[0]).MailMessageNumber);
+            Assert.IsType<tvMacroElementEnd>(a.Macros[0].Steps[1]);
+            Assert.Equal(5, ((tvMacroElementWait)a.Macros[1].Steps[0]).WaitTime);
             // An active unit saved without popup commands opens with a copy of the Administrator set.
             Assert.Equal("Host", a.PopupStatus[0].PortName);
             Assert.Equal("P200", opened.MonitorsInHold[0].SerialNumber);
@@ -50,6 +56,20 @@ namespace mineTix.Tests
             Assert.Equal("Mine", opened.Views[opened.Views.Count - 1].ViewName);
             Assert.Equal(new object[] { "IsOnline", "On Line", 2, tvSortType.Ascending, 1, tvMonitorGridColumnType.IconLEDRedGreen, 95, true },
                          new object[] { c.ColumnName, c.ColumnHeadingName, c.ColumnNumber, c.SortType, c.SortRank, c.ColumnType, c.ColumnWidth, c.Inverted });
+        }
+
+        [Fact]
+        public void SyncOrderedMonitors_KeepsAPhantomInTheActiveList()
+        {
+            tvProject project = new tvProject();
+            tvMonitorPhantom phantom = new tvMonitorPhantom { SerialNumber = "P200" };
+            project.MonitorsActive.Add(phantom);
+            project.OrderedMonitorsActive.Add(phantom);
+
+            project.SyncOrderedMonitors();
+            project.SyncOrderedMonitors();
+
+            Assert.Same(phantom, project.OrderedMonitorsActive[0]);
         }
 
         [Fact]

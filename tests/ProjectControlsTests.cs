@@ -287,6 +287,57 @@ namespace mineTix.Tests
         }
 
         [Fact]
+        public void ViewDialogLists_ActOnTheRowsTheUserSees()
+        {
+            Collection<tvViewColumn> columns = new Collection<tvViewColumn> {
+                new tvViewColumn("A", "A", tvMonitorGridColumnType.Text, 50),
+                new tvViewColumn("B", "B", tvMonitorGridColumnType.Text, 50),
+                new tvViewColumn("C", "C", tvMonitorGridColumnType.Text, 50) };
+            Collection<tvViewColumn> none = new Collection<tvViewColumn>();
+            tvProject project = new tvProject();
+            project.MonitorsActive.Add(OnlineMonitor("A100001"));
+            project.MonitorsActive.Add(OnlineMonitor("A100002"));
+            using (Form host = new Form())
+            {
+                ucMonitorGridViewItemList list = new ucMonitorGridViewItemList();
+                ucMonitorGridViewItemList empty = new ucMonitorGridViewItemList();
+                ucMonitorGridColumnMaster master = new ucMonitorGridColumnMaster();
+                ucMonitorMapList maps = new ucMonitorMapList();
+                host.Controls.AddRange(new Control[] { list, empty, master, maps });
+                host.Show();
+
+                // Sorted by name the grid shows C, B, A; Move Up on its first row moves C.
+                list.MonitorColumnsShow(ref columns);
+                DataGrid grid = Find<DataGrid>(list, "dgActiveMonitorColumn");
+                ((System.Data.DataTable)grid.DataSource).DefaultView.Sort = "ColumnName DESC";
+                grid.CurrentRowIndex = 0;
+                grid.ContextMenu.MenuItems[0].PerformClick();
+                Assert.Equal(new[] { "A", "C", "B" }, columns.Select(c => c.ColumnName));
+
+                // Remove on a grid with no rows removes nothing.
+                empty.MonitorColumnsShow(ref none);
+                AnswerMessageBox("Yes");
+                Find<DataGrid>(empty, "dgActiveMonitorColumn").ContextMenu.MenuItems[3].PerformClick();
+                Assert.Empty(none);
+
+                // A width typed as text keeps the column, at its default width.
+                master.ViewColumnsShow(ref columns);
+                ((System.Data.DataTable)Find<DataGrid>(master, "dgGrid").DataSource).Rows[1]["ColumnWidth"] = "wide";
+                AnswerMessageBox("OK");
+                master.ViewColumnsUpdate(ref columns);
+                Assert.Equal(new[] { "A", "C", "B" }, columns.Select(c => c.ColumnName));
+
+                // The map list's menu deletes the selected unit from the list.
+                maps.MonitorMapsShow(ref project, string.Empty, true, false);
+                ListView units = Find<ListView>(maps, "lvList");
+                units.Items[0].Selected = true;
+                units.ContextMenu.MenuItems[0].PerformClick();
+                Assert.Single(units.Items);
+                host.Close();
+            }
+        }
+
+        [Fact]
         public void MapView_KeepsANewViewEditedInTheViewDialog()
         {
             tvProject project = new tvProject();
@@ -419,6 +470,23 @@ namespace mineTix.Tests
                     return;
                 timer.Stop();
                 act(form);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Clicks the button of the message box that the next call shows.
+        /// </summary>
+        private static void AnswerMessageBox(string button)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                    return;
+                timer.Stop();
+                box.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
             };
             timer.Start();
         }

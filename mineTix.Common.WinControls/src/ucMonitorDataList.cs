@@ -307,8 +307,9 @@ namespace mineTix.Common.WinControls
 
         private void lvList_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
         {
-            // Any drag is offered Move here, and DragDrop accepts only file drops in iconic mode.
-            e.Effect = DragDropEffects.Move;
+            // Any drag is offered Copy here, as only the dropped paths are kept, and DragDrop
+            // accepts only file drops in iconic mode.
+            e.Effect = DragDropEffects.Copy;
         }
 
         private void lvList_DragOver(object sender, System.Windows.Forms.DragEventArgs e)

@@ -166,16 +166,16 @@
 						column.ColumnName = columnValues[0].ToString();
 						column.ColumnHeadingName = columnValues[1].ToString();
 						// An empty cell keeps the default of the new tvViewColumn. Text that fails
-						// to parse throws, the message is shown, and that row is left out of the
-						// result.
+						// to parse throws, the message is shown, and the column keeps the default
+						// for that cell.
 						if (ct != string.Empty ) column.ColumnType = (tvMonitorGridColumnType)int.Parse(ct); 
 						if (cw != string.Empty ) column.ColumnWidth = int.Parse(cw); 
-						columns.Add(column);
 					}
 					catch(Exception e)
 					{
 						MessageBox.Show(e.Message);
 					}
+					columns.Add(column);
 				}
 
 				return columns;

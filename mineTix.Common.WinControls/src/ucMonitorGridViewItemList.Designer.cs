@@ -188,10 +188,10 @@ namespace mineTix.Common.WinControls
 
 		private void menuGridViewItemsRemove_Click(object sender, System.EventArgs e)
 		{
-			int rowIndex = dgActiveMonitorColumn.CurrentRowIndex;
+			int rowIndex = CurrentColumnIndex();
 			DialogResult response;
 			response = MessageBox.Show("Remove Item?", "PrivaLia", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-			if (response == DialogResult.Yes)
+			if (response == DialogResult.Yes && rowIndex >= 0)
 			{
 				_monitorColumns.RemoveAt(rowIndex);
 				ResequenceTemplate();
@@ -201,7 +201,7 @@ namespace mineTix.Common.WinControls
 
 		private void menuGridViewItemsMoveUp_Click(object sender, System.EventArgs e)
 		{
-			int rowIndex = dgActiveMonitorColumn.CurrentRowIndex;
+			int rowIndex = CurrentColumnIndex();
 			if (rowIndex > 0)
 			{
 				tvViewColumn tmpValue = _monitorColumns[rowIndex];
@@ -214,8 +214,8 @@ namespace mineTix.Common.WinControls
 
 		private void menuGridViewItemsMoveDown_Click(object sender, System.EventArgs e)
 		{
-			int rowIndex = dgActiveMonitorColumn.CurrentRowIndex;
-			if (rowIndex < monitorColumnTable.Rows.Count-1)
+			int rowIndex = CurrentColumnIndex();
+			if (rowIndex >= 0 && rowIndex < monitorColumnTable.Rows.Count-1)
 			{
 				tvViewColumn tmpValue = _monitorColumns[rowIndex];
 				_monitorColumns.RemoveAt(rowIndex);
@@ -226,6 +226,16 @@ namespace mineTix.Common.WinControls
 		}
 		#endregion
 		#region Non-Event Function Section
+		// The grid shows the table's default view, which a click on a column header sorts; the
+		// table's rows keep the order of the columns. -1 when no column row is current.
+		private int CurrentColumnIndex()
+		{
+			int rowIndex = dgActiveMonitorColumn.CurrentRowIndex;
+			if (rowIndex < 0 || rowIndex >= monitorColumnTable.DefaultView.Count)
+				return -1;
+			return monitorColumnTable.Rows.IndexOf(monitorColumnTable.DefaultView[rowIndex].Row);
+		}
+
 		private void FillMonitorColumnsTable()
 		{
 			monitorColumnTable.Clear();

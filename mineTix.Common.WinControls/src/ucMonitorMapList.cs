@@ -174,6 +174,7 @@ namespace mineTix.Common.WinControls
             this.lvList.TabIndex = 2;
             this.lvList.View = System.Windows.Forms.View.Details;
             this.lvList.Resize += new System.EventHandler(this.lvList_Resize);
+            this.lvList.ContextMenu = this.cmMapping;
             // 
             // chSerialNumber
             // 

@@ -11,7 +11,7 @@ namespace mineTix.Common
 {
     public class tvReportSettings
     {
-        private const byte VERSION = 3;
+        private const byte VERSION = 4;
 
         private bool _loggingEnabled;
         private bool _notificationsEnabled;
@@ -223,9 +223,8 @@ namespace mineTix.Common
         {
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             System.IO.BinaryWriter bw = new System.IO.BinaryWriter(ms);
-            // Version 3 layout. The field order must match ReportSettingsGetFromBinaryReaderV3
-            // exactly, because the reader has no field markers. MultiSubnetFailover is not
-            // written, so it is false after every reload.
+            // Version 4 layout: version 3's, then MultiSubnetFailover. The field order must match
+            // ReportSettingsGetFromBinaryReaderV3 exactly, because the reader has no field markers.
             bw.Write((short)24128);
             bw.Write(VERSION);
             bw.Write(this._loggingEnabled);
@@ -243,6 +242,7 @@ namespace mineTix.Common
             bw.Write(this._databaseDriver);
             bw.Write(this._databaseUserName);
             bw.Write(this._databasePassword);
+            bw.Write(this._multiSubnetFailover);
             byte[] b = ms.ToArray();
 
             bw.Close();
@@ -265,11 +265,17 @@ namespace mineTix.Common
                         settings = ReportSettingsGetFromBinaryReaderV2(ref br);
                         break;
                     }
-                // A version byte outside 1 to 3 leaves default settings and reads no further
+                // A version byte outside 1 to 4 leaves default settings and reads no further
                 // fields.
+                case 3:
+                    {
+                        settings = ReportSettingsGetFromBinaryReaderV3(ref br);
+                        break;
+                    }
                 case VERSION:
                     {
                         settings = ReportSettingsGetFromBinaryReaderV3(ref br);
+                        settings.MultiSubnetFailover = br.ReadBoolean();
                         break;
                     }
             }

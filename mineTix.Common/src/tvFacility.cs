@@ -13,7 +13,7 @@ namespace mineTix.Common
         /// Format version written after the marker by ToBytes; FacilityGet must have a case for
         /// every value this can take.
         /// </summary>
-        private const byte VERSION = 2;
+        private const byte VERSION = 3;
 
         private int _serverId;
         private int _internalIdentity;
@@ -241,8 +241,7 @@ namespace mineTix.Common
         /// <summary>
         /// Layout: short marker 14976, version byte, then the fields in the order written. The V2
         /// reader consumes them in this order, so any change here needs a new VERSION and a
-        /// matching reader. FacilityLevel is not written, so a round trip gives back a node at the
-        /// default level.
+        /// matching reader. Version 3 adds FacilityLevel after the version 2 fields.
         /// </summary>
         public byte[] ToBytes()
         {
@@ -263,6 +262,7 @@ namespace mineTix.Common
             bw.Write(_room ?? string.Empty);
             bw.Write(_childNodeCount);
             bw.Write(_facilityNameCount);
+            bw.Write((int)_level);
 
             byte[] ba = ms.ToArray();
 
@@ -291,6 +291,11 @@ namespace mineTix.Common
 
                 case 2:
                     facility = FacilityGetFromBinaryReaderV2(ref br);
+                    break;
+
+                case 3:
+                    facility = FacilityGetFromBinaryReaderV2(ref br);
+                    facility.FacilityLevel = (tvFacilityLevel)br.ReadInt32();
                     break;
             }
 
@@ -325,7 +330,7 @@ namespace mineTix.Common
         }
 
         /// <summary>
-        /// Matches the field order written by ToBytes at VERSION 2.
+        /// Matches the field order written by ToBytes at version 2, which version 3 extends.
         /// </summary>
         private static tvFacility FacilityGetFromBinaryReaderV2(ref BinaryReader br)
         {

@@ -224,7 +224,6 @@ namespace mineTix.Common
             binaryWriter.Write( (short)  0x5090 );
             binaryWriter.Write( (short) _steps.Count );
 
-            // Steps of any other type write no bytes here.
             foreach( IMacroElement e in _steps )
             {
                 switch( e.ElementType )
@@ -238,6 +237,12 @@ namespace mineTix.Common
                         break;
                     case tvMacroElementType.ScriptWait:
                         binaryWriter.Write( ((tvMacroElementWait) e).ToBytes_a() );
+                        break;
+                    case tvMacroElementType.ScriptMail:
+                        binaryWriter.Write( ((tvMacroElementMail) e).ToBytes_a() );
+                        break;
+                    case tvMacroElementType.ScriptEnd:
+                        binaryWriter.Write( ((tvMacroElementEnd) e).ToBytes_a() );
                         break;
                 }
             }

@@ -168,8 +168,6 @@ namespace mineTix.Common
             for (Int16 ii = 0; ii < criteria; ii++)
             {
                 Int16 classType = br.ReadInt16();
-                // Element types other than plain, condition and wait, such as end and mail, are
-                // skipped silently with no bytes consumed, which leaves the reader out of step.
                 switch ((tvClassTypeShort)classType)
                 {
                     case tvClassTypeShort.tvMacroElement:
@@ -185,6 +183,16 @@ namespace mineTix.Common
                     case tvClassTypeShort.tvMacroElementWait:
                         {
                             elementCollection.Add(tvMacroElementWait.MacroElementWaitGet(ref br));
+                            break;
+                        }
+                    case tvClassTypeShort.tvMacroElementEnd:
+                        {
+                            elementCollection.Add(tvMacroElementEnd.MacroElementEndGet(ref br));
+                            break;
+                        }
+                    case tvClassTypeShort.tvMacroElementMail:
+                        {
+                            elementCollection.Add(tvMacroElementMail.MacroElementMailGet(ref br));
                             break;
                         }
                 }

@@ -86,6 +86,7 @@ namespace mineTix.Common
                         _monitor.PassCode = rxItem.PassCode;
                         return tvPendingFoundItem.PendingState.NotConfigured;
                     }
+                    return tvPendingFoundItem.PendingState.ServerInfoError;
                 }
                 else
                 {
@@ -120,9 +121,9 @@ namespace mineTix.Common
                     }
                     else
                     {
-                        // The error is recorded on the monitor so the caller can show why the unit
-                        // failed to complete.
-                        _monitor.Errors.Add(new tvError(rxItem.ServerMessages[0].ErrorMessage));
+                        // The error is recorded on the monitor, once there is one, so the caller
+                        // can show why the unit failed to complete.
+                        if (_monitor != null) _monitor.Errors.Add(new tvError(rxItem.ServerMessages[0].ErrorMessage));
                         return tvPendingFoundItem.PendingState.LocationInfoError;
                     }
                 }
@@ -148,7 +149,7 @@ namespace mineTix.Common
                         }
                         else
                         {
-                            _monitor.Errors.Add(new tvError(rxItem.ServerMessages[0].ErrorMessage));
+                            if (_monitor != null) _monitor.Errors.Add(new tvError(rxItem.ServerMessages[0].ErrorMessage));
                             return tvPendingFoundItem.PendingState.DeviceInfoError;
                         }
                     }

@@ -367,7 +367,7 @@ namespace mineTix.Common
             // The result follows the order of _orderedMonitorsActive but holds the instances now
             // in MonitorsActive. Entries whose serial number is no longer active are dropped.
             // Active monitors that are missing from the ordered list are not added.
-            foreach (tvMonitorActive orderedMonitor in _orderedMonitorsActive)
+            foreach (IMonitor orderedMonitor in _orderedMonitorsActive)
             {
                 foreach (IMonitor monitor in MonitorsActive)
                 {

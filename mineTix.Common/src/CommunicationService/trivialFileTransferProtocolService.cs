@@ -512,6 +512,8 @@ namespace mineTix.Common.CommunicationService
             // used.
             IPEndPoint sendEndPoint = new IPEndPoint(Dns.GetHostEntry(ipAddress).AddressList[0], PORT_NUMBER);
             Socket client = new Socket(sendEndPoint.Address.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
+            // As in putFile, a receive that gets nothing for 2000 ms gives up.
+            client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 2000);
 
             byte[] received = new byte[4 + DATA_BUFFER_SIZE];
             int receivedByteCount = 0;
@@ -528,6 +530,8 @@ namespace mineTix.Common.CommunicationService
 
             if (receivedByteCount < 2 || received[1] != (byte)opCode.acknowledgement)
             {
+                writeStream.Close();
+                client.Close();
                 return false;
             }
 
@@ -536,13 +540,13 @@ namespace mineTix.Common.CommunicationService
                 //read
                 recvEndPoint = sendEndPoint;
                 receivedByteCount = receiveFromHost(client, received, sendEndPoint, ref recvEndPoint);
-                // Anything other than a data packet of at least the 4-byte header ends the loop.
-                // The method still returns true.
+                // Anything other than a data packet of at least the 4-byte header fails the
+                // download.
                 if (receivedByteCount < DATA_HEADER_SIZE || received[1] != (byte)opCode.data)
                 {
                     writeStream.Close();
                     client.Close();
-                    break;
+                    return false;
                 }
                 else
                 {
@@ -590,7 +594,8 @@ namespace mineTix.Common.CommunicationService
 
         /// <summary>
         /// Datagrams from any other address are discarded and the receive is repeated. Only the
-        /// address is compared, so replies from any port on the host are accepted.
+        /// address is compared, so replies from any port on the host are accepted. A receive that
+        /// times out or fails gives 0.
         /// </summary>
         private int receiveFromHost(Socket client, byte[] buffer, IPEndPoint host, ref EndPoint remoteEndPoint)
         {
@@ -598,7 +603,8 @@ namespace mineTix.Common.CommunicationService
             do
             {
                 remoteEndPoint = host;
-                count = client.ReceiveFrom(buffer, ref remoteEndPoint);
+                try { count = client.ReceiveFrom(buffer, ref remoteEndPoint); }
+                catch (SocketException) { return 0; }
             } while (!((IPEndPoint)remoteEndPoint).Address.Equals(host.Address));
             return count;
         }

@@ -24,10 +24,9 @@ namespace mineTix.Common.CommunicationService
         }
 
         /// <summary>
-        /// Returns only the milliseconds component of the elapsed span (0 to 999), not the total; a
-        /// 2.5 second span yields 500.
+        /// The whole elapsed span in milliseconds; a 2.5 second span yields 2500.
         /// </summary>
         public int Milliseconds()
-        { return (_timeStop - _timeStart).Milliseconds; }
+        { return (int)(_timeStop - _timeStart).TotalMilliseconds; }
     }
 }

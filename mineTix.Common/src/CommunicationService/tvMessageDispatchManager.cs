@@ -189,8 +189,8 @@ namespace mineTix.Common.CommunicationService
             //Create a working copy of the received queue item
             rxQueItem qItem = new rxQueItem(rxItem);
 
-            // Any exception raised by a handler or during matching is swallowed, and the server
-            // messages not yet processed in this item are never dispatched.
+            // An exception raised by a handler is swallowed and the next server message is
+            // dispatched; one raised during matching ends this item.
             try
             {
                 updateHandler currentHandler;
@@ -245,7 +245,8 @@ namespace mineTix.Common.CommunicationService
                     }
 
                     //message signal for after the process has finished
-                    OnPropertyChanged(qItem);
+                    try { OnPropertyChanged(qItem); }
+                    catch { }
                 }
             }
             catch

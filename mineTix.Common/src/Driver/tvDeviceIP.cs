@@ -194,11 +194,14 @@ namespace mineTix.Common.Driver
             // Inserting a block shifts every later number.
             optionCount++;
 
+            // Blocks 1 and 2 hold a serial driver's baud rate and protocol; a network device has
+            // neither and sends 0.
             bw.Write(id);
             bw.Write('C');
             bw.Write(optionCount);
             bw.Write(false);
             bw.Write(true);
+            bw.Write((byte)0);
             optionCount++;
 
             bw.Write(id);
@@ -206,6 +209,7 @@ namespace mineTix.Common.Driver
             bw.Write(optionCount);
             bw.Write(false);
             bw.Write(true);
+            bw.Write((byte)0);
             optionCount++;
 
             // Maintenance reset

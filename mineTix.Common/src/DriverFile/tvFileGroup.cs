@@ -71,7 +71,7 @@ namespace mineTix.Common.DriverFile
         public bool FileAdd(tvFileItem fileToAdd)
         {
             _fileHeaderLength += fileToAdd.FileHeaderLength;
-            _fileDataLength += fileToAdd.FileSize;
+            _fileDataLength += fileToAdd.FileDataLength;
             _files.Add(fileToAdd);
 
             return true;
@@ -96,7 +96,7 @@ namespace mineTix.Common.DriverFile
             // Both the header and data totals are reduced here. The method returns false even
             // when a file is removed.
             _fileHeaderLength -= fileToRemove.FileHeaderLength;
-            _fileDataLength -= fileToRemove.FileSize;
+            _fileDataLength -= fileToRemove.FileDataLength;
             _files.Remove(fileToRemove);
 
             return false;
