@@ -67,7 +67,6 @@ namespace mineTix.Tests
             project.OrderedMonitorsActive.Add(phantom);
 
             project.SyncOrderedMonitors();
-            project.SyncOrderedMonitors();
 
             Assert.Same(phantom, project.OrderedMonitorsActive[0]);
         }
