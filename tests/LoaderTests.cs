@@ -83,6 +83,34 @@ namespace mineTix.Tests
         }
 
         [Fact]
+        public void Tftp_GetWritesARepeatedBlockOnce()
+        {
+            string back = Path.Combine(Drivers(), "back.drv");
+            byte[] block1 = Enumerable.Repeat((byte)7, 516).ToArray();
+            block1[0] = 0; block1[1] = 3; block1[2] = 0; block1[3] = 1;
+            byte[] block2 = { 0, 3, 0, 2, 9, 9, 9 };
+            bool got = false;
+            using (UdpClient device = new UdpClient(new IPEndPoint(IPAddress.Loopback, TftpStandIn.DEFAULT_PORT_TFTP)))
+            {
+                device.Client.ReceiveTimeout = 5000;
+                Thread get = new Thread(() => got = new trivialFileTransferProtocolService(4).getFile(ADDRESS, back, "DRVA")) { IsBackground = true };
+                get.Start();
+                IPEndPoint host = null;
+                device.Receive(ref host);
+                device.Send(new byte[] { 0, 4, 0, 0 }, 4, host);
+                // Block 1 comes twice, as when its acknowledgement was lost, then the short last block.
+                foreach (byte[] block in new[] { block1, block1, block2 })
+                {
+                    device.Send(block, block.Length, host);
+                    device.Receive(ref host);
+                }
+                Assert.True(get.Join(BOUND));
+            }
+            Assert.True(got);
+            Assert.Equal(block1.Skip(4).Concat(block2.Skip(4)), File.ReadAllBytes(back));
+        }
+
+        [Fact]
         public void FileGroup_SizeCountsEachHeaderOnce()
         {
             mineTix.Common.DriverFile.tvFileGroup group = new mineTix.Common.DriverFile.tvFileGroup();
@@ -90,6 +118,14 @@ namespace mineTix.Tests
             group.FileAdd("device.inf", Bytes(30, 2));
             // The image adds the signature and the end byte to the headers and the data.
             Assert.Equal(group.ToBytes().Length - 5, group.FileSize);
+
+            // An HTML page named with its server path also gets the HTTP header.
+            string page = Path.Combine(Drivers(), "index.htm");
+            File.WriteAllText(page, "<html/>");
+            Assert.StartsWith("HTTP/1.1 200", System.Text.Encoding.ASCII.GetString(new mineTix.Common.DriverFile.tvFileItem(page, "index.htm").FileData));
+            mineTix.Common.DriverFile.tvFileItem later = new mineTix.Common.DriverFile.tvFileItem("", "index.htm");
+            later.SetFileOnLocalPC(page);
+            Assert.StartsWith("HTTP/1.1 200", System.Text.Encoding.ASCII.GetString(later.FileData));
         }
 
         [Fact]

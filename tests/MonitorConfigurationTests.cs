@@ -124,5 +124,18 @@ namespace mineTix.Tests
             }
             Assert.Equal(control.Length, at);
         }
+
+        [Fact]
+        public void DriverFolderListing_SkipsAFileNotNamedAsADriver()
+        {
+            string folder = NewFolder();
+            string[] names = { "Acme_P1_5_1.0", "Acme_P2_5_1.0", "Beta_B1_5_2.1", "notes", "Cinema_C4_5_3.0" };
+            foreach (string name in names)
+                File.WriteAllText(Path.Combine(folder, name + ".drv"), "");
+
+            tvDeviceBaseCollection listed = new tvDataServiceDevice().GetDeviceBaseCollection(folder, tvPortType.Serial, ".drv");
+
+            Assert.Equal(names.Where(n => n != "notes").OrderBy(n => n), listed.Cast<tvDeviceBase>().Select(d => d.DriverName).OrderBy(n => n));
+        }
     }
 }

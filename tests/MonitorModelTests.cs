@@ -89,6 +89,7 @@ namespace mineTix.Tests
         {
             tvMonitorActive source = new tvMonitorActive { SerialNumber = "A1", Device4Manufacturer = "Acme", UseSNMP = true };
             source.MessagesNormal[0] = "Hello";
+            source.MonitorColumns.Add(new tvMonitorColumn("Name", "Name"));
             source.Ports.Add(new tvPort("COM1", 1));
             source.ControlHelpdesk.Add(new tvPortSelector("COM1", 1));
 
@@ -97,8 +98,9 @@ namespace mineTix.Tests
             source.Schedules[0].ScheduleName = "Changed";
             source.Ports.Clear();
             source.ControlHelpdesk[0].IsEnabled = true;
+            source.MonitorColumns[0].MappedTo = "Room";
 
-            Assert.Equal(new[] { "A1", "Acme", "Hello", "Undefined" }, new[] { copy.SerialNumber, copy.Device4Manufacturer, copy.MessagesNormal[0], copy.Schedules[0].ScheduleName });
+            Assert.Equal(new[] { "A1", "Acme", "Hello", "Undefined", "Name" }, new[] { copy.SerialNumber, copy.Device4Manufacturer, copy.MessagesNormal[0], copy.Schedules[0].ScheduleName, copy.MonitorColumns[0].MappedTo });
             Assert.True(copy.UseSNMP);
             Assert.Single(copy.Ports);
             Assert.False(copy.ControlHelpdesk[0].IsEnabled);

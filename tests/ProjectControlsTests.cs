@@ -377,10 +377,14 @@ namespace mineTix.Tests
                 host.Controls.Add(mapView);
                 host.Show();
                 mapView.MapsAndViewsShow(ref project, ref maps, "A100001", ref views, "Lamps");
-                typeof(ucViewColumnList).GetMethod("OnMapToViewColumn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(Find<ucViewColumnList>(mapView, "ucViewColumns"), new object[] { project.DefaultMonitorColumnMap[0], view.ViewColumns[0] });
+                // The first column is dropped, then the second, then the first again: only the
+                // first keeps the mapping.
+                foreach (int dropped in new[] { 0, 1, 0 })
+                    typeof(ucViewColumnList).GetMethod("OnMapToViewColumn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(Find<ucViewColumnList>(mapView, "ucViewColumns"), new object[] { project.DefaultMonitorColumnMap[dropped], view.ViewColumns[0] });
                 Assert.True(mapView.IsDataDirty());
-                Assert.Equal("Lamp", mapView.GetSelectedMonitor().MonitorColumns.Cast<tvMonitorColumn>().Single(c => c.MappedTo != "").MappedTo);
+                tvMonitorColumn mapped = mapView.GetSelectedMonitor().MonitorColumns.Cast<tvMonitorColumn>().Single(c => c.MappedTo != "");
+                Assert.Equal(new[] { project.DefaultMonitorColumnMap[0].Key, "Lamp" }, new[] { mapped.Key, mapped.MappedTo });
 
                 Find<Button>(mapView, "btnViewEdit").PerformClick();
                 Assert.Equal("Lamps 2", Find<ComboBox>(mapView, "cboViewSelect").Text);

@@ -127,8 +127,8 @@ namespace mineTix.Tests
         }
 
         /// <summary>
-        /// Runs MailReport, which always returns true, and closes the message box it shows on an
-        /// SmtpException. Returns the box's text (Mono's MessageBoxForm keeps it in msgbox_text),
+        /// Runs MailReport and closes the message box it shows on an SmtpException, when it also
+        /// returns false. Returns the box's text (Mono's MessageBoxForm keeps it in msgbox_text),
         /// or null when none was shown.
         /// </summary>
         private static string Mail(tvReportSettings settings, string report)
@@ -156,7 +156,7 @@ namespace mineTix.Tests
                 }
             }
             Assert.Null(error);
-            Assert.True(result);
+            Assert.Equal(text == null, result);
             return text;
         }
     }

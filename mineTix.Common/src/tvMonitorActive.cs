@@ -70,50 +70,10 @@ namespace mineTix.Common
 
         /// <summary>
         /// Deep copy: callers edit the source and then compare it with this copy, so no array or
-        /// collection is shared. The base copy leaves out devices 3 to 6, the SMTP port, the SNMP
-        /// and daylight flags and the per-device macros, so they are copied here.
+        /// collection is shared.
         /// </summary>
         public tvMonitorActive(tvMonitorActive monitor) : base(monitor)
         {
-            _device3Manufacturer = monitor.Device3Manufacturer;
-            _device3ModelNumber = monitor.Device3ModelNumber;
-            _device3SerialNumber = monitor.Device3SerialNumber;
-            _device3AssetNumber = monitor.Device3AssetNumber;
-            _device4Manufacturer = monitor.Device4Manufacturer;
-            _device4ModelNumber = monitor.Device4ModelNumber;
-            _device4SerialNumber = monitor.Device4SerialNumber;
-            _device4AssetNumber = monitor.Device4AssetNumber;
-            _device5Manufacturer = monitor.Device5Manufacturer;
-            _device5ModelNumber = monitor.Device5ModelNumber;
-            _device5SerialNumber = monitor.Device5SerialNumber;
-            _device5AssetNumber = monitor.Device5AssetNumber;
-            _device6Manufacturer = monitor.Device6Manufacturer;
-            _device6ModelNumber = monitor.Device6ModelNumber;
-            _device6SerialNumber = monitor.Device6SerialNumber;
-            _device6AssetNumber = monitor.Device6AssetNumber;
-            _smtpOutgoingPort = monitor.SMTPOutgoingPort;
-            _useSNMP = monitor.UseSNMP;
-            _adjustForDaylightSavings = monitor.AdjustForDaylightSavings;
-            _macroOnDeviceOn = monitor.MacroOnDeviceOn;
-            _macroOnDeviceOff = monitor.MacroOnDeviceOff;
-            _macroOnDevice2On = monitor.MacroOnDevice2On;
-            _macroOnDevice2Off = monitor.MacroOnDevice2Off;
-            _macroOnDevice3On = monitor.MacroOnDevice3On;
-            _macroOnDevice3Off = monitor.MacroOnDevice3Off;
-            _macroOnDevice4On = monitor.MacroOnDevice4On;
-            _macroOnDevice4Off = monitor.MacroOnDevice4Off;
-            _macroOnDevice5On = monitor.MacroOnDevice5On;
-            _macroOnDevice5Off = monitor.MacroOnDevice5Off;
-            _macroOnDevice6On = monitor.MacroOnDevice6On;
-            _macroOnDevice6Off = monitor.MacroOnDevice6Off;
-
-            // The base copy shares the column objects; the map editor changes MappedTo on them.
-            _monitorColumns = new tvMonitorColumnCollection();
-            foreach (tvMonitorColumn monitorColumn in monitor.MonitorColumns)
-            {
-                _monitorColumns.Add(new tvMonitorColumn(monitorColumn));
-            }
-
             _isOnline = monitor.IsOnline;
             _retryCount = monitor.RetryCount;
             _lastPolled = monitor.LastPolled;

@@ -150,10 +150,6 @@ namespace mineTix.Common
             _ports = new tvPortCollection();
 		}
 
-		/// <summary>
-		/// The copy constructor copies only the first two device blocks; devices 3 to 6, the SMTP
-		/// port, SNMP flag, daylight setting and the per-device macros keep their defaults.
-		/// </summary>
 		protected tvMonitorStandard(tvMonitorStandard monitor) : base(monitor)
 		{
 			tvMonitorStandard m = (tvMonitorStandard)monitor;
@@ -174,6 +170,22 @@ namespace mineTix.Common
 			_device2ModelNumber = m.Device2ModelNumber;
 			_device2SerialNumber = m.Device2SerialNumber;
 			_device2AssetNumber = m.Device2AssetNumber;
+			_device3Manufacturer = m.Device3Manufacturer;
+			_device3ModelNumber = m.Device3ModelNumber;
+			_device3SerialNumber = m.Device3SerialNumber;
+			_device3AssetNumber = m.Device3AssetNumber;
+			_device4Manufacturer = m.Device4Manufacturer;
+			_device4ModelNumber = m.Device4ModelNumber;
+			_device4SerialNumber = m.Device4SerialNumber;
+			_device4AssetNumber = m.Device4AssetNumber;
+			_device5Manufacturer = m.Device5Manufacturer;
+			_device5ModelNumber = m.Device5ModelNumber;
+			_device5SerialNumber = m.Device5SerialNumber;
+			_device5AssetNumber = m.Device5AssetNumber;
+			_device6Manufacturer = m.Device6Manufacturer;
+			_device6ModelNumber = m.Device6ModelNumber;
+			_device6SerialNumber = m.Device6SerialNumber;
+			_device6AssetNumber = m.Device6AssetNumber;
 
 			_purchaseDate = m.PurchaseDate;
 			_installer = m.Installer;
@@ -199,6 +211,7 @@ namespace mineTix.Common
 
 			_htmlUserName = m.HTMLUserName;
 			_htmlPassword = m.HTMLPassword;
+			_smtpOutgoingPort = m.SMTPOutgoingPort;
 
 			_enableSecurity = m.EnableSecurity;
 			_enableUsageReport = m.EnableUsageReport;
@@ -208,12 +221,26 @@ namespace mineTix.Common
 			_enableMotionOffTimer = m.EnableMotionOffTimer;
 			_utcOffset = m.UTCOffset;
 			_enableTekBus = m._enableTekBus;
+			_useSNMP = m.UseSNMP;
+			_adjustForDaylightSavings = m.AdjustForDaylightSavings;
 
 			_macroOnStart              = m.MacroOnStart;
 			_macroOnSystemOffTimer     = m.MacroOnSystemOffTimer;
 			_macroOnMotionOff          = m.MacroOnMotionOff;
 			_macroOnTekControlConnect  = m.MacroOnTekControlConnect;
 			_macroOnTekControlDisconnect = m.MacroOnTekControlDisconnect;
+			_macroOnDeviceOn = m.MacroOnDeviceOn;
+			_macroOnDeviceOff = m.MacroOnDeviceOff;
+			_macroOnDevice2On = m.MacroOnDevice2On;
+			_macroOnDevice2Off = m.MacroOnDevice2Off;
+			_macroOnDevice3On = m.MacroOnDevice3On;
+			_macroOnDevice3Off = m.MacroOnDevice3Off;
+			_macroOnDevice4On = m.MacroOnDevice4On;
+			_macroOnDevice4Off = m.MacroOnDevice4Off;
+			_macroOnDevice5On = m.MacroOnDevice5On;
+			_macroOnDevice5Off = m.MacroOnDevice5Off;
+			_macroOnDevice6On = m.MacroOnDevice6On;
+			_macroOnDevice6Off = m.MacroOnDevice6Off;
 
 			// Exactly _maxMacros macros and MAX_SCHEDULES schedules are copied, so the source must
 			// hold at least that many entries or indexing will throw.
@@ -264,11 +291,11 @@ namespace mineTix.Common
 
             _monitorColumns = new tvMonitorColumnCollection();
 
-			// Columns are added as the same objects as in the source, so changing a column mapping
-			// on the copy also changes the source; ports, by contrast, are copied.
+			// Columns are copied like the ports, so changing a column mapping on the copy leaves
+			// the source alone.
 			foreach (tvMonitorColumn monitorColumn in m.MonitorColumns)
 			{
-				_monitorColumns.Add(monitorColumn);
+				_monitorColumns.Add(new tvMonitorColumn(monitorColumn));
 			}
 
             _ports = new tvPortCollection();
@@ -856,8 +883,8 @@ namespace mineTix.Common
 		public bool MonitorColumnMap(tvMonitorColumn columnToMap, string mapTo)
 		{
 			bool foundColumn = false;
-			// Clearing happens inside the same loop, so columns after the matched one keep a
-			// conflicting mapping; the loop breaks on the match.
+			// The loop runs to the end, so a column after the matched one that holds the target
+			// is cleared too.
 			for (int count=0;count<_monitorColumns.Count;++count)
 			{	
 				// if a column already exists just change the mapping to add or delete between the boxes
@@ -868,7 +895,7 @@ namespace mineTix.Common
 
 				// Equality here is the column type's own == comparison; a match with a different
 				// key is replaced by the given object.
-				if (columnToMap == _monitorColumns[count])
+				if (!foundColumn && columnToMap == _monitorColumns[count])
 				{
 					// if the key is not the same replace the column to be cool
 					if (_monitorColumns[count].Key != columnToMap.Key)
@@ -878,7 +905,6 @@ namespace mineTix.Common
 					}
 					_monitorColumns[count].MappedTo = mapTo;
 					foundColumn = true;
-					break;
 				}
 			}
 

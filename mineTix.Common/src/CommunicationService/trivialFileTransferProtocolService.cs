@@ -548,6 +548,12 @@ namespace mineTix.Common.CommunicationService
                     client.Close();
                     return false;
                 }
+                else if (getBlockNumber(ref received, 2) != blockNumber)
+                {
+                    // A block sent again because its acknowledgement was lost is acknowledged
+                    // again and not written a second time.
+                    sendAcknowledgementPacket(client, recvEndPoint, getBlockNumber(ref received, 2));
+                }
                 else
                 {
                     // Bytes 0 to 3 are the opcode and block number. Only the payload is written to

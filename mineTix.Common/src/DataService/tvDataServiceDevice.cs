@@ -121,10 +121,10 @@ namespace mineTix.Common.DataService
                             device.PortNumber = 3;
                             device.DriverName = System.IO.Path.GetFileNameWithoutExtension(fi.Name);
                             string[] sa = device.DriverName.Split(new char[] { '_' });
-                            // A name with fewer than four parts ends the whole scan and returns
-                            // only the drivers collected so far.
+                            // A name with fewer than four parts is not listed; the scan goes on
+                            // with the next file.
                             if (sa.Length < 4)
-                                return deviceBaseCollection;
+                                continue;
                             device.Manufacturer = sa[0];
                             device.Models = sa[1];
                             // The third part must be an integer, otherwise int.Parse throws.

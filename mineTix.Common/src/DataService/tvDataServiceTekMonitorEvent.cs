@@ -400,6 +400,7 @@ namespace mineTix.Common.DataService
             // The attachment opens the file, so the file must exist. Disposing msg releases that
             // file handle.
             msg.Attachments.Add(new Attachment(filename));
+            bool sent = true;
             try
             {
                 smtpClient.Send(msg);
@@ -407,10 +408,10 @@ namespace mineTix.Common.DataService
             catch (SmtpException ex)
             {
                 MessageBox.Show(ex.Message);
+                sent = false;
             }
             msg.Dispose();
-            // The return value does not reflect whether the send succeeded.
-            return true;
+            return sent;
         }
         
         /// <summary>

@@ -60,10 +60,6 @@ namespace mineTix.Common.DriverFile
                 loadFile(filePathNameOnLocalPC);
         }
 
-        /// <summary>
-        /// This constructor never sets _isTextHTML, so HTML files added this way are loaded without
-        /// the HTTP header.
-        /// </summary>
         public tvFileItem(string filePathNameOnLocalPC, string filePathNameOnServer)
         {
             parseFilePathNameOnServer(filePathNameOnServer);
@@ -72,6 +68,7 @@ namespace mineTix.Common.DriverFile
             if (filePathNameOnLocalPC != String.Empty)
             {
                 parseFilePathNameOnLocalPC(filePathNameOnLocalPC);
+                _isTextHTML = _fileNameOnLocalPC.EndsWith(".htm") || _fileNameOnLocalPC.EndsWith(".html");
                 if (File.Exists(filePathNameOnLocalPC)) loadFile(filePathNameOnLocalPC);
             }
         }
@@ -180,6 +177,7 @@ namespace mineTix.Common.DriverFile
         {
             parseFilePathNameOnLocalPC(filePathName);
             if (_fileNameOnServer == String.Empty) parseFilePathNameOnServer(_fileNameOnLocalPC);
+            _isTextHTML = _fileNameOnLocalPC.EndsWith(".htm") || _fileNameOnLocalPC.EndsWith(".html");
             if (File.Exists(filePathName)) loadFile(filePathName);
         }
 
